@@ -1,0 +1,707 @@
+namespace PairTradeAnalyser.Views
+{
+    #region Namespaces
+    using System;
+    using System.IO.Compression;
+    using System.Net;
+    using System.ServiceModel;
+    using System.Text.RegularExpressions;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Documents;
+    using System.Windows.Input;
+    using System.Windows.Media;
+    using System.Windows.Shapes;
+
+    using Abt.Controls.SciChart.Model.DataSeries;
+    using Abt.Controls.SciChart.Visuals.RenderableSeries;
+
+    using PairTradeAnalyser.Library;
+    using PairTradeAnalyser.PTAService;
+
+    #endregion
+    //
+    // Docs: http://msdn.microsoft.com/en-us/library/e56aedtz.aspx
+    // API:  http://msdn.microsoft.com/en-us/library/system.windows.controls.usercontrol.aspx
+
+    
+    /// <summary>
+    /// Interaction logic for BackTest.xaml
+    /// </summary>
+
+    #region Actions
+
+    public partial class BackTest : UserControl
+    {
+        #region Methods
+        ////////////////// Printing //////////////////////
+
+        private void AddHeaderToPrint(int YPos, ref FixedPage page)
+        {
+            Brush brushStroke = (Brush)Brushes.Blue;
+
+            // Base
+            AddRectangleToPrintPage(ref page, brushStroke, 0.25, 960, 48, YPos, 0, 0, 3);
+
+            int xPos;
+            int YLabels = 30;
+
+            xPos = 48;
+
+            // The header band is 60 high, two label rows of 30 each.
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels * 2, 990, 48, YPos, 0, 0, 3);
+            // Full-height separators at offsets 0, 40, 120, 160 and 200 bound the SNo, Pair, Trade
+            // and Lots columns.
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels * 2, 0.25, xPos, YPos);
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels * 2, 0.25, xPos + 40, YPos);
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels * 2, 0.25, xPos + 120, YPos);
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels * 2, 0.25, xPos + 160, YPos);
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels * 2, 0.25, xPos + 200, YPos);
+
+            // These half-height separators start 30 down and split the lower row of the Entry
+            // block into its sub-columns.
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels, 0.25, xPos + 280, YPos + 30);
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels, 0.25, xPos + 320, YPos + 30);
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels, 0.25, xPos + 360, YPos + 30);
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels, 0.25, xPos + 400, YPos + 30);
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels, 0.25, xPos + 440, YPos + 30);
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels, 0.25, xPos + 480, YPos + 30);
+
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels * 2, 0.25, xPos + 520, YPos);
+
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels, 0.25, xPos + 600, YPos + 30);
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels, 0.25, xPos + 640, YPos + 30);
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels, 0.25, xPos + 680, YPos + 30);
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels, 0.25, xPos + 720, YPos + 30);
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels, 0.25, xPos + 760, YPos + 30);
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels, 0.25, xPos + 800, YPos + 30);
+
+            // Separators at 840 and 890 bound the Holding Period and Profit/Loss columns.
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels * 2, 0.25, xPos + 840, YPos);
+            AddRectangleToPrintPage(ref page, brushStroke, YLabels * 2, 0.25, xPos + 890, YPos);
+
+            // The Entry block runs from offset 200 to 520, 320 wide, and the Exit block from 520
+            // to 840. This rule under each title must stay 320 wide to match.
+            AddRectangleToPrintPage(ref page, brushStroke, 0.25, 320, xPos + 200, YPos + YLabels);
+            AddRectangleToPrintPage(ref page, brushStroke, 0.25, 320, xPos + 520, YPos + YLabels);
+
+            AddRectangleToPrintPage(ref page, brushStroke, 0.25, 960, 48, YPos + 60);//2nd line 
+            // Labels
+
+            AddTextToPrintPage(ref page, "SNo", 12, xPos + 10, YPos + 20);
+            AddTextToPrintPage(ref page, "Pair", 12, xPos + 60, YPos + 20);
+            AddTextToPrintPage(ref page, "Trade", 12, xPos + 125, YPos + 20);
+            AddTextToPrintPage(ref page, "No.Of \r\n Lots", 12, xPos + 165, YPos + 20);
+
+            // Header Entry
+            AddTextToPrintPage(ref page, "Entry", 12, xPos + 345, YPos + 5);
+
+            AddTextToPrintPage(ref page, "Date", 12, xPos + 220, YPos + 40);
+            AddTextToPrintPage(ref page, "Price", 10, xPos + 285, YPos + 40);
+            AddTextToPrintPage(ref page, "Correl", 10, xPos + 325, YPos + 40);
+            AddTextToPrintPage(ref page, "Spread", 10, xPos + 360, YPos + 40);
+            AddTextToPrintPage(ref page, "Ratio", 10, xPos + 405, YPos + 40);
+            AddTextToPrintPage(ref page, "Z-Score", 10, xPos + 440, YPos + 40);
+            AddTextToPrintPage(ref page, "StdDev.", 10, xPos + 480, YPos + 40);
+
+            // Header Exit
+
+            AddTextToPrintPage(ref page, "Exit", 12, xPos + 660, YPos + 5);
+
+
+            AddTextToPrintPage(ref page, "Date", 12, xPos + 540, YPos + 40);
+            AddTextToPrintPage(ref page, "Price", 10, xPos + 610, YPos + 40);
+            AddTextToPrintPage(ref page, "Correl", 10, xPos + 645, YPos + 40);
+            AddTextToPrintPage(ref page, "Spread", 10, xPos + 685, YPos + 40);
+            AddTextToPrintPage(ref page, "Ratio", 10, xPos + 725, YPos + 40);
+            AddTextToPrintPage(ref page, "Z-Score", 10, xPos + 760, YPos + 40);
+            AddTextToPrintPage(ref page, "StdDev.", 10, xPos + 805, YPos + 40);
+
+            AddTextToPrintPage(ref page, "Holding\r\nPeriod.", 10, xPos + 850, YPos + 30);
+
+            AddTextToPrintPage(ref page, "Profit/Loss.", 13, xPos + 900, YPos + 20);
+
+
+        }
+
+        private void AddStatisticsToPrint(ref FixedPage page)
+        {
+            int yPos = 48;
+            int xPos = 48;
+            double dPageWidth = 1056;
+
+            TextBlock txtHeader = new TextBlock();
+            txtHeader.Text = "BackTest Results";
+            txtHeader.FontWeight = FontWeights.Bold;
+            txtHeader.Margin = new Thickness(xPos + 384, yPos, 0, 0);
+            txtHeader.TextAlignment = TextAlignment.Center;
+            txtHeader.FontSize = 20;
+            page.Children.Add(txtHeader);
+
+            yPos += 30;
+
+            TextBlock txtDateRange = new TextBlock();
+            // External data prints its own date range. Otherwise the loaded range from dtStartDate
+            // to dtLastDate is used.
+            if (m_IsExternalData == true)
+                txtDateRange.Text = "( From :   " + m_ExternalData_StartDate.ToString("dd-MMM-yyyy") + " To : " + m_ExternalData_EndDate.ToString("dd-MMM-yyyy") + " )";
+            else
+                txtDateRange.Text = "( From :   " + dtStartDate.ToString("dd-MMM-yyyy") + " To : " + dtLastDate.ToString("dd-MMM-yyyy") + " )";
+
+
+            txtDateRange.FontWeight = FontWeights.Bold;
+            txtDateRange.Margin = new Thickness(xPos + 322, yPos, 0, 0);
+            txtDateRange.TextAlignment = TextAlignment.Center;
+            txtDateRange.FontSize = 15;
+            page.Children.Add(txtDateRange);
+
+            yPos += 20;
+
+            TextBlock txtActiveSymbol = new TextBlock();
+            txtActiveSymbol.Text = "Between the Pairs : " + m_strActiveSymbolOne + " & "
+                + m_strActiveSymbolTwo;
+            txtActiveSymbol.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtActiveSymbol.TextAlignment = TextAlignment.Center;
+            txtActiveSymbol.FontSize = 15;
+            page.Children.Add(txtActiveSymbol);
+
+            yPos += 20;
+
+            Rectangle rectLine = new Rectangle();
+            rectLine.Fill = (Brush)Brushes.Black;
+            rectLine.Height = 0.25;
+            // 1056 minus 96 gives a 960-wide rule, which keeps the same 48 margins as the header.
+            rectLine.Width = dPageWidth - 96;
+            rectLine.Margin = new Thickness(xPos, yPos, 0, 0);
+            page.Children.Add(rectLine);
+
+
+            yPos += 20;
+
+            TextBlock txtTotalEntriesAndExits = new TextBlock();
+            txtTotalEntriesAndExits.Text = "Total Entries and Exits  : ";
+            txtTotalEntriesAndExits.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtTotalEntriesAndExits.TextAlignment = TextAlignment.Center;
+            txtTotalEntriesAndExits.FontSize = 15;
+            page.Children.Add(txtTotalEntriesAndExits);
+
+            TextBlock txtTotalEntriesAndExitsValue = new TextBlock();
+            // A new TextBlock copies the on-screen text, because one element cannot be placed on
+            // both the screen and the page. The local has the same name as the field, so this. is
+            // needed to reach the on-screen control.
+            txtTotalEntriesAndExitsValue.Text = this.txtTotalEntriesAndExitsValue.Text;
+            txtTotalEntriesAndExitsValue.Margin = new Thickness(xPos + 162, yPos, 0, 0);
+            txtTotalEntriesAndExitsValue.TextAlignment = TextAlignment.Center;
+            txtTotalEntriesAndExitsValue.FontSize = 15;
+            page.Children.Add(txtTotalEntriesAndExitsValue);
+
+            // The long captions sit at x = 348 and their values at 498. The short captions sit at
+            // 700 and their values at 850.
+            xPos += 300;
+            yPos += 20;
+
+            TextBlock txtLongWins = new TextBlock();
+            txtLongWins.Text = "Long Wins : ";
+            txtLongWins.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtLongWins.TextAlignment = TextAlignment.Center;
+            txtLongWins.FontSize = 15;
+            page.Children.Add(txtLongWins);
+            yPos += 20;
+
+            TextBlock txtLongLosses = new TextBlock();
+            txtLongLosses.Text = "Long Losses : ";
+            txtLongLosses.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtLongLosses.TextAlignment = TextAlignment.Center;
+            txtLongLosses.FontSize = 15;
+            page.Children.Add(txtLongLosses);
+            yPos += 20;
+
+            TextBlock txtLongPercentageWins = new TextBlock();
+            txtLongPercentageWins.Text = "% Wins : ";
+            txtLongPercentageWins.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtLongPercentageWins.TextAlignment = TextAlignment.Center;
+            txtLongPercentageWins.FontSize = 15;
+            page.Children.Add(txtLongPercentageWins);
+            yPos += 20;
+
+            TextBlock txtTotalEntriesAndExitsCaption = new TextBlock();
+            txtTotalEntriesAndExitsCaption.Text = "Initial Capital : ";
+            txtTotalEntriesAndExitsCaption.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtTotalEntriesAndExitsCaption.TextAlignment = TextAlignment.Center;
+            txtTotalEntriesAndExitsCaption.FontSize = 15;
+            page.Children.Add(txtTotalEntriesAndExitsCaption);
+
+
+            xPos += 150;
+            // The value column restarts at 160, two units below the first caption row at 158 (48 +
+            // 30 + 20 + 20 + 20 + 20). Changing any spacing above means updating this constant and
+            // the 158 and 160 used for the short columns.
+            yPos = 160;
+
+            TextBlock txtLongWinsValue = new TextBlock();
+            txtLongWinsValue.Text = this.txtLongWinsValue.Text;
+            txtLongWinsValue.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtLongWinsValue.TextAlignment = TextAlignment.Center;
+            txtLongWinsValue.FontSize = 15;
+            page.Children.Add(txtLongWinsValue);
+            yPos += 20;
+
+            TextBlock txtLongLossesValue = new TextBlock();
+            txtLongLossesValue.Text = this.txtLongLossesValue.Text;
+            txtLongLossesValue.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtLongLossesValue.TextAlignment = TextAlignment.Center;
+            txtLongLossesValue.FontSize = 15;
+            page.Children.Add(txtLongLossesValue);
+            yPos += 20;
+
+            TextBlock txtLongPercentageWinsValue = new TextBlock();
+            txtLongPercentageWinsValue.Text = this.txtLongPercentageWinsValue.Text;
+            txtLongPercentageWinsValue.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtLongPercentageWinsValue.TextAlignment = TextAlignment.Center;
+            txtLongPercentageWinsValue.FontSize = 15;
+            page.Children.Add(txtLongPercentageWinsValue);
+            yPos += 20;
+
+            TextBlock txtTotalEntriesAndExitsCaptionValue = new TextBlock();
+            txtTotalEntriesAndExitsCaptionValue.Text = txtStartingEquityValue.Text;
+            txtTotalEntriesAndExitsCaptionValue.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtTotalEntriesAndExitsCaptionValue.TextAlignment = TextAlignment.Center;
+            txtTotalEntriesAndExitsCaptionValue.FontSize = 15;
+            page.Children.Add(txtTotalEntriesAndExitsCaptionValue);
+
+
+            xPos = 700;
+            yPos = 158;
+
+            TextBlock txtShortWins = new TextBlock();
+            txtShortWins.Text = "Short Wins : ";
+            txtShortWins.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtShortWins.TextAlignment = TextAlignment.Center;
+            txtShortWins.FontSize = 15;
+            page.Children.Add(txtShortWins);
+            yPos += 20;
+
+            TextBlock txtShortLosses = new TextBlock();
+            txtShortLosses.Text = "Short Losses : ";
+            txtShortLosses.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtShortLosses.TextAlignment = TextAlignment.Center;
+            txtShortLosses.FontSize = 15;
+            page.Children.Add(txtShortLosses);
+            yPos += 20;
+
+            TextBlock txtShortPercentageWins = new TextBlock();
+            txtShortPercentageWins.Text = "% Wins : ";
+            txtShortPercentageWins.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtShortPercentageWins.TextAlignment = TextAlignment.Center;
+            txtShortPercentageWins.FontSize = 15;
+            page.Children.Add(txtShortPercentageWins);
+            yPos += 20;
+
+            TextBlock txtEndingEquity = new TextBlock();
+            txtEndingEquity.Text = "Ending Capital : ";
+            txtEndingEquity.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtEndingEquity.TextAlignment = TextAlignment.Center;
+            txtEndingEquity.FontSize = 15;
+            page.Children.Add(txtEndingEquity);
+
+
+            xPos += 150;
+            yPos = 160;
+
+            TextBlock txtShortWinsValue = new TextBlock();
+            txtShortWinsValue.Text = this.txtShortWinsValue.Text;
+            txtShortWinsValue.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtShortWinsValue.TextAlignment = TextAlignment.Center;
+            txtShortWinsValue.FontSize = 15;
+            page.Children.Add(txtShortWinsValue);
+            yPos += 20;
+
+            TextBlock txtShortLossesValue = new TextBlock();
+            txtShortLossesValue.Text = this.txtShortLosses.Text;
+            txtShortLossesValue.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtShortLossesValue.TextAlignment = TextAlignment.Center;
+            txtShortLossesValue.FontSize = 15;
+            page.Children.Add(txtShortLossesValue);
+            yPos += 20;
+
+            TextBlock txtShortPercentageWinsValue = new TextBlock();
+            txtShortPercentageWinsValue.Text = this.txtShortPercentageWinsValue.Text;
+            txtShortPercentageWinsValue.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtShortPercentageWinsValue.TextAlignment = TextAlignment.Center;
+            txtShortPercentageWinsValue.FontSize = 15;
+            page.Children.Add(txtShortPercentageWinsValue);
+            yPos += 20;
+
+            TextBlock txtEndingEquityValue = new TextBlock();
+            txtEndingEquityValue.Text = this.txtEndingEquityValue.Text;
+            txtEndingEquityValue.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtEndingEquityValue.TextAlignment = TextAlignment.Center;
+            txtEndingEquityValue.FontSize = 15;
+            page.Children.Add(txtEndingEquityValue);
+
+
+        }
+
+        #endregion
+
+        #region  Properties Control Methods
+        ////////////////// Properties Control Methods /////////////////////
+
+        private void PerformOptionsAction()
+        {
+            // Every option handler ends here. When the backtest button is disabled, the change is
+            // still saved but no test runs.
+            if (btnBacktest.IsEnabled)
+                ExcuteBackTestOnClik();
+        }
+
+        private void PopulateSettingsOptions()
+        {
+            txtBTCorrelation.Text = PairTradeAnalyser.Properties.Settings.Default.CorrelationForBT.ToString();
+            // 1 means ratio. Any other stored value selects spread, and rbSpread_Checked writes 2.
+            if (PairTradeAnalyser.Properties.Settings.Default.RatioToCalculateForBT == 1)
+                rbRatio.IsChecked = true;
+            else
+                rbSpread.IsChecked = true;
+
+            // The cash box is enabled only in cash-allotment mode. Lot-size mode disables it but
+            // keeps its stored value.
+            if (PairTradeAnalyser.Properties.Settings.Default.IsCashAllotment)
+            {
+                txtCashAllotment.IsEnabled = true;
+                rbCashAllotment.IsChecked = true;
+            }
+            else
+            {
+                txtCashAllotment.IsEnabled = false;
+                rbLotSize.IsChecked = true;
+            }
+
+            SetRadioButtons(PairTradeAnalyser.Properties.Settings.Default.StdDevPeriodForBT);
+
+            SetLevelButtonSelected(PairTradeAnalyser.Properties.Settings.Default.StdDevLevelFromMeanForBT);
+
+            txtCommission.Text = PairTradeAnalyser.Properties.Settings.Default.Commission.ToString();
+
+            txtStopLossInBT.Text = PairTradeAnalyser.Properties.Settings.Default.StopLossInBT.ToString();
+
+            txtCashAllotment.Text = PairTradeAnalyser.Properties.Settings.Default.CashAllotmentInBT.ToString();
+
+            // Setting IsChecked raises Checked only when the value changes. Any handler wired to
+            // it saves settings and may rerun the test while the screen is being populated.
+            rbCashAllotment.IsChecked = PairTradeAnalyser.Properties.Settings.Default.IsCashAllotment;
+
+        }
+        /// <summary>
+        /// The highlight, the stored setting and _objSettings are all updated before the rerun, so
+        /// a rejected rerun still leaves the new level saved.
+        /// </summary>
+        private void PerformSTDLevelAction(int nLevel)
+        {
+            SetLevelButtonSelected(nLevel);
+            PairTradeAnalyser.Properties.Settings.Default.StdDevLevelFromMeanForBT = nLevel;
+            _objSettings.BTStdDevFromMean = nLevel;
+            PairTradeAnalyser.Properties.Settings.Default.Save();
+            PerformOptionsAction();
+
+        }
+        private void btnL1_Click(object sender, RoutedEventArgs e)
+        {
+            PerformSTDLevelAction(1);
+        }
+
+        private void btnL2_Click(object sender, RoutedEventArgs e)
+        {
+            PerformSTDLevelAction(2);
+        }
+
+        private void btnL3_Click(object sender, RoutedEventArgs e)
+        {
+            PerformSTDLevelAction(3);
+        }
+
+        private void txtBTCorrelation_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (Utility.IsNumeric(txtBTCorrelation.Text))
+            {
+                // Only an entry of exactly two characters is stored, e.g. 85. Entering 8 or 100
+                // saves nothing and leaves the previous correlation in place.
+                if (txtBTCorrelation.Text.Length == 2)
+                {
+                    int nCorrelation = Convert.ToInt32(txtBTCorrelation.Text);
+                    // The local setting, the saved file and _objSettings are updated together, so
+                    // the value persists even if no rerun happens.
+                    PairTradeAnalyser.Properties.Settings.Default.CorrelationForBT = nCorrelation;
+                    PairTradeAnalyser.Properties.Settings.Default.Save();
+                    _objSettings.BTCorrelation = nCorrelation;
+                    PerformOptionsAction();
+                }
+            }
+        }
+
+        private void NumberValidationTextBox(object sender, TextCompositionEventArgs e)
+        {
+            // Any typed chunk containing a non-digit is rejected, including '.', '-' and spaces,
+            // so a box using this can never receive a decimal or a sign by typing.
+            Regex regex = new Regex("[^0-9]+");
+            e.Handled = regex.IsMatch(e.Text);
+        }
+
+        private void rbCashAllotment_Checked(object sender, RoutedEventArgs e)
+        {
+            txtCashAllotment.IsEnabled = true;
+            PairTradeAnalyser.Properties.Settings.Default.IsCashAllotment = true;
+            PairTradeAnalyser.Properties.Settings.Default.Save();
+            _objSettings.IsCashAllotment = true;
+            PerformOptionsAction();
+
+        }
+
+        private void rbLotSize_Checked(object sender, RoutedEventArgs e)
+        {
+            txtCashAllotment.IsEnabled = false;
+            PairTradeAnalyser.Properties.Settings.Default.IsCashAllotment = false;
+            PairTradeAnalyser.Properties.Settings.Default.Save();
+            _objSettings.IsCashAllotment = false;
+            PerformOptionsAction();
+        }
+
+        private void rbRatio_Checked(object sender, RoutedEventArgs e)
+        {
+            PairTradeAnalyser.Properties.Settings.Default.RatioToCalculateForBT = 1;
+            PairTradeAnalyser.Properties.Settings.Default.Save();
+            _objSettings.BTRatioToCalculate = 1;
+            PerformOptionsAction();
+        }
+
+        private void rbSpread_Checked(object sender, RoutedEventArgs e)
+        {
+            PairTradeAnalyser.Properties.Settings.Default.RatioToCalculateForBT = 2;
+            PairTradeAnalyser.Properties.Settings.Default.Save();
+            _objSettings.BTRatioToCalculate = 2;
+            PerformOptionsAction();
+        }
+
+        private void txtStopLossInBT_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (Utility.IsNumeric(txtStopLossInBT.Text))
+            {
+                int nStopLossInBT = Convert.ToInt32(txtStopLossInBT.Text);
+                // Only values above 999 are stored and rerun. While typing 1500, the entries 1, 15
+                // and 150 are skipped and the save happens on the fourth key.
+                if (nStopLossInBT > 999)
+                {
+
+                    PairTradeAnalyser.Properties.Settings.Default.StopLossInBT = nStopLossInBT;
+                    PairTradeAnalyser.Properties.Settings.Default.Save();
+                    _objSettings.StopLossInBT = nStopLossInBT;
+                    PerformOptionsAction();
+                }
+
+            }
+
+        }
+
+        private void txtCommission_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (Utility.IsDouble(txtCommission.Text))
+            {
+                double Commission = Convert.ToDouble(txtCommission.Text);
+                // Only commissions above 100 are stored and rerun, so typing 150 skips 1 and 15.
+                // The value is kept as text formatted by the current culture.
+                if (Commission > 100)
+                {
+
+                    PairTradeAnalyser.Properties.Settings.Default.Commission = Commission.ToString();
+                    PairTradeAnalyser.Properties.Settings.Default.Save();
+                    _objSettings.BTCommission = Commission.ToString();
+                    PerformOptionsAction();
+                }
+
+            }
+
+        }
+
+        #endregion
+
+        #region Save Settings
+
+        private void BackTestScreen_Unloaded(object sender, RoutedEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// To save the changed settings without restarting the application
+        /// </summary>
+        public void SaveSettings()
+        {
+            try
+            {
+                PairTradeAnalyser.Properties.Settings.Default.user.ToUpper();
+                // This local Settings shadows the field that the option handlers update, so every
+                // value sent here is read back from the stored application settings, not from that
+                // field.
+                Settings _objSettings = new Settings();
+                _objSettings.UserId = PairTradeAnalyser.Properties.Settings.Default.userId;
+                _objSettings.Correlation = PairTradeAnalyser.Properties.Settings.Default.Correlation;
+                _objSettings.StdDevPeriod = PairTradeAnalyser.Properties.Settings.Default.StdDevPeriod;
+                _objSettings.RatiosToCalculate = PairTradeAnalyser.Properties.Settings.Default.RatioToCalculate;
+                _objSettings.StopLoss = PairTradeAnalyser.Properties.Settings.Default.StopLoss;
+                _objSettings.Profit = PairTradeAnalyser.Properties.Settings.Default.StopLoss;
+                _objSettings.ProfitAlert = PairTradeAnalyser.Properties.Settings.Default.ProfitAlert;
+                _objSettings.StopLossAlert = PairTradeAnalyser.Properties.Settings.Default.StopLossAlert;
+                _objSettings.StdDevFromMean = PairTradeAnalyser.Properties.Settings.Default.StdDevLevelFromMean;
+                _objSettings.BTCorrelation = PairTradeAnalyser.Properties.Settings.Default.CorrelationForBT;
+                _objSettings.BTStdDevPeriod = PairTradeAnalyser.Properties.Settings.Default.StdDevPeriodForBT;
+                _objSettings.BTRatioToCalculate = PairTradeAnalyser.Properties.Settings.Default.RatioToCalculateForBT;
+                _objSettings.BTStdDevFromMean = PairTradeAnalyser.Properties.Settings.Default.StdDevLevelFromMeanForBT;
+                _objSettings.BTCommission = PairTradeAnalyser.Properties.Settings.Default.Commission;
+                _objSettings.StopLossInBT = PairTradeAnalyser.Properties.Settings.Default.StopLossInBT;
+                _objSettings.CashAllotment = PairTradeAnalyser.Properties.Settings.Default.CashAllotmentInBT;
+                _objSettings.IsCashAllotment = PairTradeAnalyser.Properties.Settings.Default.IsCashAllotment;
+                _objSettings.IsLotSize = PairTradeAnalyser.Properties.Settings.Default.IsLotSize;
+                // The chained assignment also writes 0 into the local DataToAnalise setting before
+                // the same value goes into the object.
+                _objSettings.DataToAnalise = PairTradeAnalyser.Properties.Settings.Default.DataToAnalise = 0;
+                _objSettings.IDStdDevPeriod = PairTradeAnalyser.Properties.Settings.Default.StdDevPeriodForID;
+                _objSettings.IsRecommended = PairTradeAnalyser.Properties.Settings.Default.IsRemocommended;
+                _objSettings.IsCustom = PairTradeAnalyser.Properties.Settings.Default.IsCustom;
+                _objSettings.IDStdDevFromMean = PairTradeAnalyser.Properties.Settings.Default.StdDevLevelFromMeanForID;
+                _objSettings.UserName = PairTradeAnalyser.Properties.Settings.Default.user;
+                // Local time is recorded, not UTC.
+                _objSettings.LastUpdated = DateTime.Now;
+
+                // Only the three exception types below are caught and shown. Any other failure
+                // propagates to the caller.
+                m_TransactionController.SaveSettings(_objSettings, Utility.m_strSession, false);
+            }
+
+            catch (System.Net.WebException)
+            {
+                MessageBox.Show(Utility.NetworkErrorMessage(), "Options", MessageBoxButton.OK);
+            }
+            catch (System.ServiceModel.FaultException)
+            {
+                MessageBox.Show(Utility.TimedOutErrorMessage(), "Options", MessageBoxButton.OK);
+            }
+            catch (System.TimeoutException)
+            {
+                MessageBox.Show(Utility.TimedOutErrorMessage(), "Options", MessageBoxButton.OK);
+            }
+        }
+
+
+        #endregion
+
+        private void txtCashAllotment_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (Utility.IsNumeric(txtCashAllotment.Text))
+            {
+                // There is no range check here, so zero is stored. Each key that leaves numeric
+                // text saves and reruns the test, so typing 1000 runs it four times.
+                double dCashAllotment = Convert.ToDouble(txtCashAllotment.Text);
+                PairTradeAnalyser.Properties.Settings.Default.CashAllotmentInBT = dCashAllotment;
+                PairTradeAnalyser.Properties.Settings.Default.Save();
+                _objSettings.CashAllotment = dCashAllotment;
+                PerformOptionsAction();
+            }
+
+        }
+
+        private void RadioButton_Click(object sender, RoutedEventArgs e)
+        {
+            RadioButton rb = sender as RadioButton;
+            if (rb == null) { return; }
+
+            // The button's Content must be plain integer text such as 20, otherwise Convert throws
+            // FormatException. Periods should match the cases in SetRadioButtons so a saved value
+            // can be shown again.
+            int nNoOfDays = Convert.ToInt32(rb.Content.ToString());
+
+
+            PairTradeAnalyser.Properties.Settings.Default.StdDevPeriodForBT = nNoOfDays;
+            PairTradeAnalyser.Properties.Settings.Default.Save();
+            _objSettings.BTStdDevPeriod = nNoOfDays;
+
+            PerformOptionsAction();
+        }
+
+        private void SetRadioButtons(int RB)
+        {
+            // A period outside 20 to 75 in steps of 5 checks no button and leaves the current
+            // selection unchanged.
+            switch (RB)
+            {
+                case 20:
+                    rb20.IsChecked = true;
+                    break;
+                case 25:
+                    rb25.IsChecked = true;
+                    break;
+                case 30:
+                    rb30.IsChecked = true;
+                    break;
+                case 35:
+                    rb35.IsChecked = true;
+                    break;
+                case 40:
+                    rb40.IsChecked = true;
+                    break;
+                case 45:
+                    rb45.IsChecked = true;
+                    break;
+                case 50:
+                    rb50.IsChecked = true;
+                    break;
+                case 55:
+                    rb55.IsChecked = true;
+                    break;
+                case 60:
+                    rb60.IsChecked = true;
+                    break;
+                case 65:
+                    rb65.IsChecked = true;
+                    break;
+                case 70:
+                    rb70.IsChecked = true;
+                    break;
+                case 75:
+                    rb75.IsChecked = true;
+                    break;
+            }
+        }
+
+        private void SetLevelButtonSelected(int Level)
+        {
+            // Clearing all three first keeps at most one level highlighted. A level outside 1 to 3
+            // leaves none highlighted.
+            ResetLevelButtons();
+
+            switch (Level)
+            {
+                case 1:
+                    btnL1.Background = m_ButtonTop;
+                    break;
+                case 2:
+                    btnL2.Background = m_ButtonTop;
+                    break;
+                case 3:
+                    btnL3.Background = m_ButtonTop;
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        private void ResetLevelButtons()
+        {
+            btnL1.Background = m_Resetclr;
+            btnL2.Background = m_Resetclr;
+            btnL3.Background = m_Resetclr;
+        }
+
+    }
+
+
+    #endregion
+}
