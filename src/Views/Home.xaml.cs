@@ -13,6 +13,8 @@ using PairTradeAnalyser.PTAService;
 
 namespace PairTradeAnalyser.Views
 {
+    using Announcements = PairTradeAnalyser.PTAService.Announcements;
+
     /// <summary>
     /// Interaction logic for Home.xaml
     /// </summary>
