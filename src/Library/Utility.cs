@@ -192,6 +192,139 @@ namespace PairTradeAnalyser.Library
         public static string ImagePath = AppDomain.CurrentDomain.BaseDirectory + "Images\\";
         public static string BackUpFolderPath = AppDomain.CurrentDomain.BaseDirectory + "BackUp\\";
         public static string RestoreFolderPath = AppDomain.CurrentDomain.BaseDirectory + "Restore\\";
+
+        /// <summary>
+        /// Downloads the day's Data.zip from the FTP URL in the settings into the temp folder.
+        /// True on success; on failure the error is logged and false returned.
+        /// </summary>
+        public static bool DownloadFilesfromFTP()
+        {
+            string strZipPath = Path.GetTempPath() + "Data.zip";
+            try
+            {
+                FtpWebRequest objRequest = (FtpWebRequest)WebRequest.Create(Properties.Settings.Default.FtpDataUrl);
+                objRequest.Method = WebRequestMethods.Ftp.DownloadFile;
+                objRequest.Credentials = new NetworkCredential(Properties.Settings.Default.FtpUser, Properties.Settings.Default.FtpPassword);
+                objRequest.UseBinary = true;
+                using (WebResponse objResponse = objRequest.GetResponse())
+                using (Stream objStream = objResponse.GetResponseStream())
+                using (FileStream objFile = File.Create(strZipPath))
+                {
+                    objStream.CopyTo(objFile);
+                }
+                return true;
+            }
+            catch (Exception ex) when (ex is WebException || ex is IOException || ex is UriFormatException)
+            {
+                if (File.Exists(strZipPath))
+                    File.Delete(strZipPath);
+                ErrorLog("Download of the data files failed: " + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Extracts every file of the archive straight into the folder, which is created when
+        /// missing; existing files are overwritten. True on success.
+        /// </summary>
+        public static bool Unzip(string strZipPath, string strTargetDirectory)
+        {
+            try
+            {
+                Directory.CreateDirectory(strTargetDirectory);
+                using (ZipArchive objArchive = ZipFile.OpenRead(strZipPath))
+                {
+                    foreach (ZipArchiveEntry objEntry in objArchive.Entries.Where(e => e.Name != ""))
+                    {
+                        objEntry.ExtractToFile(Path.Combine(strTargetDirectory, objEntry.Name), true);
+                    }
+                }
+                return true;
+            }
+            catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is UnauthorizedAccessException)
+            {
+                ErrorLog("Extraction of the data files failed: " + ex.Message);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Deletes the files and folders in the folder and, unless bKeepDirectory is set, the
+        /// folder itself.
+        /// </summary>
+        public static void DeleteDirectory(string strPath, bool bKeepDirectory)
+        {
+            if (!Directory.Exists(strPath))
+                return;
+            foreach (string strFile in Directory.GetFiles(strPath))
+                File.Delete(strFile);
+            foreach (string strFolder in Directory.GetDirectories(strPath))
+                Directory.Delete(strFolder, true);
+            if (!bKeepDirectory)
+                Directory.Delete(strPath);
+        }
+        #endregion
+
+        #region Collections
+        /// <summary>
+        /// Appends the items to the collection in order.
+        /// </summary>
+        public static void AddRange<T>(ObservableCollection<T> colTarget, IEnumerable<T> colItems)
+        {
+            foreach (T item in colItems.ToList())
+                colTarget.Add(item);
+        }
+        #endregion
+
+        #region Pair state of the screens
+        public static string _SymbolOneID, _SymbolTwoID;
+        public static string _SymbolOneEOD, _SymbolTwoEOD;
+        public static string _SymbolOneBT, _SymbolTwoBT;
+        public static string _SymbolOneVTChart, _SymbolTwoVTChart;
+        public static DateTime _FromDateBT, _ToDateBT;
+        public static PriceSeries m_PriceSOne_BT, m_PriceSTwo_BT;
+
+        /// <summary>
+        /// The chart lists of the back test (_BT) and of the end-of-day pair (_EOD): ratio and
+        /// spread, their levels (mean and 1, 2, 3 standard deviations above and below) and their
+        /// z-scores.
+        /// </summary>
+        public static List<ChartData> m_lstPriceRatio_BT;
+        public static List<ChartData> m_lstSpreads_BT;
+        public static List<ChartData> m_lstPriceRatioZScore_BT;
+        public static List<ChartData> m_lstSpreadZScore_BT;
+        public static List<ChartData> m_lstPriceRatioChartLevelsMean_BT;
+        public static List<ChartData> m_lstPriceRatioChartLevelsU3_BT;
+        public static List<ChartData> m_lstPriceRatioChartLevelsU2_BT;
+        public static List<ChartData> m_lstPriceRatioChartLevelsU1_BT;
+        public static List<ChartData> m_lstPriceRatioChartLevelsL1_BT;
+        public static List<ChartData> m_lstPriceRatioChartLevelsL2_BT;
+        public static List<ChartData> m_lstPriceRatioChartLevelsL3_BT;
+        public static List<ChartData> m_lstSpreadChartLevelsMean_BT;
+        public static List<ChartData> m_lstSpreadChartLevelsU3_BT;
+        public static List<ChartData> m_lstSpreadChartLevelsU2_BT;
+        public static List<ChartData> m_lstSpreadChartLevelsU1_BT;
+        public static List<ChartData> m_lstSpreadChartLevelsL1_BT;
+        public static List<ChartData> m_lstSpreadChartLevelsL2_BT;
+        public static List<ChartData> m_lstSpreadChartLevelsL3_BT;
+        public static List<ChartData> m_lstPriceRatio_EOD;
+        public static List<ChartData> m_lstSpreads_EOD;
+        public static List<ChartData> m_lstPriceRationZScore_EOD;
+        public static List<ChartData> m_lstSpreadZScore_EOD;
+        public static List<ChartData> m_lstPriceRatioChartLevelsMean_EOD;
+        public static List<ChartData> m_lstPriceRatioChartLevelsU3_EOD;
+        public static List<ChartData> m_lstPriceRatioChartLevelsU2_EOD;
+        public static List<ChartData> m_lstPriceRatioChartLevelsU1_EOD;
+        public static List<ChartData> m_lstPriceRatioChartLevelsL1_EOD;
+        public static List<ChartData> m_lstPriceRatioChartLevelsL2_EOD;
+        public static List<ChartData> m_lstPriceRatioChartLevelsL3_EOD;
+        public static List<ChartData> m_lstSpreadChartLevelsMean_EOD;
+        public static List<ChartData> m_lstSpreadChartLevelsU3_EOD;
+        public static List<ChartData> m_lstSpreadChartLevelsU2_EOD;
+        public static List<ChartData> m_lstSpreadChartLevelsU1_EOD;
+        public static List<ChartData> m_lstSpreadChartLevelsL1_EOD;
+        public static List<ChartData> m_lstSpreadChartLevelsL2_EOD;
+        public static List<ChartData> m_lstSpreadChartLevelsL3_EOD;
         #endregion
     }
 }
