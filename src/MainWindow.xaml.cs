@@ -41,7 +41,7 @@ namespace PairTradeAnalyser
         }
 
         /// <summary>
-        /// Shows a page by its number: 1 Login, 2 Home. The menu shows on every page but Login.
+        /// Shows a page by its number: 1 Login, 2 Home, 5 Favourites. The menu shows on every page but Login.
         /// </summary>
         public void Navigate(int nPage)
         {
@@ -52,6 +52,9 @@ namespace PairTradeAnalyser
                     break;
                 case 2:
                     Navigate(new Home());
+                    break;
+                case 5:
+                    Navigate(new Favourites());
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("nPage", nPage, "No page has this number");
@@ -149,6 +152,47 @@ namespace PairTradeAnalyser
         private void mnuHome_Click(object sender, RoutedEventArgs e)
         {
             Switcher.Switch(2);
+        }
+
+        private void mnuFavourites_Click(object sender, RoutedEventArgs e)
+        {
+            Switcher.Switch(5);
+        }
+
+        private void mnuStrongSymbols_Click(object sender, RoutedEventArgs e)
+        {
+            ShowDialogWindow(new StrongSymbols(), "Strong symbols");
+        }
+
+        private void mnuTrendingPairs_Click(object sender, RoutedEventArgs e)
+        {
+            ShowDialogWindow(new TrendingPairs(), "Trending pairs");
+        }
+
+        /// <summary>
+        /// Options restores this window's opacity when it closes, so it is dimmed first.
+        /// </summary>
+        private void mnuOptions_Click(object sender, RoutedEventArgs e)
+        {
+            Opacity = 0.5;
+            ShowDialogWindow(new Options(), "Options");
+        }
+
+        /// <summary>
+        /// Shows a dialog screen, which closes its own window, modally over this window.
+        /// </summary>
+        private void ShowDialogWindow(UserControl objDialog, string strTitle)
+        {
+            Window objWindow = new Window
+            {
+                Title = strTitle,
+                Content = objDialog,
+                Owner = this,
+                SizeToContent = SizeToContent.WidthAndHeight,
+                WindowStartupLocation = WindowStartupLocation.CenterOwner
+            };
+            objWindow.ShowDialog();
+            Opacity = 1.0;
         }
 
         private void mnuLogout_Click(object sender, RoutedEventArgs e)

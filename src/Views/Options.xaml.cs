@@ -15,6 +15,8 @@ using Microsoft.Win32;
 
 namespace PairTradeAnalyser.Views
 {
+    using Settings = PairTradeAnalyser.Properties.Settings;
+
     /// <summary>
     /// Interaction logic for Options.xaml
     /// </summary>
@@ -483,7 +485,7 @@ namespace PairTradeAnalyser.Views
             // buttons.
             if (rbRecommended.IsChecked == true)
             {
-                if (cmbStdDevPeriod.SelectedIndex == 0)
+                if (cmbStdDevPeriod.SelectedIndex < 0)
                 {
                     bIsValid = false;
                     strMsg.Append("\rPlease select Std Days");
