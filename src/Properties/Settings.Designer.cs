@@ -470,7 +470,7 @@ namespace PairTradeAnalyser.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("127.0.0.1")]
+        [global::System.Configuration.DefaultSettingValueAttribute("localhost")]
         public string MqttBrokerHost {
             get {
                 return ((string)(this["MqttBrokerHost"]));
@@ -488,7 +488,7 @@ namespace PairTradeAnalyser.Properties {
         
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("ftp://127.0.0.1:2121/Data.zip")]
+        [global::System.Configuration.DefaultSettingValueAttribute("ftp://localhost:2121/Data.zip")]
         public string FtpDataUrl {
             get {
                 return ((string)(this["FtpDataUrl"]));

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
@@ -94,6 +95,21 @@ namespace PairTradeAnalyser.Tests
             Assert.Equal(2.5m, Utility.GetDecimalFromString((2.46m).ToString(), 1));
             Assert.Equal("1234.57", Utility.GetStringFromDecimalForInsert(1234.567m, 2));
             Assert.Equal("Tata Steel", Utility.ConvertToProperCase("TATA STEEL"));
+        }
+
+        [Fact]
+        public void DeleteDirectory_EmptiesTheFolder_AndRemovesItUnlessKept()
+        {
+            string strFolder = Path.Combine(Path.GetTempPath(), "pta-del-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(strFolder, "sub"));
+            File.WriteAllText(Path.Combine(strFolder, "a.mdb"), "a");
+            File.WriteAllText(Path.Combine(strFolder, "sub", "b.mdb"), "b");
+
+            Utility.DeleteDirectory(strFolder, true);
+            Assert.Empty(Directory.GetFileSystemEntries(strFolder));
+
+            Utility.DeleteDirectory(strFolder, false);
+            Assert.False(Directory.Exists(strFolder));
         }
     }
 }
