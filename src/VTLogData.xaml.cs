@@ -6,9 +6,10 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using PairTradeAnalyser.Library;
 using PairTradeAnalyser.Support;
-using PairTradeAnalyser.VTData;
 using PairTradeAnalyser.PTAService;
 using System.ComponentModel;
+using System.Net;
+using System.ServiceModel;
 
 
 
@@ -90,9 +91,12 @@ namespace PairTradeAnalyser
             // Split replaces this array, so its initial size has no effect.
             string[] arrSymbol = new string[4];
             //Fetch log of data.
-            if (m_objVT.PairItem.Where(f => f == '-').Count() > 1)
+            // Intraday writes the pair as "S1 - S2", so with a dash inside a name the " - "
+            // separator keeps that name whole, e.g. "ABC-F - XYZ" gives "ABC-F" and "XYZ". An
+            // item without it is split on every dash and rejoined below.
+            if (m_objVT.PairItem.Where(f => f == '-').Count() > 1 && m_objVT.PairItem.Contains(" - "))
             {
-                arrSymbol = m_objVT.PairItem.Split(new string[] { "-" }, StringSplitOptions.None);
+                arrSymbol = m_objVT.PairItem.Split(new string[] { " - " }, StringSplitOptions.None);
             }
             else
             {
@@ -129,9 +133,26 @@ namespace PairTradeAnalyser
                 m_strActiveSymbolTwo = arrSymbol[1].Trim();  
             }
 
-            // The log is requested from the trade date onward for the two resolved symbols.
-            m_lstVTD = m_TransactionController.GetVTDataForLog(m_strActiveSymbolOne, m_strActiveSymbolTwo,m_objVT.TradeDate.Date,Utility.m_strSession);
-            LoadVTD() ;  
+            try
+            {
+                // The log is requested from the trade date onward for the two resolved symbols; a
+                // null reply counts as no stored rows.
+                m_lstVTD = m_TransactionController.GetVTDataForLog(m_strActiveSymbolOne, m_strActiveSymbolTwo,m_objVT.TradeDate.Date,Utility.m_strSession)
+                    ?? new ObservableCollection<VirtualData>();
+                LoadVTD() ;  
+            }
+            catch (WebException)
+            {
+                MessageBox.Show(Utility.NetworkErrorMessage(), "Virtual Trade", MessageBoxButton.OK);
+            }
+            catch (FaultException)
+            {
+                MessageBox.Show(Utility.TimedOutErrorMessage(), "Virtual Trade", MessageBoxButton.OK);
+            }
+            catch (TimeoutException)
+            {
+                MessageBox.Show(Utility.TimedOutErrorMessage(), "Virtual Trade", MessageBoxButton.OK);
+            }
         }
         #endregion events
 
@@ -180,9 +201,8 @@ namespace PairTradeAnalyser
                     PTAService.VirtualData[] arrVirtual = m_lstVTD.Where(r => r.TradeDate.Date == m_objVT.TradeDate.Date.AddDays(nCount)).ToArray();
                     if (arrVirtual.Count() == 0)
                     {
-                        // Days with no data, other than today, extend the span by one and are
-                        // skipped, so the loop keeps running past today until it meets a date that
-                        // has rows.
+                        // Days with no data, other than today, are skipped. The span grows by one
+                        // each time, but the loop never passes today, whose branch ends it.
                         if (m_objVT.TradeDate.AddDays(nCount).Date != DateTime.Now.Date)
                         {
                             nSpanCount += 1;
@@ -221,15 +241,17 @@ namespace PairTradeAnalyser
                     objVTD.EntryRatio = m_objVT.EntryRatio ;
                     objVTD.EntrySpread = m_objVT.EntrySpread ;
 
-                    // Weekend rows show zero prices and zero profit. The return then ends the
-                    // whole worker, so no later days are added.
-                    if (m_objVT.TradeDate.AddDays(nCount).Date.DayOfWeek == DayOfWeek.Saturday || m_objVT.TradeDate.AddDays(nCount).Date.DayOfWeek == DayOfWeek.Sunday)
+                    // Weekend rows before today show zero prices and zero profit, and the log
+                    // goes on with the next day. Today, even on a weekend, takes the live-price
+                    // branch below, whose return ends the loop.
+                    if ((m_objVT.TradeDate.AddDays(nCount).Date.DayOfWeek == DayOfWeek.Saturday || m_objVT.TradeDate.AddDays(nCount).Date.DayOfWeek == DayOfWeek.Sunday)
+                        && m_objVT.TradeDate.AddDays(nCount).Date != DateTime.Now.Date)
                     {
                         objVTD.LTPOne = 0;
                         objVTD.LTPTwo = 0;
                         objVTD.ProfitLoss = 0;
                         vtdDataSource.Add(objVTD);
-                        return;
+                        continue;
                     }
 
                     

@@ -110,10 +110,6 @@ namespace PairTradeAnalyser.Views.VT
         private List<ChartData> m_lstSpreadZScore = new List<ChartData>();
         private List<ChartData> m_lstPriceRatioZScore = new List<ChartData>();
 
-        private CFutures m_objCFutureOne = new CFutures();
-
-        private CFutures m_objCFutureTwo = new CFutures();
-
         public double m_dPriceRatioMin = 0.0;
         public double m_dPriceRatioMax = 0.0;
         public double m_dPriceRatioMean = 0.0;
@@ -240,8 +236,10 @@ namespace PairTradeAnalyser.Views.VT
         {
             ClearCharts();
 
-            // A placeholder in either combo stops here before any service call is made.
-            if (FirstComboSelected.Equals("--Select--") || SecondComboSelected.Equals("--Select--"))
+            // A combo with no choice yet, or a placeholder, stops here before any service call is
+            // made.
+            if (FirstComboSelected == null || SecondComboSelected == null
+                || FirstComboSelected.Equals("--Select--") || SecondComboSelected.Equals("--Select--"))
             {
                 return;
             }
@@ -810,17 +808,18 @@ namespace PairTradeAnalyser.Views.VT
             // non-empty.
             if (m_dictSymbols.Count < 1)
             {
-                var priceSeries = new ObservableCollection<Symbol>();
-
                 foreach (var sy in lstSymbol)
                 {
+                    // A new collection per symbol, so an empty reply is not filled with the
+                    // previous symbol's bars.
+                    var priceSeries = new ObservableCollection<Symbol>();
 
                     if (m_nDataToAnalise == 0)
                     {
                         //We will use futures data
                         var objPriceSeries = m_TransactionController.GetSymbolData(sy.Trim(), startDate, endDate, Utility.m_strSession);
 
-                        if (objPriceSeries != null || objPriceSeries.Count > 0)
+                        if (objPriceSeries != null && objPriceSeries.Count > 0)
                         {
                             priceSeries = objPriceSeries;
                         }
@@ -829,7 +828,7 @@ namespace PairTradeAnalyser.Views.VT
                     {
                         var objPriceSeries = m_TransactionController.GetSymbolSpotData(sy.Trim(), startDate, endDate, Utility.m_strSession);
 
-                        if (objPriceSeries != null || objPriceSeries.Count > 0)
+                        if (objPriceSeries != null && objPriceSeries.Count > 0)
                         {
                             priceSeries = objPriceSeries;
                         }
@@ -844,9 +843,9 @@ namespace PairTradeAnalyser.Views.VT
                 }
             }
 
-            // The windows in this method use StdDevLevelFromMean. The z-scores use StdDevPeriod
-            // and the cached correlation uses StdDevPeriodForBT.
-            int nStdDevPeriod = Properties.Settings.Default.StdDevLevelFromMean;
+            // The windows in this method and the z-scores use StdDevPeriod, the period the EOD
+            // charts use; the cached correlation uses StdDevPeriodForBT.
+            int nStdDevPeriod = Properties.Settings.Default.StdDevPeriod;
 
             if (m_dictSymbols.Count < 1)
             {
@@ -1043,9 +1042,8 @@ namespace PairTradeAnalyser.Views.VT
             // list shorter than nCountSymbolOne.
             for (int i = nCountSymbolOne - 1; i >= 0; i--)
             {
-                // This skips only the one index equal to Count. Every other index must be within
-                // range of m_lstBTD.
-                if (i == m_lstBTD.Count)
+                // Indexes past the end of m_lstBTD, shortened by unmatched dates, are skipped.
+                if (i >= m_lstBTD.Count)
                 {
                     continue;
                 }
@@ -1354,10 +1352,9 @@ namespace PairTradeAnalyser.Views.VT
 			double dLotOne = 0.00;
 			double dLotTwo = 0.00;
 
-				// The lot sizes come from m_objCFutureOne and m_objCFutureTwo, not from
-				// m_nLotSizeOne and m_nLotSizeTwo.
-				dLotOne = m_objCFutureOne.LotSize;
-				dLotTwo = m_objCFutureTwo.LotSize;
+				// The lot sizes are the ones CalculatePairData read from the symbol list.
+				dLotOne = m_nLotSizeOne;
+				dLotTwo = m_nLotSizeTwo;
 
 			double dTmpDiffOne = dAskOne * dLotOne;
             double dTempDiffTwo = dAskTwo * dLotTwo;
@@ -1460,10 +1457,12 @@ namespace PairTradeAnalyser.Views.VT
         }
 
         /// <summary>
-        /// Needs a draw to have run first, because _viewportManager is set only in DrawCharts.
+        /// Does nothing before the first draw, because _viewportManager is set only in DrawCharts.
         /// </summary>
         private void ZoomExtends()
         {
+            if (_viewportManager == null)
+                return;
             ((ISciChartController)_viewportManager).AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
         }
 
