@@ -41,7 +41,7 @@ namespace PairTradeAnalyser
         }
 
         /// <summary>
-        /// Shows a page by its number: 1 Login, 2 Home, 5 Favourites. The menu shows on every page but Login.
+        /// Shows a page by its number: 1 Login, 2 Home, 5 Favourites, 6 Virtual trades. The menu shows on every page but Login.
         /// </summary>
         public void Navigate(int nPage)
         {
@@ -55,6 +55,9 @@ namespace PairTradeAnalyser
                     break;
                 case 5:
                     Navigate(new Favourites());
+                    break;
+                case 6:
+                    Navigate(new VirtualTrades());
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("nPage", nPage, "No page has this number");
@@ -152,6 +155,11 @@ namespace PairTradeAnalyser
         private void mnuHome_Click(object sender, RoutedEventArgs e)
         {
             Switcher.Switch(2);
+        }
+
+        private void mnuVirtualTrades_Click(object sender, RoutedEventArgs e)
+        {
+            Switcher.Switch(6);
         }
 
         private void mnuFavourites_Click(object sender, RoutedEventArgs e)

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using PairTradeAnalyser.Library;
 using PairTradeAnalyser.Support;
-using PairTradeAnalyser.VTData;
 using PairTradeAnalyser.PTAService;
 using System.ComponentModel;
 
@@ -180,9 +179,8 @@ namespace PairTradeAnalyser
                     PTAService.VirtualData[] arrVirtual = m_lstVTD.Where(r => r.TradeDate.Date == m_objVT.TradeDate.Date.AddDays(nCount)).ToArray();
                     if (arrVirtual.Count() == 0)
                     {
-                        // Days with no data, other than today, extend the span by one and are
-                        // skipped, so the loop keeps running past today until it meets a date that
-                        // has rows.
+                        // Days with no data, other than today, are skipped. The span grows by one
+                        // each time, but the loop never passes today, whose branch ends it.
                         if (m_objVT.TradeDate.AddDays(nCount).Date != DateTime.Now.Date)
                         {
                             nSpanCount += 1;
@@ -221,15 +219,17 @@ namespace PairTradeAnalyser
                     objVTD.EntryRatio = m_objVT.EntryRatio ;
                     objVTD.EntrySpread = m_objVT.EntrySpread ;
 
-                    // Weekend rows show zero prices and zero profit. The return then ends the
-                    // whole worker, so no later days are added.
-                    if (m_objVT.TradeDate.AddDays(nCount).Date.DayOfWeek == DayOfWeek.Saturday || m_objVT.TradeDate.AddDays(nCount).Date.DayOfWeek == DayOfWeek.Sunday)
+                    // Weekend rows before today show zero prices and zero profit, and the log
+                    // goes on with the next day. Today, even on a weekend, takes the live-price
+                    // branch below, whose return ends the loop.
+                    if ((m_objVT.TradeDate.AddDays(nCount).Date.DayOfWeek == DayOfWeek.Saturday || m_objVT.TradeDate.AddDays(nCount).Date.DayOfWeek == DayOfWeek.Sunday)
+                        && m_objVT.TradeDate.AddDays(nCount).Date != DateTime.Now.Date)
                     {
                         objVTD.LTPOne = 0;
                         objVTD.LTPTwo = 0;
                         objVTD.ProfitLoss = 0;
                         vtdDataSource.Add(objVTD);
-                        return;
+                        continue;
                     }
 
                     
