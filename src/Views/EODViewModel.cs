@@ -15,7 +15,6 @@ using Abt.Controls.SciChart.Visuals;
 using PairTradeAnalyser.Common;
 using PairTradeAnalyser.Library;
 using PairTradeAnalyser.Models;
-using PairTradeAnalyser.Properties;
 using PairTradeAnalyser.PTAService;
 
 #endregion
@@ -43,8 +42,8 @@ namespace PairTradeAnalyser.Views
         ObservableCollection<BaseChartPaneViewModel> _chartPaneViewModels = new ObservableCollection<BaseChartPaneViewModel>();
         DateTime? _TopChartStartDate;
         DateTime? _TopChartLastDate;
-        String _FirstComboSelected;
-        String _SecondComboSelected;
+        String _FirstComboSelected = "Normalized Prices";
+        String _SecondComboSelected = "Correlations";
 
         #endregion
 
@@ -66,6 +65,8 @@ namespace PairTradeAnalyser.Views
 
         private void ZoomExtends()
         {
+            // Before the first draw there is no viewport manager to zoom.
+            if(_viewportManager == null) return;
             ((ISciChartController)_viewportManager).AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
         }
 
@@ -85,22 +86,20 @@ namespace PairTradeAnalyser.Views
                 return;
             }
 
-            // The loop stops only on an exact date match, so the top chart's start date must be
-            // present in this series. Trimming is done from the oldest end, which relies on the
-            // series being sorted ascending by date.
+            // Points before the top chart's start date are dropped from the oldest end, which
+            // relies on the series being sorted ascending by date.
             if(series.First().DateTime < _TopChartStartDate.Value)
             {
-                while(series[0].DateTime != _TopChartStartDate.Value)
+                while(series.Count > 0 && series[0].DateTime < _TopChartStartDate.Value)
                 {
                     series.RemoveAt(0);
                 }
             }
 
-            // Same rule at the newest end: the top chart's last date must appear in the series for
-            // this loop to stop.
-            if(series.Last().DateTime > _TopChartLastDate.Value)
+            // Same rule at the newest end: points after the top chart's last date are dropped.
+            if(series.Count > 0 && series.Last().DateTime > _TopChartLastDate.Value)
             {
-                while(series[series.Count - 1].DateTime != _TopChartLastDate.Value)
+                while(series.Count > 0 && series[series.Count - 1].DateTime > _TopChartLastDate.Value)
                 {
                     series.RemoveAt(series.Count - 1);
                 }
@@ -109,26 +108,25 @@ namespace PairTradeAnalyser.Views
 
         /// <summary>
         /// Builds a z-score for each point from a forward-looking window of up to StdDevPeriod
-        /// points that starts at that point. Both branches read the same list and run the same
-        /// steps.
+        /// points that starts at that point, over the price ratios or over the spreads.
         /// </summary>
         private List<ChartData> PrepareRatioZScoreData(bool bIsPriceRatio)
         {
             int nSeriesCount = 0;
-            int nStdDevPeriod = Settings.Default.StdDevPeriod;
+            int nStdDevPeriod = Properties.Settings.Default.StdDevPeriod;
             List<ChartData> lstRatioZScore = new List<ChartData>();
 
             if(bIsPriceRatio)
             {
-                nSeriesCount = Utility.m_lstPriceRationZScore_EOD.Count;
+                nSeriesCount = Utility.m_lstPriceRatio_EOD.Count;
                 for(int i = 0; i < nSeriesCount; i++)
                 {
-                    ChartData objCD_Ratio = Utility.m_lstPriceRationZScore_EOD.ElementAt(i);
+                    ChartData objCD_Ratio = Utility.m_lstPriceRatio_EOD.ElementAt(i);
 
                     // The window is taken from index i onward, so near the end of the list it
                     // holds fewer points. With 100 points and a period of 30, i = 81 leaves only
                     // 19 points.
-                    List<double> lstData = Utility.m_lstPriceRationZScore_EOD.Skip(i).Take(nStdDevPeriod).Select(
+                    List<double> lstData = Utility.m_lstPriceRatio_EOD.Skip(i).Take(nStdDevPeriod).Select(
                         c => c.SpreadValue
                         ).ToList();
 
@@ -159,12 +157,12 @@ namespace PairTradeAnalyser.Views
             }
             else
             {
-                nSeriesCount = Utility.m_lstPriceRationZScore_EOD.Count;
+                nSeriesCount = Utility.m_lstSpreads_EOD.Count;
                 for(int i = 0; i < nSeriesCount; i++)
                 {
-                    ChartData objCD_Ratio = Utility.m_lstPriceRationZScore_EOD.ElementAt(i);
+                    ChartData objCD_Ratio = Utility.m_lstSpreads_EOD.ElementAt(i);
 
-                    List<double> lstData = Utility.m_lstPriceRationZScore_EOD.Skip(i).Take(nStdDevPeriod).Select(
+                    List<double> lstData = Utility.m_lstSpreads_EOD.Skip(i).Take(nStdDevPeriod).Select(
                         c => c.SpreadValue
                         ).ToList();
                     double dStdDev = CalculatorEx.StandardDeviation(lstData);
@@ -239,7 +237,7 @@ namespace PairTradeAnalyser.Views
                 lstIndividualSeriesTwo.Reverse();
             }
 
-            int nSeriesDataCount = Settings.Default.StdDevPeriod;
+            int nSeriesDataCount = Properties.Settings.Default.StdDevPeriod;
             // Starts at the second-oldest bar, so the oldest bar never gets a point of its own.
             // Example with 500 bars and a period of 20: i runs from 498 down to 0. Every i above
             // 480 yields a window shorter than 20, so its coefficient stays 0.

@@ -3,17 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
-using System.Windows.Media.Animation;
 using PairTradeAnalyser.Library;
 using PairTradeAnalyser.Models;
-using System.Data;
 using System.ServiceModel;
 using System.Collections.ObjectModel;
 using System.Net;
-using PairTradeAnalyser.Properties;
 using PairTradeAnalyser.PTAService;
 
 namespace PairTradeAnalyser.Views
@@ -114,7 +110,6 @@ namespace PairTradeAnalyser.Views
         List<ChartData> m_lstSpreadZScore = new List<ChartData>();
         List<ChartData> m_lstPriceRatioZScore = new List<ChartData>();
 
-        int m_nLastRecommendation = 0;
         int m_nDataToAnalise;
 
         private PTAService.CFutures m_objCFutureOne = new CFutures();
@@ -213,13 +208,13 @@ namespace PairTradeAnalyser.Views
             lblSell.Visibility = System.Windows.Visibility.Hidden;
 
             // recommended pair trade buy and sell labels
-            if (m_nLastRecommendation == 1)
+            if (viewModel.m_nLastRecommendation == 1)
             {
                 lblBuy.Content = "Buy : " + m_strActiveSymbolOne;
                 lblSell.Content = "Sell : " + m_strActiveSymbolTwo;
 
             }
-            else if (m_nLastRecommendation == 2)
+            else if (viewModel.m_nLastRecommendation == 2)
             {
                 lblSell.Content = "Sell : " + m_strActiveSymbolOne;
                 lblBuy.Content = "Buy : " + m_strActiveSymbolTwo;
@@ -262,13 +257,13 @@ namespace PairTradeAnalyser.Views
             try
             {
                 CalculateData();
-                VirtualData vd = new VirtualData();
+                PTAService.VirtualData vd = new PTAService.VirtualData();
                 // Recommendation is true only when the last recommendation is 1, meaning buy
                 // symbol one and sell symbol two. Any other value, including 0, is stored as
                 // false.
-                vd.Recommendation = (m_nLastRecommendation == 1) ? true : false;
+                vd.Recommendation = (viewModel.m_nLastRecommendation == 1) ? true : false;
                 vd.PairItem = m_strActiveSymbolOne + " - " + m_strActiveSymbolTwo;
-                vd.UserId = Convert.ToString(Settings.Default.userId);
+                vd.UserId = Convert.ToString(Properties.Settings.Default.userId);
                 vd.TradeDate = DateTime.Now;
 
                 int dashCountForVT = vd.PairItem.Count(f => f == '-');
@@ -337,7 +332,7 @@ namespace PairTradeAnalyser.Views
                 // Investment is 15 percent of the combined notional of both legs. For example,
                 // 100×50×2 + 250×40×1 = 20000, which gives 3000.
                 vd.Investment = ((vd.TradePriceOne * vd.LotSizeOne * vd.QuantityOne) + (vd.TradePriceTwo * vd.LotSizeTwo * vd.QuantityTwo)) * 15 / 100;
-                vd.Recommendation = (m_nLastRecommendation == 1) ? true : false;
+                vd.Recommendation = (viewModel.m_nLastRecommendation == 1) ? true : false;
                 vd.Status = true;
                 vd.ExitDate = DateTime.Now;
 

@@ -26,7 +26,11 @@ namespace PairTradeAnalyser.Views
         private string _verticalChartGroupId;
         private IViewportManager _viewportManager;
         private bool _IsSpreadChart = false;
-        int m_nLastRecommendation;
+        /// <summary>
+        /// The suggestion of the last level chart, read by Intraday for a virtual trade: 1 = buy
+        /// symbol one and sell symbol two, 2 = the reverse, 0 = none.
+        /// </summary>
+        internal int m_nLastRecommendation;
 
         public IntradayViewModel()
         {
@@ -350,6 +354,7 @@ namespace PairTradeAnalyser.Views
                 if (_IsSpreadChart == true)
                 {
                     GetDataForPrice_Spread(false);
+                    SetBuySellForLastSignal(false);
 
                     ps1 = GetOrderedList(ref m_Spread_PriceSeries);                           //Calculated Spread
                     ps2 = GetOrderedList(ref m_SpreadMean_PriceSeries);                       //SpreadMean
@@ -378,6 +383,7 @@ namespace PairTradeAnalyser.Views
                 else
                 {
                     GetDataForPrice_Spread(true);
+                    SetBuySellForLastSignal(true);
 
                     ps1 = GetOrderedList(ref m_PriceRatio_PriceSeries);                       //Price PriceRatio
                     ps2 = GetOrderedList(ref m_PriceRatioMean_PriceSeries);                   //PriceRatioMean
@@ -756,13 +762,14 @@ namespace PairTradeAnalyser.Views
                 if (m_dictSymbolsForSD.Count < 1) return;
 
                 var SymbolOne = m_dictSymbolsForSD.SingleOrDefault(so => so.Key == Utility._SymbolOneID);
-                // Sorted newest first. The loops below rely on index s+1 being the older bar.
-                var ordered1 = from o in SymbolOne.Value orderby o.SymbolDate descending select o;
+                // Sorted newest first, by date and then by time of day (SymbolDate holds only the
+                // date here). The loops below rely on index s+1 being the older bar.
+                var ordered1 = from o in SymbolOne.Value orderby o.SymbolDate descending, o.THour descending, o.TMinute descending select o;
                 if (ordered1 == null) return;
 
                 var SymbolTwo = m_dictSymbolsForSD.SingleOrDefault(st => st.Key == Utility._SymbolTwoID);
 
-                var ordered2 = from o in SymbolTwo.Value orderby o.SymbolDate descending select o;
+                var ordered2 = from o in SymbolTwo.Value orderby o.SymbolDate descending, o.THour descending, o.TMinute descending select o;
                 if (ordered2 == null) return;
 
                 ObservableCollection<Symbol> lstOneFirst = new ObservableCollection<Symbol>();

@@ -1,9 +1,7 @@
 using System;
-using System.Windows;
 using System.Windows.Media;
 using Abt.Controls.SciChart;
 using Abt.Controls.SciChart.Model.DataSeries;
-using Abt.Controls.SciChart.Visuals;
 using Abt.Controls.SciChart.Visuals.Axes;
 using Abt.Controls.SciChart.Visuals.RenderableSeries;
 using PairTradeAnalyser.Models;
