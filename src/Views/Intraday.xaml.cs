@@ -327,12 +327,39 @@ namespace PairTradeAnalyser.Views
                 vd.LotSizeTwo = m_objCFutureTwo.LotSize;
                 vd.QuantityOne = m_nContractsTradedOneValue;
                 vd.QuantityTwo = m_nContractsTradedTwoValue;
+
+                // The user confirms or edits the prices, the direction and the quantities; a
+                // cancelled dialog places nothing.
+                double dTradePriceOne = vd.TradePriceOne;
+                double dTradePriceTwo = vd.TradePriceTwo;
+                bool bRecommendation = vd.Recommendation;
+                int nQuantityOne = vd.QuantityOne;
+                int nQuantityTwo = vd.QuantityTwo;
+                VirtualTradeDialog objVTDialog = new VirtualTradeDialog();
+                objVTDialog.InitializeParameters(symbolOne, symbolTwo, dTradePriceOne, dTradePriceTwo, bRecommendation, nQuantityOne, nQuantityTwo);
+                Window wndVTDialog = new Window()
+                {
+                    WindowStartupLocation = WindowStartupLocation.CenterScreen,
+                    ResizeMode = ResizeMode.NoResize,
+                    WindowStyle = WindowStyle.None,
+                    BorderBrush = new SolidColorBrush(Colors.Gray),
+                    BorderThickness = new Thickness(1),
+                    Content = objVTDialog,
+                    SizeToContent = SizeToContent.WidthAndHeight
+                };
+                if (wndVTDialog.ShowDialog() != true)
+                    return;
+                objVTDialog.GetUserData(ref dTradePriceOne, ref dTradePriceTwo, ref bRecommendation, ref nQuantityOne, ref nQuantityTwo);
+                vd.TradePriceOne = dTradePriceOne;
+                vd.TradePriceTwo = dTradePriceTwo;
+                vd.Recommendation = bRecommendation;
+                vd.QuantityOne = nQuantityOne;
+                vd.QuantityTwo = nQuantityTwo;
                 vd.EntryRatio = vd.TradePriceOne / vd.TradePriceTwo;
                 vd.EntrySpread = vd.TradePriceOne - vd.TradePriceTwo;
                 // Investment is 15 percent of the combined notional of both legs. For example,
                 // 100×50×2 + 250×40×1 = 20000, which gives 3000.
                 vd.Investment = ((vd.TradePriceOne * vd.LotSizeOne * vd.QuantityOne) + (vd.TradePriceTwo * vd.LotSizeTwo * vd.QuantityTwo)) * 15 / 100;
-                vd.Recommendation = (viewModel.m_nLastRecommendation == 1) ? true : false;
                 vd.Status = true;
                 vd.ExitDate = DateTime.Now;
 
