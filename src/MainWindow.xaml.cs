@@ -41,7 +41,7 @@ namespace PairTradeAnalyser
         }
 
         /// <summary>
-        /// Shows a page by its number: 1 Login, 2 Home, 5 Favourites, 6 Virtual trades. The menu shows on every page but Login.
+        /// Shows a page by its number: 1 Login, 2 Home, 3 EOD pairs, 5 Favourites, 6 Virtual trades. The menu shows on every page but Login.
         /// </summary>
         public void Navigate(int nPage)
         {
@@ -52,6 +52,9 @@ namespace PairTradeAnalyser
                     break;
                 case 2:
                     Navigate(new Home());
+                    break;
+                case 3:
+                    Navigate(new EOD());
                     break;
                 case 5:
                     Navigate(new Favourites());
@@ -155,6 +158,11 @@ namespace PairTradeAnalyser
         private void mnuHome_Click(object sender, RoutedEventArgs e)
         {
             Switcher.Switch(2);
+        }
+
+        private void mnuEOD_Click(object sender, RoutedEventArgs e)
+        {
+            Switcher.Switch(3);
         }
 
         private void mnuVirtualTrades_Click(object sender, RoutedEventArgs e)

@@ -26,6 +26,40 @@ namespace PairTradeAnalyser.Views
     /// </summary>
     public partial class EOD : UserControl
     {
+        #region Variables
+        Service1Client m_TransactionController = new Service1Client();
+        Intraday m_Intraday;
+        string m_strActiveSymbolOne;
+        string m_strActiveSymbolTwo;
+        /// <summary>
+        /// The folder of the day's .mdb files, the one DataAccessBase.MDBConnectionString reads.
+        /// </summary>
+        string m_StrFileDirectory;
+        ObservableCollection<PairTradeAnalyser.Support.CoIntegration> m_colCoIntegration;
+        ObservableCollection<EODPairsData> m_colPairsData;
+        List<string> m_lstSelSectors = new List<string>();
+        EODPairsData m_objSelected;
+        /// <summary>
+        /// The daily history of the selected pair, oldest first.
+        /// </summary>
+        List<BackTestData> m_lstSTD = new List<BackTestData>();
+        /// <summary>
+        /// The two closes on the price-ratio signal date (_dPS) and on the spread signal date
+        /// (_dSS) of the selected pair.
+        /// </summary>
+        double _dPSOne, _dPSTwo, _dSSOne, _dSSTwo;
+        bool _IsResultsView = true;
+        SolidColorBrush m_ButtonTop = new SolidColorBrush(Colors.OrangeRed);
+        SolidColorBrush m_Resetclr = new SolidColorBrush(Color.FromArgb(255, 221, 221, 221));
+        #endregion
+
+        #region Constructor
+        public EOD()
+        {
+            InitializeComponent();
+        }
+        #endregion
+
         #region Events
         
         /// <summary>
@@ -169,13 +203,14 @@ namespace PairTradeAnalyser.Views
                     }
 
                 }
+                return IsFileDownloaded;
             }
             catch (Exception ex)
             {
 
                 MessageBox.Show(ex.Message);
             }
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -621,5 +656,153 @@ namespace PairTradeAnalyser.Views
         {
             this.ShowProfitLoss();
         }
+
+        #region Pairs
+        /// <summary>
+        /// Gets the day's files, shows the saved period, level, correlation and sectors, and
+        /// finds the pairs.
+        /// </summary>
+        private void EODScreen_Loaded(object sender, RoutedEventArgs e)
+        {
+            m_StrFileDirectory = System.IO.Path.GetTempPath() + "PTA";
+            try
+            {
+                GetEODFileData();
+            }
+            catch (System.Net.WebException)
+            {
+                MessageBox.Show(Utility.NetworkErrorMessage(), "EOD", MessageBoxButton.OK);
+            }
+            catch (System.ServiceModel.FaultException)
+            {
+                MessageBox.Show(Utility.TimedOutErrorMessage(), "EOD", MessageBoxButton.OK);
+            }
+            catch (TimeoutException)
+            {
+                MessageBox.Show(Utility.TimedOutErrorMessage(), "EOD", MessageBoxButton.OK);
+            }
+            txtCorrelationSettings.Text = Properties.Settings.Default.Correlation.ToString();
+            foreach (RadioButton rb in pnlPeriods.Children.OfType<RadioButton>())
+            {
+                rb.IsChecked = rb.Content.ToString() == Properties.Settings.Default.StdDevPeriod.ToString();
+            }
+            SetLevelButtonSelected(Properties.Settings.Default.StdDevLevelFromMean);
+            m_lstSelSectors = Properties.Settings.Default.SelSectors.ToUpper().Split(new[] { "," }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            ExecuteFindPairs();
+        }
+
+        /// <summary>
+        /// Reads the pairs of the saved period, correlation and level from the day's files.
+        /// </summary>
+        private void ExecuteFindPairs()
+        {
+            m_colPairsData = new DAL.EODPairsDataAccess().GetEODPairsData(Properties.Settings.Default.StdDevPeriod,
+                Properties.Settings.Default.Correlation, Properties.Settings.Default.StdDevLevelFromMean);
+            FilterAndOrder();
+        }
+
+        /// <summary>
+        /// Keeps the pairs with a sector among the selected ones (all of them when none is
+        /// selected), numbers them from 1 and shows them.
+        /// </summary>
+        private void FilterAndOrder()
+        {
+            List<EODPairsData> lstPairs = (m_colPairsData ?? new ObservableCollection<EODPairsData>())
+                .Where(p => m_lstSelSectors.Count == 0 || (p.PairSector ?? "").ToUpper()
+                    .Split(new[] { "/" }, StringSplitOptions.RemoveEmptyEntries).Intersect(m_lstSelSectors).Any())
+                .ToList();
+            int nSno = 1;
+            foreach (EODPairsData objPair in lstPairs)
+            {
+                objPair.Sno = nSno++;
+            }
+            dgvPairData.ItemsSource = lstPairs;
+        }
+
+        private void SetLevelButtonSelected(int nLevel)
+        {
+            ResetLevelButtons();
+            Button[] arrLevelButtons = { btnL1, btnL2, btnL3 };
+            if (nLevel >= 1 && nLevel <= 3)
+                arrLevelButtons[nLevel - 1].Background = m_ButtonTop;
+        }
+
+        private void ResetLevelButtons()
+        {
+            btnL1.Background = m_Resetclr;
+            btnL2.Background = m_Resetclr;
+            btnL3.Background = m_Resetclr;
+        }
+
+        /// <summary>
+        /// Makes the selected pair the active one: its lot sizes and cash-neutral lots, its daily
+        /// history for the profit and loss, the closes on its signal dates, and the chart lists;
+        /// then the charts are drawn.
+        /// </summary>
+        private void dgvPairData_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            m_objSelected = dgvPairData.SelectedItem as EODPairsData;
+            if (m_objSelected == null)
+                return;
+            m_strActiveSymbolOne = m_objSelected.SymbolOne.Trim();
+            m_strActiveSymbolTwo = m_objSelected.SymbolTwo.Trim();
+            Utility._SymbolOneEOD = m_strActiveSymbolOne;
+            Utility._SymbolTwoEOD = m_strActiveSymbolTwo;
+            try
+            {
+                DateTime dtEnd = DateTime.Today;
+                DateTime dtStart = dtEnd.AddYears(-2);
+                ObservableCollection<Symbol> colOne = m_TransactionController.GetSymbolData(m_strActiveSymbolOne, dtStart, dtEnd, Utility.m_strSession);
+                ObservableCollection<Symbol> colTwo = m_TransactionController.GetSymbolData(m_strActiveSymbolTwo, dtStart, dtEnd, Utility.m_strSession);
+                if (colOne == null || colTwo == null)
+                    return;
+                m_lstSTD = PairStatistics.GetPairHistory(colOne, colTwo, Properties.Settings.Default.StdDevPeriod);
+
+                ObservableCollection<CFutures> colFutures = m_TransactionController.GetFuturesList(Utility.m_strSession) ?? new ObservableCollection<CFutures>();
+                CFutures objFutureOne = colFutures.FirstOrDefault(f => f.Symbol.Trim() == m_strActiveSymbolOne);
+                CFutures objFutureTwo = colFutures.FirstOrDefault(f => f.Symbol.Trim() == m_strActiveSymbolTwo);
+                int nLotSizeOne = objFutureOne == null ? 0 : objFutureOne.LotSize;
+                int nLotSizeTwo = objFutureTwo == null ? 0 : objFutureTwo.LotSize;
+                lblLotSizeOne.Content = nLotSizeOne;
+                lblLotSizeTwo.Content = nLotSizeTwo;
+                int[] arrLots = { 0, 0 };
+                if (m_lstSTD.Count > 0)
+                    arrLots = PairStatistics.GetCashNeutralLots(m_lstSTD.Last().LTPOne, nLotSizeOne, m_lstSTD.Last().LTPTwo, nLotSizeTwo);
+                lblQtyOne.Content = arrLots[0];
+                lblQtyTwo.Content = arrLots[1];
+
+                BackTestData objOnP = m_objSelected.Date_P.HasValue ? m_lstSTD.FirstOrDefault(d => d.TransactionDate == m_objSelected.Date_P.Value.Date) : null;
+                BackTestData objOnS = m_objSelected.Date_S.HasValue ? m_lstSTD.FirstOrDefault(d => d.TransactionDate == m_objSelected.Date_S.Value.Date) : null;
+                _dPSOne = objOnP == null ? 0 : objOnP.LTPOne;
+                _dPSTwo = objOnP == null ? 0 : objOnP.LTPTwo;
+                _dSSOne = objOnS == null ? 0 : objOnS.LTPOne;
+                _dSSTwo = objOnS == null ? 0 : objOnS.LTPTwo;
+
+                PairStatistics.SetEODChartLists(m_lstSTD);
+                viewModel.SelectionChanged();
+            }
+            catch (System.Net.WebException)
+            {
+                MessageBox.Show(Utility.NetworkErrorMessage(), "EOD", MessageBoxButton.OK);
+            }
+            catch (System.ServiceModel.FaultException)
+            {
+                MessageBox.Show(Utility.TimedOutErrorMessage(), "EOD", MessageBoxButton.OK);
+            }
+            catch (TimeoutException)
+            {
+                MessageBox.Show(Utility.TimedOutErrorMessage(), "EOD", MessageBoxButton.OK);
+            }
+        }
+
+        /// <summary>
+        /// Each choice of either chart combo redraws the panes of the selected pair.
+        /// </summary>
+        private void cboChart_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (m_objSelected != null)
+                viewModel.SelectionChanged();
+        }
+        #endregion
     }
 }

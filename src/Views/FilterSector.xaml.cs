@@ -38,10 +38,13 @@ namespace PairTradeAnalyser.Views
 
         private void btSubmit_Click(object sender, RoutedEventArgs e)
         {
-            if (dgvFilterSector.SelectedItems.Count > 0)
+            // The ticked rows are taken, as the check boxes, Select All/None and the pre-ticking
+            // set them; the search only narrows what is shown of the same rows.
+            List<FilterSectorModel> lstTicked = m_ColFilterSectorModel.Where(t => t.IsSelected).ToList();
+            if (lstTicked.Count > 0)
             {
                 m_lstSelectedSectors.Clear();
-                foreach (FilterSectorModel obj in dgvFilterSector.SelectedItems)
+                foreach (FilterSectorModel obj in lstTicked)
                 {
                     m_lstSelectedSectors.Add(obj.SectorName);
                 }
