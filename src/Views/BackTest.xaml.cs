@@ -2,7 +2,10 @@ namespace PairTradeAnalyser.Views
 {
     #region Namespaces
     using System;
+    using System.Collections.Generic;
+    using System.Collections.ObjectModel;
     using System.IO.Compression;
+    using System.Linq;
     using System.Net;
     using System.ServiceModel;
     using System.Text.RegularExpressions;
@@ -17,7 +20,10 @@ namespace PairTradeAnalyser.Views
     using Abt.Controls.SciChart.Visuals.RenderableSeries;
 
     using PairTradeAnalyser.Library;
+    using PairTradeAnalyser.Models;
     using PairTradeAnalyser.PTAService;
+    using PairTradeAnalyser.Support;
+    using PairTradeAnalyser.Views.Backtest;
 
     #endregion
     //
@@ -33,6 +39,389 @@ namespace PairTradeAnalyser.Views
 
     public partial class BackTest : UserControl
     {
+        #region Variables
+        Service1Client m_TransactionController = new Service1Client();
+        /// <summary>
+        /// The back test of all pairs, whose computation also tests the pair of this screen.
+        /// </summary>
+        BTStrongSymbols m_objBTStrongSymbols = new BTStrongSymbols();
+        Settings _objSettings = new Settings();
+        Brush m_ButtonTop = Brushes.LightSkyBlue;
+        Brush m_Resetclr = SystemColors.ControlBrush;
+        DateTime dtStartDate;
+        DateTime dtLastDate;
+        string m_strActiveSymbolOne = string.Empty;
+        string m_strActiveSymbolTwo = string.Empty;
+        /// <summary>
+        /// Set while the uploaded prices are the ones tested: an option change tests them again,
+        /// and the BackTest button goes back to the chosen pair.
+        /// </summary>
+        bool m_IsExternalData;
+        DateTime m_ExternalData_StartDate;
+        DateTime m_ExternalData_EndDate;
+        /// <summary>
+        /// UserDataUpload.SetExternalData of the last upload: symbol, path, close, date, lot size,
+        /// open, high and low of symbol one, then the same of symbol two from index 8.
+        /// </summary>
+        List<string> m_lstValues = new List<string>();
+        ObservableCollection<Symbol> m_colExternalSymbolOne;
+        ObservableCollection<Symbol> m_colExternalSymbolTwo;
+        #endregion
+
+        #region Constructor
+        public BackTest()
+        {
+            InitializeComponent();
+        }
+        #endregion
+
+        #region BackTest
+        private void BackTestScreen_Loaded(object sender, RoutedEventArgs e)
+        {
+            // The last year, as in BTStrongSymbols.
+            dtcStartdate.SelectedDate = DateTime.Now.AddYears(-1);
+            dtcLastDate.SelectedDate = DateTime.Now;
+            try
+            {
+                Settings objSettings = m_TransactionController.GetSettings(PairTradeAnalyser.Properties.Settings.Default.userId, Utility.m_strSession);
+                if (objSettings != null)
+                    _objSettings = objSettings;
+                ObservableCollection<CFutures> colSymbols = m_TransactionController.GetSymbolList(Utility.m_strSession);
+                cboSymbolOne.ItemsSource = colSymbols;
+                cboSymbolTwo.ItemsSource = colSymbols;
+            }
+            catch (System.Net.WebException)
+            {
+                MessageBox.Show(Utility.NetworkErrorMessage(), "BackTest", MessageBoxButton.OK);
+            }
+            catch (System.ServiceModel.FaultException)
+            {
+                MessageBox.Show(Utility.TimedOutErrorMessage(), "BackTest", MessageBoxButton.OK);
+            }
+            catch (System.TimeoutException)
+            {
+                MessageBox.Show(Utility.TimedOutErrorMessage(), "BackTest", MessageBoxButton.OK);
+            }
+            // The option handlers fired while the stored options are shown would each run a back
+            // test; with the button disabled they only save.
+            btnBacktest.IsEnabled = false;
+            PopulateSettingsOptions();
+            btnBacktest.IsEnabled = true;
+        }
+
+        private void btnBacktest_Click(object sender, RoutedEventArgs e)
+        {
+            // The button tests the chosen pair; uploaded prices are tested from their own button.
+            m_IsExternalData = false;
+            ExcuteBackTestOnClik();
+        }
+
+        /// <summary>
+        /// Back test of the chosen pair over the chosen dates, or of the uploaded prices while
+        /// m_IsExternalData is set, with the computation of BTStrongSymbols; then shows the
+        /// statistics, the trades and the charts.
+        /// </summary>
+        private void ExcuteBackTestOnClik()
+        {
+            ObservableCollection<Symbol> colSymbolOne;
+            ObservableCollection<Symbol> colSymbolTwo;
+            CFutures objFutureOne = null;
+            CFutures objFutureTwo = null;
+            List<string> lstValues = new List<string>();
+            if (m_IsExternalData)
+            {
+                colSymbolOne = m_colExternalSymbolOne;
+                colSymbolTwo = m_colExternalSymbolTwo;
+                dtStartDate = m_ExternalData_StartDate;
+                dtLastDate = m_ExternalData_EndDate;
+                m_strActiveSymbolOne = m_lstValues[0].Trim();
+                m_strActiveSymbolTwo = m_lstValues[8].Trim();
+                lstValues = m_lstValues;
+            }
+            else
+            {
+                // If either date is blank, the range falls back to the last year.
+                if (!dtcStartdate.SelectedDate.HasValue || !dtcLastDate.SelectedDate.HasValue)
+                {
+                    dtcStartdate.SelectedDate = DateTime.Now.AddYears(-1);
+                    dtcLastDate.SelectedDate = DateTime.Now;
+                }
+                if (!BTStrongSymbols.IsValidDateRange(dtcStartdate.SelectedDate.Value, dtcLastDate.SelectedDate.Value))
+                    return;
+                CFutures objSymbolOne = cboSymbolOne.SelectedItem as CFutures;
+                CFutures objSymbolTwo = cboSymbolTwo.SelectedItem as CFutures;
+                if (objSymbolOne == null || objSymbolTwo == null)
+                {
+                    MessageBox.Show("Please select both symbols", "BackTest", MessageBoxButton.OK);
+                    return;
+                }
+                if (objSymbolOne.Symbol.Trim() == objSymbolTwo.Symbol.Trim())
+                {
+                    MessageBox.Show("Please select different symbols", "BackTest", MessageBoxButton.OK);
+                    return;
+                }
+                dtStartDate = dtcStartdate.SelectedDate.Value;
+                dtLastDate = dtcLastDate.SelectedDate.Value;
+                m_strActiveSymbolOne = objSymbolOne.Symbol.Trim();
+                m_strActiveSymbolTwo = objSymbolTwo.Symbol.Trim();
+                try
+                {
+                    colSymbolOne = m_TransactionController.GetSymbolData(m_strActiveSymbolOne, dtStartDate, dtLastDate, Utility.m_strSession);
+                    colSymbolTwo = m_TransactionController.GetSymbolData(m_strActiveSymbolTwo, dtStartDate, dtLastDate, Utility.m_strSession);
+                    // The lot sizes come from the futures list, as in the back test of all pairs;
+                    // a symbol missing from it keeps the lot size of the symbol list.
+                    ObservableCollection<CFutures> colFutures = m_TransactionController.GetFuturesList(Utility.m_strSession) ?? new ObservableCollection<CFutures>();
+                    objFutureOne = colFutures.FirstOrDefault(f => f.Symbol.Trim() == m_strActiveSymbolOne) ?? objSymbolOne;
+                    objFutureTwo = colFutures.FirstOrDefault(f => f.Symbol.Trim() == m_strActiveSymbolTwo) ?? objSymbolTwo;
+                }
+                catch (System.Net.WebException)
+                {
+                    MessageBox.Show(Utility.NetworkErrorMessage(), "BackTest", MessageBoxButton.OK);
+                    return;
+                }
+                catch (System.ServiceModel.FaultException)
+                {
+                    MessageBox.Show(Utility.TimedOutErrorMessage(), "BackTest", MessageBoxButton.OK);
+                    return;
+                }
+                catch (System.TimeoutException)
+                {
+                    MessageBox.Show(Utility.TimedOutErrorMessage(), "BackTest", MessageBoxButton.OK);
+                    return;
+                }
+            }
+
+            // Only the days that both symbols have, oldest first: the correlation over the whole
+            // range compares the two lists of closes position by position.
+            colSymbolOne = colSymbolOne ?? new ObservableCollection<Symbol>();
+            colSymbolTwo = colSymbolTwo ?? new ObservableCollection<Symbol>();
+            HashSet<DateTime> setDatesOne = new HashSet<DateTime>(colSymbolOne.Select(s => s.SymbolDate));
+            HashSet<DateTime> setDatesTwo = new HashSet<DateTime>(colSymbolTwo.Select(s => s.SymbolDate));
+            colSymbolOne = new ObservableCollection<Symbol>(colSymbolOne.Where(s => setDatesTwo.Contains(s.SymbolDate)).OrderBy(s => s.SymbolDate));
+            colSymbolTwo = new ObservableCollection<Symbol>(colSymbolTwo.Where(s => setDatesOne.Contains(s.SymbolDate)).OrderBy(s => s.SymbolDate));
+            if (colSymbolOne.Count < 1)
+            {
+                MessageBox.Show("There are no prices of both " + m_strActiveSymbolOne + " and " + m_strActiveSymbolTwo + " between these dates", "BackTest", MessageBoxButton.OK);
+                return;
+            }
+
+            bool bTested = m_objBTStrongSymbols.BackTestPair(m_strActiveSymbolOne, m_strActiveSymbolTwo, colSymbolOne, colSymbolTwo,
+                objFutureOne, objFutureTwo, lstValues, dtStartDate, dtLastDate);
+            ShowBackTestResults(bTested);
+            SetBackTestChartData(colSymbolOne, colSymbolTwo);
+            viewModel.SelectionChanged();
+            if (!bTested)
+            {
+                MessageBox.Show("The correlation of " + m_strActiveSymbolOne + " and " + m_strActiveSymbolTwo + " between these dates is "
+                    + m_objBTStrongSymbols.m_strCorrelationText + ", under the back-test correlation of "
+                    + PairTradeAnalyser.Properties.Settings.Default.CorrelationForBT + "%: no trade is tested.", "BackTest", MessageBoxButton.OK);
+            }
+        }
+
+        /// <summary>
+        /// The statistics labels and the trades grid from the last back test: WinLoss 1 and 2 are
+        /// long wins and losses, 3 and 4 short ones. The capitals stay blank when nothing was
+        /// tested.
+        /// </summary>
+        private void ShowBackTestResults(bool bTested)
+        {
+            ObservableCollection<BackTestResults> colResults = m_objBTStrongSymbols.m_colBackTestResults;
+            int nLongWins = colResults.Count(r => r.WinLoss == 1);
+            int nLongLosses = colResults.Count(r => r.WinLoss == 2);
+            int nShortWins = colResults.Count(r => r.WinLoss == 3);
+            int nShortLosses = colResults.Count(r => r.WinLoss == 4);
+
+            txtTotalEntriesAndExitsValue.Text = colResults.Count.ToString();
+            txtLongWinsValue.Text = nLongWins.ToString();
+            txtLongLossesValue.Text = nLongLosses.ToString();
+            txtLongPercentageWinsValue.Text = GetWinsPercentage(nLongWins, nLongLosses);
+            txtShortWinsValue.Text = nShortWins.ToString();
+            txtShortLossesValue.Text = nShortLosses.ToString();
+            txtShortPercentageWinsValue.Text = GetWinsPercentage(nShortWins, nShortLosses);
+            txtStartingEquityValue.Text = bTested ? m_objBTStrongSymbols.strStartingEquityValue : string.Empty;
+            txtEndingEquityValue.Text = bTested ? m_objBTStrongSymbols.strEndingEquityValue : string.Empty;
+            // A copy, as the next back test refills the same list.
+            dgBackTestResults.ItemsSource = m_objBTStrongSymbols.m_colBTDataToPrint.ToList();
+        }
+
+        private static string GetWinsPercentage(int nWins, int nLosses)
+        {
+            if (nWins + nLosses == 0)
+                return "0";
+            return (nWins * 100.0 / (nWins + nLosses)).ToString("0.00");
+        }
+
+        /// <summary>
+        /// Keeps the pair, the dates, the prices and the ratio and spread lists of the last back
+        /// test in Utility, where BacktestViewModel draws them from.
+        /// </summary>
+        private void SetBackTestChartData(ObservableCollection<Symbol> colSymbolOne, ObservableCollection<Symbol> colSymbolTwo)
+        {
+            Utility._SymbolOneBT = m_strActiveSymbolOne;
+            Utility._SymbolTwoBT = m_strActiveSymbolTwo;
+            Utility._FromDateBT = dtStartDate;
+            Utility._ToDateBT = dtLastDate;
+            Utility.m_PriceSOne_BT = GetPriceSeries(colSymbolOne);
+            Utility.m_PriceSTwo_BT = GetPriceSeries(colSymbolTwo);
+
+            // Copies, as the next back test refills the same lists.
+            Utility.m_lstPriceRatio_BT = new List<ChartData>(m_objBTStrongSymbols.m_lstPriceRatio);
+            Utility.m_lstSpreads_BT = new List<ChartData>(m_objBTStrongSymbols.m_lstSpreads);
+            Utility.m_lstPriceRatioChartLevelsMean_BT = GetChartLevels(b => b.PriceRatioMean);
+            Utility.m_lstPriceRatioChartLevelsU3_BT = GetChartLevels(b => b.PUP3);
+            Utility.m_lstPriceRatioChartLevelsU2_BT = GetChartLevels(b => b.PUP2);
+            Utility.m_lstPriceRatioChartLevelsU1_BT = GetChartLevels(b => b.PUP1);
+            Utility.m_lstPriceRatioChartLevelsL1_BT = GetChartLevels(b => b.PLB1);
+            Utility.m_lstPriceRatioChartLevelsL2_BT = GetChartLevels(b => b.PLB2);
+            Utility.m_lstPriceRatioChartLevelsL3_BT = GetChartLevels(b => b.PLB3);
+            Utility.m_lstSpreadChartLevelsMean_BT = GetChartLevels(b => b.SpreadMean);
+            Utility.m_lstSpreadChartLevelsU3_BT = GetChartLevels(b => b.SUP3);
+            Utility.m_lstSpreadChartLevelsU2_BT = GetChartLevels(b => b.SUP2);
+            Utility.m_lstSpreadChartLevelsU1_BT = GetChartLevels(b => b.SUP1);
+            Utility.m_lstSpreadChartLevelsL1_BT = GetChartLevels(b => b.SLB1);
+            Utility.m_lstSpreadChartLevelsL2_BT = GetChartLevels(b => b.SLB2);
+            Utility.m_lstSpreadChartLevelsL3_BT = GetChartLevels(b => b.SLB3);
+            // Left empty: BacktestViewModel works the z-scores out from the ratios and spreads
+            // above over StdDevPeriodForBT (PrepareRatioZScoreData).
+            Utility.m_lstPriceRatioZScore_BT = new List<ChartData>();
+            Utility.m_lstSpreadZScore_BT = new List<ChartData>();
+        }
+
+        /// <summary>
+        /// One level of the bands of the last back test, a point a day.
+        /// </summary>
+        private List<ChartData> GetChartLevels(Func<BackTestData, double> funcLevel)
+        {
+            return m_objBTStrongSymbols.m_lstBTD.Select(b => new ChartData { SpreadDate = b.TransactionDate, SpreadValue = funcLevel(b) }).ToList();
+        }
+
+        private static PriceSeries GetPriceSeries(IEnumerable<Symbol> colSymbols)
+        {
+            PriceSeries objSeries = new PriceSeries();
+            objSeries.AddRange(colSymbols.OrderBy(s => s.SymbolDate).Select(s => new PriceBar
+            {
+                DateTime = s.SymbolDate,
+                Open = s.Open,
+                High = s.High,
+                Low = s.Low,
+                Close = s.Close,
+                Volume = s.Volume
+            }));
+            return objSeries;
+        }
+
+        private void cboChart_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // The SelectedItem bindings have already passed the choice to the view model.
+            viewModel.SelectionChangedCommand.Execute(null);
+        }
+        #endregion
+
+        #region External Data
+        /// <summary>
+        /// Shows UserDataUpload; on its Backtest, reads the two files chosen there and tests their
+        /// prices with the lot sizes given.
+        /// </summary>
+        private void btnExternalData_Click(object sender, RoutedEventArgs e)
+        {
+            UserDataUpload dlgUpload = new UserDataUpload();
+            Window objWindow = new Window
+            {
+                Title = "Upload External Data",
+                Content = dlgUpload,
+                SizeToContent = SizeToContent.WidthAndHeight,
+                ResizeMode = ResizeMode.NoResize,
+                WindowStartupLocation = WindowStartupLocation.CenterOwner,
+                Owner = Window.GetWindow(this)
+            };
+            if (objWindow.ShowDialog() != true)
+                return;
+
+            List<string> lstValues = dlgUpload.SetExternalData();
+            string strSymbolOne = lstValues[0].Trim();
+            string strSymbolTwo = lstValues[8].Trim();
+            if (strSymbolOne == strSymbolTwo)
+            {
+                MessageBox.Show("Please give different symbols", "Upload External Data", MessageBoxButton.OK);
+                return;
+            }
+            ObservableCollection<Symbol> colSymbolOne;
+            ObservableCollection<Symbol> colSymbolTwo;
+            try
+            {
+                colSymbolOne = ExternalDataFile.ReadPrices(lstValues[1], strSymbolOne, lstValues[3], lstValues[5], lstValues[6], lstValues[7], lstValues[2]);
+                colSymbolTwo = ExternalDataFile.ReadPrices(lstValues[9], strSymbolTwo, lstValues[11], lstValues[13], lstValues[14], lstValues[15], lstValues[10]);
+            }
+            catch (Exception ex) when (ex is System.IO.IOException || ex is UnauthorizedAccessException || ex is ExcelDataReader.Exceptions.ExcelReaderException)
+            {
+                MessageBox.Show("The file could not be read: " + ex.Message, "Upload External Data", MessageBoxButton.OK);
+                return;
+            }
+            if (colSymbolOne.Count < 1 || colSymbolTwo.Count < 1)
+            {
+                MessageBox.Show("No prices were read from " + (colSymbolOne.Count < 1 ? lstValues[1] : lstValues[9])
+                    + ". Please check its date and close columns.", "Upload External Data", MessageBoxButton.OK);
+                return;
+            }
+
+            m_lstValues = lstValues;
+            m_colExternalSymbolOne = colSymbolOne;
+            m_colExternalSymbolTwo = colSymbolTwo;
+            m_ExternalData_StartDate = colSymbolOne.Concat(colSymbolTwo).Min(s => s.SymbolDate);
+            m_ExternalData_EndDate = colSymbolOne.Concat(colSymbolTwo).Max(s => s.SymbolDate);
+            m_IsExternalData = true;
+            ExcuteBackTestOnClik();
+        }
+        #endregion
+
+        #region Print
+        /// <summary>
+        /// Shows the results of the last back test in a print preview: the statistics, then the
+        /// header and a row a trade, on landscape pages (1056 by 816 at 96 dpi).
+        /// </summary>
+        private void btnPrint_Click(object sender, RoutedEventArgs e)
+        {
+            const double dPageWidth = 1056;
+            const double dPageHeight = 816;
+            FixedDocument objDocument = new FixedDocument();
+            objDocument.DocumentPaginator.PageSize = new Size(dPageWidth, dPageHeight);
+
+            FixedPage page = new FixedPage { Width = dPageWidth, Height = dPageHeight };
+            AddStatisticsToPrint(ref page);
+            // The statistics end at 240.
+            int yPos = 250;
+            AddHeaderToPrint(yPos, ref page);
+            yPos += 60;
+            foreach (BackTestDataToPrint objTrade in m_objBTStrongSymbols.m_colBTDataToPrint)
+            {
+                // A row that would pass the bottom margin of 48 starts a new page under its own
+                // header.
+                if (yPos + 30 > dPageHeight - 48)
+                {
+                    objDocument.Pages.Add(new PageContent { Child = page });
+                    page = new FixedPage { Width = dPageWidth, Height = dPageHeight };
+                    yPos = 48;
+                    AddHeaderToPrint(yPos, ref page);
+                    yPos += 60;
+                }
+                AddTradeToPrint(yPos, ref page, objTrade);
+                yPos += 30;
+            }
+            objDocument.Pages.Add(new PageContent { Child = page });
+
+            Window objWindow = new Window
+            {
+                Title = "Print Preview",
+                Content = new PrintPreview { Document = objDocument },
+                Width = 1100,
+                Height = 850,
+                WindowStartupLocation = WindowStartupLocation.CenterOwner,
+                Owner = Window.GetWindow(this)
+            };
+            objWindow.ShowDialog();
+        }
+        #endregion
+
         #region Methods
         ////////////////// Printing //////////////////////
 
@@ -317,7 +706,7 @@ namespace PairTradeAnalyser.Views
             yPos += 20;
 
             TextBlock txtShortLossesValue = new TextBlock();
-            txtShortLossesValue.Text = this.txtShortLosses.Text;
+            txtShortLossesValue.Text = this.txtShortLossesValue.Text;
             txtShortLossesValue.Margin = new Thickness(xPos, yPos, 0, 0);
             txtShortLossesValue.TextAlignment = TextAlignment.Center;
             txtShortLossesValue.FontSize = 15;
@@ -340,6 +729,91 @@ namespace PairTradeAnalyser.Views
             page.Children.Add(txtEndingEquityValue);
 
 
+        }
+
+        /// <summary>
+        /// One trade under the header, in the header's columns: leg one on the upper line of the
+        /// 30-high row and leg two on the lower one.
+        /// </summary>
+        private void AddTradeToPrint(int YPos, ref FixedPage page, BackTestDataToPrint objTrade)
+        {
+            Brush brushStroke = (Brush)Brushes.Blue;
+            int xPos = 48;
+            int yLegTwo = YPos + 15;
+
+            // The header's column separators, the right border and the rule under the row.
+            foreach (int nOffset in new[] { 0, 40, 120, 160, 200, 280, 320, 360, 400, 440, 480, 520, 600, 640, 680, 720, 760, 800, 840, 890, 990 })
+                AddRectangleToPrintPage(ref page, brushStroke, 30, 0.25, xPos + nOffset, YPos);
+            AddRectangleToPrintPage(ref page, brushStroke, 0.25, 990, xPos, YPos + 30);
+
+            AddTextToPrintPage(ref page, objTrade.SNo.ToString(), 10, xPos + 10, YPos + 8);
+            AddTextToPrintPage(ref page, objTrade.S1, 9, xPos + 45, YPos + 2);
+            AddTextToPrintPage(ref page, objTrade.S2, 9, xPos + 45, yLegTwo);
+            AddTextToPrintPage(ref page, objTrade.S1Signal, 9, xPos + 125, YPos + 2);
+            AddTextToPrintPage(ref page, objTrade.S2Signal, 9, xPos + 125, yLegTwo);
+            AddTextToPrintPage(ref page, objTrade.S1Lot.ToString(), 9, xPos + 175, YPos + 2);
+            AddTextToPrintPage(ref page, objTrade.S2Lot.ToString(), 9, xPos + 175, yLegTwo);
+
+            // Entry
+            AddTextToPrintPage(ref page, objTrade.TransactionDate.ToString("dd-MMM-yyyy"), 9, xPos + 205, YPos + 8);
+            AddTextToPrintPage(ref page, objTrade.S1Price.ToString("0.00"), 8, xPos + 282, YPos + 2);
+            AddTextToPrintPage(ref page, objTrade.S2Price.ToString("0.00"), 8, xPos + 282, yLegTwo);
+            AddTextToPrintPage(ref page, objTrade.EntryCorreal.ToString("0.00"), 8, xPos + 322, YPos + 8);
+            AddTextToPrintPage(ref page, objTrade.EntrySpread.ToString("0.00"), 8, xPos + 362, YPos + 8);
+            AddTextToPrintPage(ref page, objTrade.EntryRatio.ToString("0.000"), 8, xPos + 402, YPos + 8);
+            AddTextToPrintPage(ref page, objTrade.EntryZScore.ToString("0.00"), 8, xPos + 442, YPos + 8);
+            AddTextToPrintPage(ref page, objTrade.EntrySTDDeviation.ToString("0.000"), 8, xPos + 482, YPos + 8);
+
+            // Exit
+            AddTextToPrintPage(ref page, objTrade.ExitTransactionDate.ToString("dd-MMM-yyyy"), 9, xPos + 525, YPos + 8);
+            AddTextToPrintPage(ref page, objTrade.ExitS1Price.ToString("0.00"), 8, xPos + 602, YPos + 2);
+            AddTextToPrintPage(ref page, objTrade.ExitS2Price.ToString("0.00"), 8, xPos + 602, yLegTwo);
+            AddTextToPrintPage(ref page, objTrade.ExitCorreal.ToString("0.00"), 8, xPos + 642, YPos + 8);
+            AddTextToPrintPage(ref page, objTrade.ExitSpread.ToString("0.00"), 8, xPos + 682, YPos + 8);
+            AddTextToPrintPage(ref page, objTrade.ExitRatio.ToString("0.000"), 8, xPos + 722, YPos + 8);
+            AddTextToPrintPage(ref page, objTrade.ExitZScore.ToString("0.00"), 8, xPos + 762, YPos + 8);
+            AddTextToPrintPage(ref page, objTrade.ExitSTDDeviation.ToString("0.000"), 8, xPos + 802, YPos + 8);
+
+            AddTextToPrintPage(ref page, objTrade.HoldingPeriod, 9, xPos + 850, YPos + 8);
+            AddTextToPrintPage(ref page, objTrade.ProfitLoss.ToString("0.00"), 9, xPos + 895, YPos + 8);
+        }
+
+        /// <summary>
+        /// A rectangle with its top left corner at (dX, dY). Without a stroke thickness it is
+        /// filled with the brush, which draws the thin rules and separators; with one it is an
+        /// outline of that thickness and those corner radii.
+        /// </summary>
+        private void AddRectangleToPrintPage(ref FixedPage page, Brush brushStroke, double dHeight, double dWidth, double dX, double dY,
+            double dRadiusX = 0, double dRadiusY = 0, double dStrokeThickness = 0)
+        {
+            Rectangle rect = new Rectangle();
+            rect.Height = dHeight;
+            rect.Width = dWidth;
+            if (dStrokeThickness > 0)
+            {
+                rect.Stroke = brushStroke;
+                rect.StrokeThickness = dStrokeThickness;
+                rect.RadiusX = dRadiusX;
+                rect.RadiusY = dRadiusY;
+            }
+            else
+            {
+                rect.Fill = brushStroke;
+            }
+            rect.Margin = new Thickness(dX, dY, 0, 0);
+            page.Children.Add(rect);
+        }
+
+        /// <summary>
+        /// The text with its top left corner at (dX, dY).
+        /// </summary>
+        private void AddTextToPrintPage(ref FixedPage page, string strText, double dFontSize, double dX, double dY)
+        {
+            TextBlock txtText = new TextBlock();
+            txtText.Text = strText;
+            txtText.FontSize = dFontSize;
+            txtText.Margin = new Thickness(dX, dY, 0, 0);
+            page.Children.Add(txtText);
         }
 
         #endregion
@@ -528,6 +1002,7 @@ namespace PairTradeAnalyser.Views
 
         private void BackTestScreen_Unloaded(object sender, RoutedEventArgs e)
         {
+            SaveSettings();
         }
 
         /// <summary>
@@ -547,7 +1022,7 @@ namespace PairTradeAnalyser.Views
                 _objSettings.StdDevPeriod = PairTradeAnalyser.Properties.Settings.Default.StdDevPeriod;
                 _objSettings.RatiosToCalculate = PairTradeAnalyser.Properties.Settings.Default.RatioToCalculate;
                 _objSettings.StopLoss = PairTradeAnalyser.Properties.Settings.Default.StopLoss;
-                _objSettings.Profit = PairTradeAnalyser.Properties.Settings.Default.StopLoss;
+                _objSettings.Profit = PairTradeAnalyser.Properties.Settings.Default.Profit;
                 _objSettings.ProfitAlert = PairTradeAnalyser.Properties.Settings.Default.ProfitAlert;
                 _objSettings.StopLossAlert = PairTradeAnalyser.Properties.Settings.Default.StopLossAlert;
                 _objSettings.StdDevFromMean = PairTradeAnalyser.Properties.Settings.Default.StdDevLevelFromMean;

@@ -58,10 +58,7 @@ namespace PairTradeAnalyser.Views
                 return;
             }
 
-            // The list comes from a new, never-shown instance, so its fields are empty and its
-            // combos have no selection; the return value is not used either.
-            UserDataUpload dlgUpload = new UserDataUpload();
-            dlgUpload.SetExternalData();
+            // The opener reads SetExternalData() of this same dialog once it has closed with OK.
             Window parent = Window.GetWindow(this);
             // Setting DialogResult throws unless the window was opened with ShowDialog, and
             // GetWindow is not checked for null here as it is in Close.

@@ -11,6 +11,8 @@ using PairTradeAnalyser.PTAService;
 
 namespace PairTradeAnalyser.Views.Backtest
 {
+    using PairsCorrelation = PairTradeAnalyser.Models.PairsCorrelation;
+
     /// <summary>
     /// Interaction logic for BTStrongSymbols.xaml
     /// </summary>
@@ -19,7 +21,12 @@ namespace PairTradeAnalyser.Views.Backtest
         Service1Client m_TransactionController = new Service1Client();
         Dictionary<string, ObservableCollection<Symbol>> m_dictSymbols = new Dictionary<string, ObservableCollection<Symbol>>();
         ObservableCollection<PairsCorrelation> m_colPairsCorrelation = new ObservableCollection<PairsCorrelation>();
-        ObservableCollection<BackTestResults> m_colBackTestResults = new ObservableCollection<BackTestResults>();
+        internal ObservableCollection<BackTestResults> m_colBackTestResults = new ObservableCollection<BackTestResults>();
+        /// <summary>
+        /// The completed trades of the last pair tested, one row a trade, as CalculateEndingCapital
+        /// builds them.
+        /// </summary>
+        internal List<BackTestDataToPrint> m_colBTDataToPrint = new List<BackTestDataToPrint>();
         ObservableCollection<BackTestResultsForStrong> m_colBTResultsForAllSymbols = new ObservableCollection<BackTestResultsForStrong>();
         BackTestResultsForStrong m_objBTResultsForAllSymbols;
         List<string> m_lstPairSymbols;
@@ -31,21 +38,21 @@ namespace PairTradeAnalyser.Views.Backtest
 
         List<CFutures> m_lstSymbols=new List<CFutures>();
         List<string> m_lstValues = new List<string>();
-        List<BackTestData> m_lstBTD = new List<BackTestData>();
+        internal List<BackTestData> m_lstBTD = new List<BackTestData>();
         public String strStartDate { set; get; }
         public String strLastDate { set; get; }
 
         string strMultiplierOneValue = string.Empty;
         string strContractsTradedTwoValue = string.Empty;
         string strContractsTradedOneValue = string.Empty;
-        string strStartingEquityValue = string.Empty;
+        internal string strStartingEquityValue = string.Empty;
         string strMultiplierTwoValue = string.Empty;
-        string strEndingEquityValue = string.Empty;
+        internal string strEndingEquityValue = string.Empty;
         string strProfitOrLossValue = string.Empty;
 
         PairsCorrelation m_objSelected;
-        List<ChartData> m_lstSpreads = new List<ChartData>();
-        List<ChartData> m_lstPriceRatio = new List<ChartData>();
+        internal List<ChartData> m_lstSpreads = new List<ChartData>();
+        internal List<ChartData> m_lstPriceRatio = new List<ChartData>();
         PairsCorrelation m_PairsCorrelation = new PairsCorrelation();
 
         public double m_dCorrelation;
@@ -75,13 +82,14 @@ namespace PairTradeAnalyser.Views.Backtest
         }
         private void btnBacktest_Click(object sender, RoutedEventArgs e)
         {
-            // The export runs even when the back test returns early, so it can show rows from
-            // earlier runs. m_colBTResultsForAllSymbols is never cleared.
+            // The export runs even when the back test returns early; it then holds only the header
+            // row, as PerformBackTest clears the rows of earlier runs first.
             PerformBackTest();
             ExportToExcel();
         }
         public void PerformBackTest()
         {
+            m_colBTResultsForAllSymbols.Clear();
             // If either date is blank, the range falls back to the last year and the pickers are
             // reset to match.
             if (!dtcStartdate.SelectedDate.HasValue || !dtcLastDate.SelectedDate.HasValue)
@@ -97,30 +105,8 @@ namespace PairTradeAnalyser.Views.Backtest
             }
             else
             {
-                // A start date equal to the end date, or later than it, is refused before any
-                // service call is made.
-                if (dtcStartdate.SelectedDate.Value == dtcLastDate.SelectedDate.Value)
-                {
-                    MessageBox.Show("Please select different dates", "BackTest", MessageBoxButton.OK);
+                if (!IsValidDateRange(dtcStartdate.SelectedDate.Value, dtcLastDate.SelectedDate.Value))
                     return;
-                }
-                if (dtcStartdate.SelectedDate.Value > dtcLastDate.SelectedDate.Value)
-                {
-                    MessageBox.Show("StartDate should be less than EndDate", "BackTest", MessageBoxButton.OK);
-                    return;
-                }
-                // Dates after the present moment are refused. Today's date picked in the control
-                // is midnight, so it passes.
-                if (dtcStartdate.SelectedDate.Value > System.DateTime.Now)
-                {
-                    MessageBox.Show("StartDate should be less than Today", "BackTest", MessageBoxButton.OK);
-                    return;
-                }
-                if (dtcLastDate.SelectedDate.Value > System.DateTime.Now)
-                {
-                    MessageBox.Show("EndDate should be less than Today", "BackTest", MessageBoxButton.OK);
-                    return;
-                }
                 dtStartDate = dtcStartdate.SelectedDate.Value;
                 dtLastDate = dtcLastDate.SelectedDate.Value;
                 strStartDate = dtStartDate.ToString("dd-MM-yyyy");
@@ -258,7 +244,7 @@ namespace PairTradeAnalyser.Views.Backtest
                         }
                         int nCorrelation = 0;
                         nCorrelation = Properties.Settings.Default.CorrelationForBT;
-                        if (m_colPairsCorrelation.First().Value * 100 < nCorrelation)
+                        if (m_colPairsCorrelation.Last().Value * 100 < nCorrelation)
                         {
                             m_bMeetCorrelation = false;
                         }
@@ -300,6 +286,37 @@ namespace PairTradeAnalyser.Views.Backtest
                 MessageBox.Show(Utility.TimedOutErrorMessage(), "Backtest", MessageBoxButton.OK);
                 return;
             }
+        }
+
+        /// <summary>
+        /// A start date equal to the end date, or later than it, is refused with a message before
+        /// any service call is made. Dates after the present moment are refused too; today's date
+        /// picked in a date picker is midnight, so it passes. The BackTest screen checks its dates
+        /// here as well.
+        /// </summary>
+        internal static bool IsValidDateRange(DateTime dtStart, DateTime dtLast)
+        {
+            if (dtStart == dtLast)
+            {
+                MessageBox.Show("Please select different dates", "BackTest", MessageBoxButton.OK);
+                return false;
+            }
+            if (dtStart > dtLast)
+            {
+                MessageBox.Show("StartDate should be less than EndDate", "BackTest", MessageBoxButton.OK);
+                return false;
+            }
+            if (dtStart > System.DateTime.Now)
+            {
+                MessageBox.Show("StartDate should be less than Today", "BackTest", MessageBoxButton.OK);
+                return false;
+            }
+            if (dtLast > System.DateTime.Now)
+            {
+                MessageBox.Show("EndDate should be less than Today", "BackTest", MessageBoxButton.OK);
+                return false;
+            }
+            return true;
         }
 
         private Double GetCorrelation(string strSymbolOne, string strSymbolTwo)
@@ -502,7 +519,7 @@ namespace PairTradeAnalyser.Views.Backtest
             {
                 if (m_lstBTD.Count <= i)
                 {
-                    break;
+                    continue;
                 }
                 var btd = m_lstBTD.ElementAt(i);
                 // The mean and standard deviation cover the current row and the up to
@@ -575,6 +592,41 @@ namespace PairTradeAnalyser.Views.Backtest
             // Only pairs that reach this point appear in the export. The correlation and null
             // checks above return early for the others.
             m_colBTResultsForAllSymbols.Add(m_objBTResultsForAllSymbols);
+        }
+
+        /// <summary>
+        /// Back test of one pair over the dates for the BackTest screen, with the computation of
+        /// the bulk run. The lot sizes come from the two futures entries or, when lstValues holds
+        /// the external data of UserDataUpload.SetExternalData, from its entries 4 and 12. False,
+        /// with every result left empty, when the pair's correlation over the dates is under
+        /// CorrelationForBT.
+        /// </summary>
+        internal bool BackTestPair(string strSymbolOne, string strSymbolTwo, ObservableCollection<Symbol> colSymbolOne, ObservableCollection<Symbol> colSymbolTwo,
+            CFutures objFutureOne, CFutures objFutureTwo, List<string> lstValues, DateTime dtStart, DateTime dtLast)
+        {
+            m_lstValues = lstValues;
+            m_objCFutureOne = objFutureOne;
+            m_objCFutureTwo = objFutureTwo;
+            strStartDate = dtStart.ToString("dd-MM-yyyy");
+            strLastDate = dtLast.ToString("dd-MM-yyyy");
+            m_dictSymbols.Clear();
+            m_dictSymbols.Add(strSymbolOne, colSymbolOne);
+            m_dictSymbols.Add(strSymbolTwo, colSymbolTwo);
+            m_colBackTestResults.Clear();
+            m_colBTDataToPrint.Clear();
+            m_lstBTD.Clear();
+            m_lstPriceRatio.Clear();
+            m_lstSpreads.Clear();
+            m_objBTResultsForAllSymbols = new BackTestResultsForStrong { SymbolOne = strSymbolOne, SymbolTwo = strSymbolTwo };
+            m_dCorrelation = GetCorrelation(strSymbolOne, strSymbolTwo);
+            m_strCorrelationText = string.Format("{0:P2}", m_dCorrelation);
+            m_bMeetCorrelation = m_dCorrelation * 100 >= Properties.Settings.Default.CorrelationForBT;
+            if (!m_bMeetCorrelation)
+                return false;
+            // Every stage of CalculateBackTest skips a pair whose CorrelationBT is 0.
+            m_objBTResultsForAllSymbols.CorrelationBT = m_dCorrelation * 100;
+            CalculateBackTest(new PairsCorrelation { Pair = strSymbolOne + " - " + strSymbolTwo, Value = m_dCorrelation });
+            return true;
         }
         private void ExportToExcel_Pairs()
         {
@@ -671,6 +723,7 @@ namespace PairTradeAnalyser.Views.Backtest
             int nCounter = 0;
             int nSerial = 1;
             m_dAccumulatedProfitLoss = 0;
+            m_colBTDataToPrint.Clear();
             BackTestDataToPrint objPrint = new BackTestDataToPrint();
             bool bFirstBuySell = true;
             int nPreSignal = 0;
@@ -729,6 +782,8 @@ namespace PairTradeAnalyser.Views.Backtest
                     objPrint.ExitZScore = 0;
                     objPrint.ExitSTDDeviation = btr.StdDev;
                     objPrint.ProfitLoss = btr.ProfitLoss;
+                    objPrint.HoldingPeriod = (objPrint.ExitTransactionDate - objPrint.TransactionDate).Days.ToString();
+                    m_colBTDataToPrint.Add(objPrint);
                     double dValue = 0;
                     if (bFirstBuySell)
                     {

@@ -5,9 +5,7 @@ using System.Windows.Controls;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Abt.Controls.SciChart;
-using Abt.Controls.SciChart.Utility;
 using Abt.Controls.SciChart.Visuals;
-using Abt.Controls.SciChart.Visuals.Annotations;
 using Abt.Controls.SciChart.Visuals.Axes;
 using Abt.Controls.SciChart.Visuals.RenderableSeries;
 using PairTradeAnalyser.Common;
@@ -47,14 +45,16 @@ namespace PairTradeAnalyser.Views.Backtest
 
         private void ZoomExtends()
         {
-            _viewportManager.AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
+            // There is no viewport manager before the first draw.
+            if (_viewportManager != null)
+                _viewportManager.AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
         }
         public void SelectionChanged()
         {
-            // Old panes are removed before the check, so choosing "--Select--" in either box
-            // leaves the screen empty.
+            // Old panes are removed before the check, so the screen stays empty until both boxes
+            // have a choice.
             ClearCharts();
-            if (this.FirstComboSelected.Equals("--Select--") || this.SecondComboSelected.Equals("--Select--"))
+            if (this.FirstComboSelected == null || this.SecondComboSelected == null)
                 return;
             DrawCharts();
         }
@@ -119,10 +119,11 @@ namespace PairTradeAnalyser.Views.Backtest
                 switch (this.FirstComboSelected)
                 {
                     case "S1 Prices":
-                        seriesData = Utility.m_PriceSOne_BT;
-                        if (seriesData == null || seriesData.Count < 1) return;
-                        // This removes the first bar from the stored backtest series itself, not
-                        // from a copy.
+                        if (Utility.m_PriceSOne_BT == null || Utility.m_PriceSOne_BT.Count < 1) return;
+                        // The first bar is removed from a copy, so the stored back-test series
+                        // keeps it for the next draw.
+                        seriesData = new PriceSeries();
+                        seriesData.AddRange(Utility.m_PriceSOne_BT);
                         seriesData.RemoveAt(0);
 
                         // These dates set the span that AdjustPriceSeriesData trims the lower pane
@@ -139,8 +140,9 @@ namespace PairTradeAnalyser.Views.Backtest
                         break;
 
                     case "S2 Prices":
-                        seriesData = Utility.m_PriceSTwo_BT;
-                        if (seriesData == null || seriesData.Count < 1) return;
+                        if (Utility.m_PriceSTwo_BT == null || Utility.m_PriceSTwo_BT.Count < 1) return;
+                        seriesData = new PriceSeries();
+                        seriesData.AddRange(Utility.m_PriceSTwo_BT);
                         seriesData.RemoveAt(0);
 
                         _TopChartStartDate = seriesData.First().DateTime;
@@ -226,6 +228,8 @@ namespace PairTradeAnalyser.Views.Backtest
                         avgMinusTwoSD = GeneratePriceSeries(Utility.m_lstPriceRatioChartLevelsL2_BT);
                         avgMinusThreeSD = GeneratePriceSeries(Utility.m_lstPriceRatioChartLevelsL3_BT);
 
+                        // Before a back test there is no data (null series).
+                        if (seriesData == null || avgMinusOneSD == null) return;
                         // The series is trimmed by one point only when the band series have fewer
                         // points, so that the ratio or spread and its levels start together.
                         if (avgMinusOneSD.Count < seriesData.Count)
@@ -259,6 +263,7 @@ namespace PairTradeAnalyser.Views.Backtest
                         avgMinusTwoSD = GeneratePriceSeries(Utility.m_lstSpreadChartLevelsL2_BT);
                         avgMinusThreeSD = GeneratePriceSeries(Utility.m_lstSpreadChartLevelsL3_BT);
 
+                        if (seriesData == null || avgMinusOneSD == null) return;
                         if (avgMinusOneSD.Count < seriesData.Count)
                             seriesData.RemoveAt(0);
 
@@ -303,6 +308,7 @@ namespace PairTradeAnalyser.Views.Backtest
 
                     case "Price Ratios":
                         seriesData = GeneratePriceSeries(Utility.m_lstPriceRatio_BT);
+                        if (seriesData == null || seriesData.Count() < 1) return;
                         AdjustPriceSeriesData(ref seriesData);
                         _chartPaneViewModels.Add(new SecondChartsPane_BackTest(this, seriesData)
                         {
@@ -395,14 +401,13 @@ namespace PairTradeAnalyser.Views.Backtest
             // as it is.
             if (_TopChartStartDate == null || _TopChartLastDate == null) return;
             if (series == null || series.Count() < 1) return;
-            // Drops the oldest points until the first one falls on the upper chart's first date,
-            // then drops the newest until the last one falls on its last date, so both panes share
-            // the same date span on the shared X axis.
-            while (series[0].DateTime != _TopChartStartDate.Value)
+            // Drops the points before the upper chart's first date, then those after its last
+            // date, so both panes share the same date span on the shared X axis.
+            while (series.Count > 0 && series[0].DateTime < _TopChartStartDate.Value)
             {
                 series.RemoveAt(0);
             }
-            while (series[series.Count() - 1].DateTime != _TopChartLastDate.Value)
+            while (series.Count > 0 && series[series.Count() - 1].DateTime > _TopChartLastDate.Value)
             {
                 series.RemoveAt(series.Count() - 1);
             }

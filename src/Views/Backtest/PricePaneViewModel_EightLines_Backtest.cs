@@ -1,10 +1,8 @@
 using Abt.Controls.SciChart;
-using Abt.Controls.SciChart.Example.Examples.ExampleCode;
 using Abt.Controls.SciChart.Model.DataSeries;
 using Abt.Controls.SciChart.Visuals.Axes;
 using Abt.Controls.SciChart.Visuals.RenderableSeries;
 
-using PairTradeAnalyser.BackTesting;
 using PairTradeAnalyser.Models;
 
 using System;

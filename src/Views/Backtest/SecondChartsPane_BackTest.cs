@@ -1,9 +1,7 @@
 using Abt.Controls.SciChart;
-using Abt.Controls.SciChart.Example.Examples.ExampleCode;
 using Abt.Controls.SciChart.Model.DataSeries;
 using Abt.Controls.SciChart.Visuals.RenderableSeries;
 
-using PairTradeAnalyser.BackTesting;
 using PairTradeAnalyser.Models;
 
 using System;
