@@ -41,7 +41,7 @@ namespace PairTradeAnalyser
         }
 
         /// <summary>
-        /// Shows a page by its number: 1 Login, 2 Home, 3 EOD pairs, 5 Favourites, 6 Virtual trades. The menu shows on every page but Login.
+        /// Shows a page by its number: 1 Login, 2 Home, 3 EOD pairs, 4 Back test, 5 Favourites, 6 Virtual trades. The menu shows on every page but Login.
         /// </summary>
         public void Navigate(int nPage)
         {
@@ -55,6 +55,9 @@ namespace PairTradeAnalyser
                     break;
                 case 3:
                     Navigate(new EOD());
+                    break;
+                case 4:
+                    Navigate(new BackTest());
                     break;
                 case 5:
                     Navigate(new Favourites());
@@ -163,6 +166,16 @@ namespace PairTradeAnalyser
         private void mnuEOD_Click(object sender, RoutedEventArgs e)
         {
             Switcher.Switch(3);
+        }
+
+        private void mnuBackTest_Click(object sender, RoutedEventArgs e)
+        {
+            Switcher.Switch(4);
+        }
+
+        private void mnuBTStrongSymbols_Click(object sender, RoutedEventArgs e)
+        {
+            ShowDialogWindow(new Views.Backtest.BTStrongSymbols(), "Back test all pairs");
         }
 
         private void mnuVirtualTrades_Click(object sender, RoutedEventArgs e)
