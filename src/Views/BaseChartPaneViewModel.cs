@@ -6,12 +6,13 @@ using System.Windows.Input;
 namespace PairTradeAnalyser.Views
 {
     /// <summary>
-    /// Base of the end-of-day chart panes: the series of one pane, its title, its place in the
-    /// group and the viewport manager it shares with the other panes of a draw.
+    /// Base of the chart panes of the end-of-day, back-test and virtual-trade charts: the series
+    /// of one pane, its title, its place in the group and the viewport manager it shares with
+    /// the other panes of a draw.
     /// </summary>
     public class BaseChartPaneViewModel : BaseViewModel, IChildPane
     {
-        private readonly EODViewModel _EODViewModel;
+        private readonly BaseViewModel _parentViewModel;
         private readonly ObservableCollection<IChartSeriesViewModel> _chartSeriesViewModels = new ObservableCollection<IChartSeriesViewModel>();
         private string _title;
         private string _yAxisTextFormatting;
@@ -21,20 +22,20 @@ namespace PairTradeAnalyser.Views
 
         private double _height = double.NaN;
 
-        protected BaseChartPaneViewModel(EODViewModel parentViewModel)
+        protected BaseChartPaneViewModel(BaseViewModel parentViewModel)
         {
-            _EODViewModel = parentViewModel;
-            // Each pane starts with its own viewport manager; EODViewModel.DrawCharts gives the
+            _parentViewModel = parentViewModel;
+            // Each pane starts with its own viewport manager; the parent's DrawCharts gives the
             // top pane the shared one through the setter.
             ViewportManager = new DefaultViewportManager();
         }
 
         /// <summary>
-        /// The end-of-day view model that owns this pane.
+        /// The chart view model that owns this pane (EODViewModel for the end-of-day panes).
         /// </summary>
-        public EODViewModel EODModel
+        public BaseViewModel ParentViewModel
         {
-            get { return _EODViewModel; }
+            get { return _parentViewModel; }
         }
 
         public ObservableCollection<IChartSeriesViewModel> ChartSeriesViewModels
@@ -43,7 +44,7 @@ namespace PairTradeAnalyser.Views
         }
 
         /// <summary>
-        /// Set on the bottom panes only; it removes the pane from EODViewModel.ChartPaneViewModels.
+        /// Set on the bottom panes only; it removes the pane from the parent's ChartPaneViewModels.
         /// </summary>
         public ICommand ClosePaneCommand { get; set; }
 
