@@ -41,7 +41,8 @@ namespace PairTradeAnalyser
         }
 
         /// <summary>
-        /// Shows a page by its number: 1 Login, 2 Home, 3 EOD pairs, 4 Back test, 5 Favourites, 6 Virtual trades. The menu shows on every page but Login.
+        /// Shows a page by its number: 1 Login, 2 Home, 3 EOD pairs, 4 Back test, 5 Favourites,
+        /// 6 Virtual trades. The menu shows on every page but Login.
         /// </summary>
         public void Navigate(int nPage)
         {
