@@ -89,32 +89,13 @@ namespace Abt.Controls.SciChart
     }
 
     /// <summary>
-    /// A command that runs an action; it can always execute.
+    /// A command that runs an action, whatever its parameter; it can always execute.
     /// </summary>
-    public class ActionCommand : ICommand
+    public class ActionCommand : ActionCommand<object>
     {
-        private readonly Action m_Execute;
-
         public ActionCommand(Action execute)
+            : base(execute == null ? null : new Action<object>(parameter => execute()))
         {
-            if (execute == null) throw new ArgumentNullException("execute");
-            m_Execute = execute;
-        }
-
-        public event EventHandler CanExecuteChanged
-        {
-            add { }
-            remove { }
-        }
-
-        public bool CanExecute(object parameter)
-        {
-            return true;
-        }
-
-        public void Execute(object parameter)
-        {
-            m_Execute();
         }
     }
 
