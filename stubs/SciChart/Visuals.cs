@@ -4,6 +4,14 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Markup;
+using Abt.Controls.SciChart.ChartModifiers;
+using Abt.Controls.SciChart.Visuals.Axes;
+
+// The XAML namespace of the library, as its documentation writes it.
+[assembly: XmlnsDefinition("http://schemas.abtsoftware.co.uk/scichart", "Abt.Controls.SciChart.Visuals")]
+[assembly: XmlnsDefinition("http://schemas.abtsoftware.co.uk/scichart", "Abt.Controls.SciChart.Visuals.Axes")]
+[assembly: XmlnsDefinition("http://schemas.abtsoftware.co.uk/scichart", "Abt.Controls.SciChart.ChartModifiers")]
 
 namespace Abt.Controls.SciChart.Visuals
 {
@@ -22,6 +30,54 @@ namespace Abt.Controls.SciChart.Visuals
     /// </summary>
     public class SciChartSurface : Control
     {
+        private readonly AxisCollection m_YAxes = new AxisCollection();
+
+        public SciChartSurface()
+        {
+            // Axes and modifiers are logical children, so their bindings see the surface's DataContext.
+            m_YAxes.CollectionChanged += (sender, e) =>
+            {
+                if (e.NewItems == null) return;
+                foreach (var axis in e.NewItems)
+                {
+                    AddLogicalChild(axis);
+                }
+            };
+        }
+
+        public static readonly DependencyProperty XAxisProperty = DependencyProperty.Register(
+            "XAxis", typeof(IAxis), typeof(SciChartSurface), new PropertyMetadata(null, OnLogicalChildChanged));
+
+        public IAxis XAxis
+        {
+            get { return (IAxis)GetValue(XAxisProperty); }
+            set { SetValue(XAxisProperty, value); }
+        }
+
+        /// <summary>
+        /// The Y axes; each series is drawn against the one whose Id is its YAxisId.
+        /// </summary>
+        public AxisCollection YAxes
+        {
+            get { return m_YAxes; }
+        }
+
+        public static readonly DependencyProperty ChartModifierProperty = DependencyProperty.Register(
+            "ChartModifier", typeof(IChartModifier), typeof(SciChartSurface), new PropertyMetadata(null, OnLogicalChildChanged));
+
+        public IChartModifier ChartModifier
+        {
+            get { return (IChartModifier)GetValue(ChartModifierProperty); }
+            set { SetValue(ChartModifierProperty, value); }
+        }
+
+        private static void OnLogicalChildChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var surface = (SciChartSurface)d;
+            if (e.OldValue != null) surface.RemoveLogicalChild(e.OldValue);
+            if (e.NewValue != null) surface.AddLogicalChild(e.NewValue);
+        }
+
         /// <summary>
         /// The key last given to SetRuntimeLicenseKey, or null.
         /// </summary>

@@ -106,8 +106,8 @@ namespace PairTradeAnalyser.Views.VT
 
             var slowData = new XyDataSeries<DateTime, double>() { SeriesName = strSymTwo };
             slowData.Append(prices_SymTwo.TimeData, prices_SymTwo.CloseData.MovingAverage(50));
-            // This series is bound to the axis with id "Secondary"; the pane must supply an axis
-            // with that id, or the series has no axis to draw against.
+            // This series is bound to the axis with id "Secondary", which the chart template in
+            // VTChart.xaml declares.
             ChartSeriesViewModels.Add(new ChartSeriesViewModel(slowData, new FastLineRenderableSeries()
             {
                 SeriesColor = Color.FromArgb(255, 255, 0, 0), YAxisId = "Secondary"
