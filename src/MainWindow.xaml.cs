@@ -136,7 +136,7 @@ namespace PairTradeAnalyser
 
         /// <summary>
         /// A message on the exit topic means the same user logged in elsewhere: the exit dialog
-        /// shows on the UI thread, and its OK ends the program.
+        /// shows on the UI thread, and the program ends however that dialog closes.
         /// </summary>
         private void MqttClient_MessageReceived(object sender, MqttMessageEventArgs e)
         {
@@ -154,6 +154,8 @@ namespace PairTradeAnalyser
                     Topmost = true
                 };
                 objDialog.ShowDialog();
+                // Closed by its close box or Alt+F4 instead of OK: the program ends all the same.
+                Environment.Exit(0);
             }));
         }
         #endregion

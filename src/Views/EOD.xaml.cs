@@ -703,7 +703,8 @@ namespace PairTradeAnalyser.Views
 
         /// <summary>
         /// Keeps the pairs with a sector among the selected ones (all of them when none is
-        /// selected), numbers them from 1 and shows them.
+        /// selected), numbers them from 1, gives each the p-value of its co-integration row and
+        /// shows them.
         /// </summary>
         private void FilterAndOrder()
         {
@@ -715,6 +716,12 @@ namespace PairTradeAnalyser.Views
             foreach (EODPairsData objPair in lstPairs)
             {
                 objPair.Sno = nSno++;
+                // Matched on the symbols, because CI.mdb leaves Pair empty.
+                PairTradeAnalyser.Support.CoIntegration objCI = (m_colCoIntegration ?? new ObservableCollection<PairTradeAnalyser.Support.CoIntegration>())
+                    .FirstOrDefault(c => (c.SymbolOne ?? "").Trim() == (objPair.SymbolOne ?? "").Trim()
+                        && (c.SymbolTwo ?? "").Trim() == (objPair.SymbolTwo ?? "").Trim());
+                if (objCI != null)
+                    objPair.CI = objCI.pValue;
             }
             dgvPairData.ItemsSource = lstPairs;
         }

@@ -513,6 +513,8 @@ namespace PairTradeAnalyser.Views
             if (m_TransactionController.SaveFavourites(objFavourites, Utility.m_strSession, !bIsNewUser))
             {
                 m_IsDirty = false;
+                // Unticked on the shared row too, so the next Save does not write it back.
+                objFutures.Favourites = false;
                 MessageBox.Show("Removed Successfully", "Favourites", MessageBoxButton.OK);
                                 
                 Properties.Settings.Default.FavouritesChanged = true;

@@ -18,8 +18,8 @@ namespace PairTradeAnalyser.Views
             InitializeComponent();          
         }
         /// <summary>
-        /// Filled from the grid's highlighted rows, not the check boxes. If no row is highlighted
-        /// on Submit, the list keeps whatever it held before.
+        /// Filled from the grid's ticked rows. If no row is ticked on Submit, the list keeps
+        /// whatever it held before.
         /// </summary>
         public List<string> m_lstSelectedSectors = new List<string>();
 

@@ -423,14 +423,15 @@ namespace PairTradeAnalyser.Views.Backtest
                 for (int i = 0; i < nCount; i++)
                 {
                     ChartData objPriceRatio = Utility.m_lstPriceRatio_BT.ElementAt(i);
-                    // The window starts at the current point and runs forward nPeriod points in
-                    // the date-sorted list. For example, with 100 points and a period of 30, point
-                    // 0 uses points 0 to 29 and point 90 uses only points 90 to 99.
+                    // The list is newest first, so the window of nPeriod points starting at the
+                    // current point trails back in time. For example, with 100 points and a period
+                    // of 30, point 0 (the newest) uses points 0 to 29 and point 90 uses only
+                    // points 90 to 99.
                     List<double> lstSlicedData = Utility.m_lstPriceRatio_BT.Skip(i).Take(nPeriod).Select(c => c.SpreadValue).ToList();
                     double stdDev = CalculatorEx.StandardDeviation(lstSlicedData);
                     // A window shorter than 20 points gives a z-score of 0. Near the end of the
-                    // list the window shrinks, so the last 19 points always get 0, and if the
-                    // period is set below 20, every point gets 0.
+                    // list, at the oldest points, the window shrinks, so the oldest 19 points
+                    // always get 0, and if the period is set below 20, every point gets 0.
                     if (lstSlicedData.Count < 20)
                         stdDev = 0.0;
                     double average = lstSlicedData.Average();

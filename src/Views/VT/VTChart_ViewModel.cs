@@ -837,7 +837,9 @@ namespace PairTradeAnalyser.Views.VT
 
                     if (priceSeries.Count > 0)
                     {
-                        m_dictSymbols.Add(sy.Trim(), priceSeries);
+                        // Cached newest first: item [0] is the current day and Skip(i).Take(n)
+                        // windows trail, as the calculations below take them.
+                        m_dictSymbols.Add(sy.Trim(), new ObservableCollection<Symbol>(priceSeries.OrderByDescending(s => s.SymbolDate)));
 
                     }
                 }
@@ -913,8 +915,8 @@ namespace PairTradeAnalyser.Views.VT
                 }
             }
 
-            // Mean and STD use the first nStdDevPeriod entries in service order, and the current
-            // value is entry 0. Min and Max use every entry.
+            // Mean and STD use the newest nStdDevPeriod entries, and the current value is entry 0,
+            // the newest. Min and Max use every entry.
             if (m_lstSpreads.Count > 1)
             {
                 m_dSpreadMin = m_lstSpreads.Select(s => s.SpreadValue).Min();
@@ -990,8 +992,8 @@ namespace PairTradeAnalyser.Views.VT
 
             nCountSymbolOne = lstSFBTOne.Count();
 
-            // Both lists are reversed back to service order so that Skip(i) windows run the same
-            // way as the raw history.
+            // Both lists are reversed back to newest first so that Skip(i) windows run the same
+            // way as the cached history.
             lstSFBTOne.Reverse();
             lstSFBTTwo.Reverse();
 
@@ -1129,7 +1131,7 @@ namespace PairTradeAnalyser.Views.VT
                 return;
             }
 
-            // The first element in service order is taken as the last traded price.
+            // The first element, the newest, is taken as the last traded price.
             m_dLTPOne = lstSymbolOne.FirstOrDefault().Close;
             m_dLTPTwo = lstSymbolTwo.FirstOrDefault().Close;
 
@@ -1345,7 +1347,7 @@ namespace PairTradeAnalyser.Views.VT
 		{
 			m_Tlist.Clear();
 
-            // First() takes the first cached close of each symbol as the price.
+            // First() takes the newest cached close of each symbol as the price.
             double dAskOne = m_dictSymbols.SingleOrDefault(st => st.Key == Utility._SymbolOneVTChart).Value.Select(o => o.Close).First();
 
             double dAskTwo = m_dictSymbols.SingleOrDefault(st => st.Key == Utility._SymbolTwoVTChart).Value.Select(o => o.Close).First();
