@@ -712,14 +712,15 @@ namespace PairTradeAnalyser.Views
                 .Where(p => m_lstSelSectors.Count == 0 || (p.PairSector ?? "").ToUpper()
                     .Split(new[] { "/" }, StringSplitOptions.RemoveEmptyEntries).Intersect(m_lstSelSectors).Any())
                 .ToList();
+            // Matched on the symbols, because CI.mdb leaves Pair empty.
+            ILookup<Tuple<string, string>, PairTradeAnalyser.Support.CoIntegration> lkpCoIntegration =
+                (m_colCoIntegration ?? new ObservableCollection<PairTradeAnalyser.Support.CoIntegration>())
+                .ToLookup(c => Tuple.Create((c.SymbolOne ?? "").Trim(), (c.SymbolTwo ?? "").Trim()));
             int nSno = 1;
             foreach (EODPairsData objPair in lstPairs)
             {
                 objPair.Sno = nSno++;
-                // Matched on the symbols, because CI.mdb leaves Pair empty.
-                PairTradeAnalyser.Support.CoIntegration objCI = (m_colCoIntegration ?? new ObservableCollection<PairTradeAnalyser.Support.CoIntegration>())
-                    .FirstOrDefault(c => (c.SymbolOne ?? "").Trim() == (objPair.SymbolOne ?? "").Trim()
-                        && (c.SymbolTwo ?? "").Trim() == (objPair.SymbolTwo ?? "").Trim());
+                PairTradeAnalyser.Support.CoIntegration objCI = lkpCoIntegration[Tuple.Create((objPair.SymbolOne ?? "").Trim(), (objPair.SymbolTwo ?? "").Trim())].FirstOrDefault();
                 if (objCI != null)
                     objPair.CI = objCI.pValue;
             }

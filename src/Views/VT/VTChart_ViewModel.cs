@@ -1207,17 +1207,7 @@ namespace PairTradeAnalyser.Views.VT
 
             int nCountSymbolTwo = lstSymbolOne.Count();
 
-            // This forces newest-first order, so Skip(i).Take(n) looks back in time from day i.
-            if (lstSymbolOne[0].SymbolDate < lstSymbolOne[nCountSymbolTwo - 1].SymbolDate)
-            {
-                lstSymbolOne.Reverse();
-            }
-
-            if (lstSymbolTwo[0].SymbolDate < lstSymbolTwo[nCountSymbolTwo - 1].SymbolDate)
-            {
-                lstSymbolTwo.Reverse();
-            }
-
+            // The cache is newest first, so Skip(i).Take(n) looks back in time from day i.
             int nStdDevPeriod = Properties.Settings.Default.StdDevPeriodForBT;
             double Correlation = 0;
 
