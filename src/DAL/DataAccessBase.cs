@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using PairTradeAnalyser.Common;
@@ -105,18 +106,18 @@ namespace PairTradeAnalyser.DAL
 
 
         /// <summary>
-        /// In the format, '/' and ':' are replaced by the current culture's separators. The Jet
-        /// branch keeps only the date; the SQL Server branch also keeps the time.
+        /// The invariant culture keeps '/' and ':' as written, whatever the current culture's
+        /// separators. The Jet branch keeps only the date; the SQL Server branch also keeps the time.
         /// </summary>
         protected string GetStringFromDate(DateTime dt)
         {
             if (MDBConnectionString.Contains(MDBExtension))
             {
-                return "Cdate('" + dt.ToString("yyyy/MM/dd") + "')";
+                return "Cdate('" + dt.ToString("yyyy/MM/dd", CultureInfo.InvariantCulture) + "')";
             }
             else
             {
-                return "'" + dt.ToString("yyyy-MM-dd HH:mm:ss") + "'";
+                return "'" + dt.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
             }
         }
 
@@ -304,7 +305,7 @@ namespace PairTradeAnalyser.DAL
             StringBuilder sb = new StringBuilder();
 
             if (GetIntegerFromString(FieldValue) > 0)
-                sb.Append(" " + FieldName + (EnablePartialSearch ? " like %" : "=") + FieldValue + (EnablePartialSearch ? "%" : "") + (AppendAnd ? " AND " : ""));
+                sb.Append(" " + FieldName + (EnablePartialSearch ? " like '%" : "=") + FieldValue + (EnablePartialSearch ? "%'" : "") + (AppendAnd ? " AND " : ""));
 
             return sb.ToString();
         }
@@ -318,7 +319,7 @@ namespace PairTradeAnalyser.DAL
             StringBuilder sb = new StringBuilder();
 
             if (DateTime.Compare(DateTime.Today, Convert.ToDateTime(FieldValue)) != 0)
-                sb.Append(" " + FieldName + " = '" + FieldValue + "')" + (AppendAnd ? " AND " : ""));
+                sb.Append(" " + FieldName + " = '" + FieldValue + "'" + (AppendAnd ? " AND " : ""));
 
             return sb.ToString();
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Data;
+using System.Globalization;
 using System.Text;
 using PairTradeAnalyser.Models;
 using IxreTor.DAL;
@@ -31,7 +32,7 @@ namespace PairTradeAnalyser.DAL
                 {
                     // A pair passes if either the spread or the price-ratio correlation reaches
                     // the threshold. The parentheses keep the OR apart from a following AND.
-                    sb.Append(" where (CR_S >=" + dCorrelation + " or CR_P >=" + dCorrelation + ")");
+                    sb.Append(" where (CR_S >=" + dCorrelation.ToString(CultureInfo.InvariantCulture) + " or CR_P >=" + dCorrelation.ToString(CultureInfo.InvariantCulture) + ")");
                 }
                 if (nLevel > 0)
                 {

@@ -44,15 +44,15 @@ namespace PairTradeAnalyser.Support
         }
 
         /// <summary>
-        /// Parses with the current culture and rounds to two decimals, e.g. "0.0456" becomes 0.05.
-        /// Unparsable text yields 0.
+        /// Parses with the current culture and keeps every decimal, so a p-value such as "0.0045"
+        /// stays 0.0045. Unparsable text yields 0.
         /// </summary>
         public static double GetDoubleFromString(string str) 
         {
             double doublevar;
             if (double.TryParse(str, out doublevar)) 
             {
-                return Math.Round(doublevar,2);
+                return doublevar;
             }
             return 0;
         }

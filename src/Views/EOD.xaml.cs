@@ -436,10 +436,11 @@ namespace PairTradeAnalyser.Views
 
 
             // Each latest-price entry holds a date string with the day number before the first
-            // '-', followed by the price.
-            string strDate = arrLatestOne[0];
+            // '-', followed by the price. No entry, or a date without a '-', gives day 0, which
+            // matches no day.
+            string strDate = arrLatestOne != null && arrLatestOne.Count == 2 ? arrLatestOne[0] : "";
             int iIndex = strDate.IndexOf('-');
-            int iDate = Convert.ToInt32(strDate.Substring(0, iIndex));
+            int iDate = iIndex > 0 ? Convert.ToInt32(strDate.Substring(0, iIndex)) : 0;
             double LatestLTPOne = 0, LatestLTPTwo = 0;
             // A live point for today is added only between 9:30 and 17:30, when the day-of-month
             // matches, both symbols return two items, and both prices are positive.

@@ -65,7 +65,8 @@ namespace PairTradeAnalyser.Views
 
         private void ZoomExtends()
         {
-            ((ISciChartController)_viewportManager).AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
+            // Nothing to zoom until the first draw has made the viewport manager.
+            ((ISciChartController)_viewportManager)?.AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
         }
 
         /// <summary>
@@ -314,7 +315,8 @@ namespace PairTradeAnalyser.Views
 
         /// <summary>
         /// Fetches two years of daily bars ending today for one symbol. With bMakeShort set, the
-        /// first bar the service returns is dropped before conversion.
+        /// first bar the service returns is dropped before conversion. A null or empty answer gives
+        /// an empty series.
         /// </summary>
         private PriceSeries GetChartDataForSymbol(string strSymbol, bool bMakeShort = false)
         {
@@ -323,7 +325,10 @@ namespace PairTradeAnalyser.Views
 
             PriceSeries priceSeries = new PriceSeries();
             ObservableCollection<Symbol> lstFormat = m_TransactionController.GetSymbolData(strSymbol, dtStart, dtEnd, Utility.m_strSession);
-            // RemoveAt(0) assumes the service returned a non-null list with at least one element.
+            if(lstFormat == null || lstFormat.Count < 1)
+            {
+                return priceSeries;
+            }
             if(bMakeShort)
             {
                 lstFormat.RemoveAt(0);

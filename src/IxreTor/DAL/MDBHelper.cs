@@ -120,15 +120,20 @@ namespace IxreTor.DAL
         /// <param name="commandText">CommandText, name of the procedure, or the format String to use</param>
         internal static Object ExecuteScalar(string connectionString, CommandType commandType, string commandText)
         {
-            // If the command throws, CloseDBConnection and the reset of _cmd are skipped, leaving
-            // the shared connection open.
-            OpenDBConnection(connectionString);
-            AssignValuesToCommand(_Conn, commandType, commandText);
-            // Returns the first column of the first row, or null when the result set is empty.
-            Object obj = _cmd.ExecuteScalar();
-            CloseDBConnection();
-            _cmd = null;
-            return obj;
+            // The connection is closed and _cmd reset even when the command throws, so the next
+            // call opens its own database file.
+            try
+            {
+                OpenDBConnection(connectionString);
+                AssignValuesToCommand(_Conn, commandType, commandText);
+                // Returns the first column of the first row, or null when the result set is empty.
+                return _cmd.ExecuteScalar();
+            }
+            finally
+            {
+                CloseDBConnection();
+                _cmd = null;
+            }
         }
 
         ///<summary>
@@ -139,13 +144,18 @@ namespace IxreTor.DAL
         /// <param name="commandText">CommandText, name of the procedure, or the format String to use</param>
         internal static int ExecuteNonQuery(string connectionString, CommandType commandType, string commandText)
         {
-            OpenDBConnection(connectionString);
-            AssignValuesToCommand(_Conn, commandType, commandText);
-            // For a SELECT statement ExecuteNonQuery returns -1 rather than a row count.
-            int affectedRows = _cmd.ExecuteNonQuery();
-            CloseDBConnection();
-            _cmd = null;
-            return affectedRows;
+            try
+            {
+                OpenDBConnection(connectionString);
+                AssignValuesToCommand(_Conn, commandType, commandText);
+                // For a SELECT statement ExecuteNonQuery returns -1 rather than a row count.
+                return _cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                CloseDBConnection();
+                _cmd = null;
+            }
         }
 
         ///<summary>
@@ -156,17 +166,23 @@ namespace IxreTor.DAL
         /// <param name="commandText">CommandText, name of the procedure, or the format String to use</param>
         public static DataSet ExecuteDataset(string connectionString, CommandType commandType, string commandText)
         {
-            OpenDBConnection(connectionString);
-            AssignValuesToCommand(_Conn, commandType, commandText);
-            using (OleDbDataAdapter adapter = new OleDbDataAdapter(_cmd))
+            try
             {
-                DataSet ds = new DataSet();
-                // Fill runs against the connection opened above, so the adapter leaves it open and
-                // CloseDBConnection closes it afterwards.
-                adapter.Fill(ds);
+                OpenDBConnection(connectionString);
+                AssignValuesToCommand(_Conn, commandType, commandText);
+                using (OleDbDataAdapter adapter = new OleDbDataAdapter(_cmd))
+                {
+                    DataSet ds = new DataSet();
+                    // Fill runs against the connection opened above, so the adapter leaves it open
+                    // and CloseDBConnection closes it afterwards, also when Fill throws.
+                    adapter.Fill(ds);
+                    return ds;
+                }
+            }
+            finally
+            {
                 CloseDBConnection();
                 _cmd = null;
-                return ds;
             }
         }
     }
