@@ -177,10 +177,11 @@ namespace PairTradeAnalyser
                 {
                     // Collects the stored rows whose date matches the current day offset.
                     PTAService.VirtualData[] arrVirtual = m_lstVTD.Where(r => r.TradeDate.Date == m_objVT.TradeDate.Date.AddDays(nCount)).ToArray();
-                    if (arrVirtual.Count() == 0)
+                    if (arrVirtual.Count() < 2)
                     {
-                        // Days with no data, other than today, are skipped. The span grows by one
-                        // each time, but the loop never passes today, whose branch ends it.
+                        // Days without a row for each leg, other than today, are skipped. The span
+                        // grows by one each time, but the loop never passes today, whose branch
+                        // ends it.
                         if (m_objVT.TradeDate.AddDays(nCount).Date != DateTime.Now.Date)
                         {
                             nSpanCount += 1;
@@ -295,7 +296,7 @@ namespace PairTradeAnalyser
                     else
                     {
                         // For past days the first matching row is taken as leg one and the second
-                        // as leg two, so each day needs at least two rows.
+                        // as leg two; days with fewer than two rows were skipped above.
                         objVTD.LTPOne = arrVirtual[0].TradePriceOne;
                         objVTD.LTPTwo = arrVirtual[1].TradePriceOne;
 

@@ -85,8 +85,8 @@ namespace PairTradeAnalyser.Views
         Dictionary<string, ObservableCollection<Symbol>> m_dictSymbols = new Dictionary<string, ObservableCollection<Symbol>>();
         Dictionary<string, ObservableCollection<Symbol>> m_dictSymbolsForSD = new Dictionary<string, ObservableCollection<Symbol>>();
         /// <summary>
-        /// Holds only yesterday's series for each symbol, keyed by symbol, and is rebuilt by
-        /// CalculateData.
+        /// Holds only the series of the latest day before today that has data for both symbols,
+        /// keyed by symbol, and is rebuilt by CalculateData.
         /// </summary>
         Dictionary<string, ObservableCollection<Symbol>> m_dictSymbolsForVT = new Dictionary<string, ObservableCollection<Symbol>>();
         List<KeyValuePair<DateTime, double>> m_valueList = new List<KeyValuePair<DateTime, double>>();
@@ -203,7 +203,7 @@ namespace PairTradeAnalyser.Views
 
         private void cboChartItem_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
-            // Both labels are hidden here and no branch makes them visible again.
+            // Both labels are hidden here and shown again only when there is a recommendation.
             lblBuy.Visibility = System.Windows.Visibility.Hidden;
             lblSell.Visibility = System.Windows.Visibility.Hidden;
 
@@ -212,12 +212,16 @@ namespace PairTradeAnalyser.Views
             {
                 lblBuy.Content = "Buy : " + m_strActiveSymbolOne;
                 lblSell.Content = "Sell : " + m_strActiveSymbolTwo;
+                lblBuy.Visibility = System.Windows.Visibility.Visible;
+                lblSell.Visibility = System.Windows.Visibility.Visible;
 
             }
             else if (viewModel.m_nLastRecommendation == 2)
             {
                 lblSell.Content = "Sell : " + m_strActiveSymbolOne;
                 lblBuy.Content = "Buy : " + m_strActiveSymbolTwo;
+                lblBuy.Visibility = System.Windows.Visibility.Visible;
+                lblSell.Visibility = System.Windows.Visibility.Visible;
             }
         }
 
@@ -307,16 +311,19 @@ namespace PairTradeAnalyser.Views
 
                 ObservableCollection<CFutures> lstFutures = new ObservableCollection<CFutures>();
                 lstFutures = m_TransactionController.GetFuturesList(PairTradeAnalyser.Library.Utility.m_strSession);
-                // With no futures list, the trade is abandoned without any message to the user.
+                // With no futures list, or one without either symbol, the trade is abandoned
+                // without any message to the user.
                 if (lstFutures == null || lstFutures.Count < 1)
                     return;
                 m_objCFutureOne = lstFutures.FirstOrDefault(f => f.Symbol == m_strActiveSymbolOne.Trim());
                 m_objCFutureTwo = lstFutures.FirstOrDefault(f => f.Symbol == m_strActiveSymbolTwo.Trim());
+                if (m_objCFutureOne == null || m_objCFutureTwo == null)
+                    return;
 
                 this.dtLastDate = DateTime.Now;
                 this.dtStartDate = DateTime.Now.AddYears(-2);
 
-                // Must run after CalculateData has filled yesterday's series and after both
+                // Must run after CalculateData has filled the last day's series and after both
                 // futures are looked up, because it reads their lot sizes.
                 CalculateCashNeutrality();
 
@@ -433,10 +440,11 @@ namespace PairTradeAnalyser.Views
                     m_dictSymbols.Add(lstSymbolSeries[0], symbolOne);
                     m_dictSymbols.Add(lstSymbolSeries[1], symbolTwo);
 
-                    // Only the series for yesterday's date are kept for the cash-neutrality
-                    // sizing. If yesterday has no data for both symbols, the sizing step returns
-                    // without changing the quantities.
-                    if (dtToDate.Date == DateTime.Now.AddDays(-1).Date)
+                    // Only the series of the latest day before today with data for both symbols
+                    // (yesterday, or the last trading day before a non-trading one) are kept for
+                    // the cash-neutrality sizing. The loop walks back from today, so that is the
+                    // first such day it meets.
+                    if (j > 0 && m_dictSymbolsForVT.Count == 0)
                     {
                         m_dictSymbolsForVT.Add(lstSymbolSeries[0], symbolOne);
                         m_dictSymbolsForVT.Add(lstSymbolSeries[1], symbolTwo);
@@ -460,8 +468,9 @@ namespace PairTradeAnalyser.Views
 
 
             //filter the data from symbolwise model
-            IEnumerable<double> ieSymbolOne = lsSymbolOne.OrderByDescending(o => o.SymbolDate).Select(o => o.Close);
-            IEnumerable<double> ieSymbolTwo = lsSymbolTwo.OrderByDescending(o => o.SymbolDate).Select(o => o.Close);
+            // Newest bar first, by date and then by time of day (SymbolDate holds only the date).
+            IEnumerable<double> ieSymbolOne = lsSymbolOne.OrderByDescending(o => o.SymbolDate).ThenByDescending(o => o.THour).ThenByDescending(o => o.TMinute).Select(o => o.Close);
+            IEnumerable<double> ieSymbolTwo = lsSymbolTwo.OrderByDescending(o => o.SymbolDate).ThenByDescending(o => o.THour).ThenByDescending(o => o.TMinute).Select(o => o.Close);
 
             if (ieSymbolOne == null || ieSymbolOne.Count() < 1 || ieSymbolTwo == null || ieSymbolTwo.Count() < 1)
                 return;

@@ -569,6 +569,9 @@ namespace PairTradeAnalyser.Views
             m_lstRatioValues.Clear();
             m_dictSymbols.Clear();
             m_dictSymbolsForVT.Clear();
+            // The level data of an earlier draw goes first, so a load that is cancelled or fails
+            // before CalculatePairDataForSD leaves DrawCharts nothing old to append again.
+            ClearChartLevelData();
             int nStdDevPeriodForID = Properties.Settings.Default.StdDevPeriodForID;          
             DateTime dtStartDate = DateTime.Now.AddDays(-7);
             DateTime dtToday = DateTime.Now;
@@ -762,12 +765,14 @@ namespace PairTradeAnalyser.Views
                 if (m_dictSymbolsForSD.Count < 1) return;
 
                 var SymbolOne = m_dictSymbolsForSD.SingleOrDefault(so => so.Key == Utility._SymbolOneID);
+                if (SymbolOne.Value == null) return;
                 // Sorted newest first, by date and then by time of day (SymbolDate holds only the
                 // date here). The loops below rely on index s+1 being the older bar.
                 var ordered1 = from o in SymbolOne.Value orderby o.SymbolDate descending, o.THour descending, o.TMinute descending select o;
                 if (ordered1 == null) return;
 
                 var SymbolTwo = m_dictSymbolsForSD.SingleOrDefault(st => st.Key == Utility._SymbolTwoID);
+                if (SymbolTwo.Value == null) return;
 
                 var ordered2 = from o in SymbolTwo.Value orderby o.SymbolDate descending, o.THour descending, o.TMinute descending select o;
                 if (ordered2 == null) return;
@@ -890,9 +895,9 @@ namespace PairTradeAnalyser.Views
                         // from i. Example: 100 rows, i = 97, period 20 gives a window of 3.
                         int nTakeMax = nMax - i < nStdDevPeriodForID ? nMax - i : nStdDevPeriodForID;
                         double[] dblClose = lstSDBT1.Skip(i).Take(nTakeMax).Select(o => o.Close).ToArray();
-                        // The second array is indexed by the same position i in lstSDBT2, not by
-                        // the matched date.
-                        double[] dblOpen = lstSDBT2.Skip(i).Take(nTakeMax).Select(o => o.Close).ToArray();
+                        // The second array starts at the matched row of lstSDBT2, so both windows
+                        // start at the same time.
+                        double[] dblOpen = lstSDBT2.Skip(lstSDBT2.IndexOf(c2)).Take(nTakeMax).Select(o => o.Close).ToArray();
                         double dblCorr = CalculatorEx.ComputeCoeff(dblClose, dblOpen);
                         BackTestData btd = new BackTestData();
 
@@ -992,11 +997,11 @@ namespace PairTradeAnalyser.Views
                
         /// <summary>
         /// This needs a viewport manager, which is set only by a draw. Before the first draw the
-        /// field is null.
+        /// field is null and nothing is zoomed.
         /// </summary>
         private void ZoomExtends()
         {
-            ((ISciChartController)this._viewportManager).AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
+            ((ISciChartController)this._viewportManager)?.AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
         }
         List<ChartData> m_lstSpreads = new List<ChartData>();
         List<ChartData> m_lstPriceRatio = new List<ChartData>();

@@ -757,8 +757,8 @@ namespace PairTradeAnalyser.Views.VT
         }
 
         /// <summary>
-        /// Bars are kept in the order the service returns them. This method does no null check on
-        /// the download.
+        /// Bars are kept in the order the service returns them. A null download gives an empty
+        /// series.
         /// </summary>
         private PriceSeries GetChartDataForSymbol(String strSymbol)
         {
@@ -768,6 +768,11 @@ namespace PairTradeAnalyser.Views.VT
             var priceSeries = new PriceSeries();
 
             ObservableCollection<Symbol> colSymbols = m_TransactionController.GetSymbolData(strSymbol, startDate, endDate, Utility.m_strSession);
+
+            if (colSymbols == null)
+            {
+                return priceSeries;
+            }
 
             foreach (var objSymbol in colSymbols)
             {
@@ -1011,7 +1016,7 @@ namespace PairTradeAnalyser.Views.VT
                 if (objSFBT1 != null)
                 {
                     var priceSeries1 = lstSFBTOne.Skip(i).Take(nStdDevPeriod).Select(o => o.Close).ToArray();
-                    var priceSeries2 = lstSFBTTwo.Skip(i).Take(nStdDevPeriod).Select(t => t.Close).ToArray();
+                    var priceSeries2 = lstSFBTTwo.Skip(lstSFBTTwo.IndexOf(objSFBT1)).Take(nStdDevPeriod).Select(t => t.Close).ToArray();
 
                     var objBT = new BackTestData();
 
@@ -1044,9 +1049,9 @@ namespace PairTradeAnalyser.Views.VT
             // list shorter than nCountSymbolOne.
             for (int i = nCountSymbolOne - 1; i >= 0; i--)
             {
-                // This skips only the one index equal to Count. Every other index must be within
-                // range of m_lstBTD.
-                if (i == m_lstBTD.Count)
+                // Indexes past the end of m_lstBTD, one for each row lost to an unmatched date,
+                // are skipped.
+                if (i >= m_lstBTD.Count)
                 {
                     continue;
                 }
@@ -1450,11 +1455,11 @@ namespace PairTradeAnalyser.Views.VT
         }
 
         /// <summary>
-        /// Needs a draw to have run first, because _viewportManager is set only in DrawCharts.
+        /// Does nothing before the first draw, because _viewportManager is set only in DrawCharts.
         /// </summary>
         private void ZoomExtends()
         {
-            ((ISciChartController)_viewportManager).AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
+            ((ISciChartController)_viewportManager)?.AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
         }
 
         public ICommand ZoomModeCommand { get; private set; }
@@ -1548,8 +1553,8 @@ namespace PairTradeAnalyser.Views.VT
         }
 
         /// <summary>
-        /// Cuts bars from both ends until the first and last dates equal the top pane's start and
-        /// end. Trimming happens only when the series extends past that range.
+        /// Cuts bars from both ends that lie before the top pane's start or after its end.
+        /// Trimming happens only when the series extends past that range.
         /// </summary>
         private void AdjustPriceSeriesData(ref PriceSeries series)
         {
@@ -1566,17 +1571,17 @@ namespace PairTradeAnalyser.Views.VT
 
             if (series.First().DateTime < _TopChartStartDate.Value)
             {
-                // Both loops need the exact boundary date to be present in the series. Each one
-                // stops only on an equal date.
-                while (series[0].DateTime != _TopChartStartDate.Value)
+                // Each loop stops at the first bar inside the range, so a boundary date missing
+                // from the series removes no more than the bars outside.
+                while (series.Count > 0 && series[0].DateTime < _TopChartStartDate.Value)
                 {
                     series.RemoveAt(0);
                 }
             }
 
-            if (series.Last().DateTime > _TopChartLastDate.Value)
+            if (series.Count > 0 && series.Last().DateTime > _TopChartLastDate.Value)
             {
-                while (series[series.Count - 1].DateTime != _TopChartLastDate.Value)
+                while (series.Count > 0 && series[series.Count - 1].DateTime > _TopChartLastDate.Value)
                 {
                     series.RemoveAt(series.Count - 1);
                 }
