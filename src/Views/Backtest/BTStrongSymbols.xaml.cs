@@ -124,54 +124,33 @@ namespace PairTradeAnalyser.Views.Backtest
             }
             try
             {
-                int sd = 0;
-                int se = 0;
                 for (int i = 0; i < colFavourites.Count; i++)
                 {
-                    if (se == 0)
-                    {
-                        // The outer loop ignores symbols until it reaches ADANIENT in list order,
-                        // then takes every symbol from there on.
-                        if (colFavourites[i].Symbol.Trim() != "ADANIENT")
-                            continue;
-                        else
-                            se = 1;
-                    }
-
                     for (int j = 0; j < colFavourites.Count; j++)            
                     {
                         // A symbol is never paired with itself. Both orders of a pair are tested,
                         // because j runs over the full list.
                         if (colFavourites[i].Symbol == colFavourites[j].Symbol)
                             continue;
-                        // Likewise, the inner loop starts pairing only from KOTAKBANK. Once that
-                        // flag is set it stays set, so later outer symbols pair with every other
-                        // symbol.
-                        if (sd == 0)
-                        {
-                            if (colFavourites[j].Symbol.Trim() != "KOTAKBANK")
-                                continue;
-                            else
-                                sd = 1;
-                        }
 
                         m_objBTResultsForAllSymbols = new BackTestResultsForStrong();
                         m_objBTResultsForAllSymbols.SymbolOne = colFavourites[i].Symbol;
                         m_objBTResultsForAllSymbols.SymbolTwo = colFavourites[j].Symbol;
                         m_objBTResultsForAllSymbols.LotSizeOne = colFavourites[i].LotSize;
                         m_objBTResultsForAllSymbols.LotSizeTwo = colFavourites[j].LotSize;
-                        // The price dictionary holds only the current pair's two symbols. The
-                        // correlation list, by contrast, keeps growing across pairs.
+                        // The price dictionary and the correlation list hold only the current
+                        // pair, so each order of a pair is measured and tested with its own legs.
                         m_dictSymbols.Clear();
+                        m_colPairsCorrelation.Clear();
                         ObservableCollection<CFutures> colSurtures = new ObservableCollection<CFutures>();
                         // The futures list is fetched again for every pair to find lot sizes and
                         // sectors. If it comes back empty, the whole run stops.
                         colSurtures = m_TransactionController.GetFuturesList(Utility.m_strSession);
                         if (colSurtures == null || colSurtures.Count < 1) return;
-                        // FirstOrDefault returns null when a symbol has no futures entry. The
-                        // sector and lot-size reads that follow depend on a match being found.
-                        m_objCFutureOne = colSurtures.FirstOrDefault(f => f.Symbol == colFavourites[i].Symbol.Trim());
-                        m_objCFutureTwo = colSurtures.FirstOrDefault(f => f.Symbol == colFavourites[j].Symbol.Trim());
+                        // A symbol with no futures entry keeps the sector and lot size of the
+                        // symbol list, as in the BackTest screen.
+                        m_objCFutureOne = colSurtures.FirstOrDefault(f => f.Symbol == colFavourites[i].Symbol.Trim()) ?? colFavourites[i];
+                        m_objCFutureTwo = colSurtures.FirstOrDefault(f => f.Symbol == colFavourites[j].Symbol.Trim()) ?? colFavourites[j];
                         m_lstPairSymbols.Clear();
                         m_lstPairSymbols.Add(colFavourites[i].Symbol.Trim());
                         m_lstPairSymbols.Add(colFavourites[j].Symbol.Trim());
@@ -888,16 +867,16 @@ namespace PairTradeAnalyser.Views.Backtest
                 else if (!bIsVirtualTrade & nOpenTransaction)
                 {
                     // A close needs a signal different from the opening one, including -1 inside
-                    // the band. It also needs the ratio to have crossed back to its rolling mean
-                    // on the matching side.
+                    // the band. It also needs the ratio to have reverted to its rolling mean: up
+                    // to it after a low entry (12), down to it after a high entry (34).
                     if (nPreSignal != nActualSignal)
                     {
                         bool bEligible = false;
-                        if (m_nLastRecommendation == 1 && objBD.CurrentRatio <= objBD.PriceRatioMean)
+                        if (nPreSignal == 12 && objBD.CurrentRatio >= objBD.PriceRatioMean)
                         {
                             bEligible = true;
                         }
-                        else if (m_nLastRecommendation == 2 && objBD.CurrentRatio >= objBD.PriceRatioMean)
+                        else if (nPreSignal == 34 && objBD.CurrentRatio <= objBD.PriceRatioMean)
                         {
                             bEligible = true;
                         }
@@ -1028,11 +1007,12 @@ namespace PairTradeAnalyser.Views.Backtest
                     if (nPreSignal != nActualSignal)
                     {
                         bool bEligible = false;
-                        if (m_nLastRecommendation == 1 && objBD.CurrentSpread <= objBD.SpreadMean)
+                        // As with the ratio, the spread must have reverted to its rolling mean.
+                        if (nPreSignal == 12 && objBD.CurrentSpread >= objBD.SpreadMean)
                         {
                             bEligible = true;
                         }
-                        else if (m_nLastRecommendation == 2 && objBD.CurrentSpread >= objBD.SpreadMean)
+                        else if (nPreSignal == 34 && objBD.CurrentSpread <= objBD.SpreadMean)
                         {
                             bEligible = true;
                         }
@@ -1057,10 +1037,11 @@ namespace PairTradeAnalyser.Views.Backtest
                             {
                                 Double dFirstDifferenceOne = objBD.LTPOne - dFirstLTPOne;
                                 dDifferenceTwo = dFirstLTPTwo - objBD.LTPTwo;
-                                // In spread mode, profit is the raw sum of the two price moves,
-                                // with no multiplier or contract scaling. Results are therefore
-                                // not in the same units as price-ratio mode.
-                                dDifferenceOne = dFirstDifferenceOne + dDifferenceTwo;
+                                // As in price-ratio mode, each leg's move is scaled by its lot
+                                // multiplier and contracts, the same sum CalculateEndingCapital
+                                // adds up.
+                                dDifferenceOne = dFirstDifferenceOne * Convert.ToInt32(strMultiplierOneValue) * Convert.ToInt32(strContractsTradedOneValue) +
+                                    dDifferenceTwo * Convert.ToInt32(strMultiplierTwoValue) * Convert.ToInt32(strContractsTradedTwoValue);
                                 if (dDifferenceOne < 0)
                                 {
                                     t.WinLoss = 2;
@@ -1074,7 +1055,8 @@ namespace PairTradeAnalyser.Views.Backtest
                             {
                                 Double dFirstDifferenceOne = dFirstLTPOne - objBD.LTPOne;
                                 dDifferenceTwo = objBD.LTPTwo - dFirstLTPTwo;
-                                dDifferenceOne = dFirstDifferenceOne + dDifferenceTwo;
+                                dDifferenceOne = dFirstDifferenceOne * Convert.ToInt32(strMultiplierOneValue) * Convert.ToInt32(strContractsTradedOneValue) +
+                                    dDifferenceTwo * Convert.ToInt32(strMultiplierTwoValue) * Convert.ToInt32(strContractsTradedTwoValue);
                                 if (dDifferenceOne < 0)
                                 {
                                     t.WinLoss = 4;
@@ -1181,7 +1163,8 @@ namespace PairTradeAnalyser.Views.Backtest
                         {
                             Double dFirstDifferenceOne = objBD.LTPOne - dFirstLTPOne;
                             dDifferenceTwo = dFirstLTPTwo - objBD.LTPTwo;
-                            dDifferenceOne = dFirstDifferenceOne + dDifferenceTwo;
+                            dDifferenceOne = dFirstDifferenceOne * Convert.ToInt32(strMultiplierOneValue) * Convert.ToInt32(strContractsTradedOneValue) +
+                                dDifferenceTwo * Convert.ToInt32(strMultiplierTwoValue) * Convert.ToInt32(strContractsTradedTwoValue);
                             if (dDifferenceOne < 0)
                             {
                                 t.WinLoss = 2;
@@ -1195,7 +1178,8 @@ namespace PairTradeAnalyser.Views.Backtest
                         {
                             Double dFirstDifferenceOne = dFirstLTPOne - objBD.LTPOne;
                             dDifferenceTwo = objBD.LTPTwo - dFirstLTPTwo;
-                            dDifferenceOne = dFirstDifferenceOne + dDifferenceTwo;
+                            dDifferenceOne = dFirstDifferenceOne * Convert.ToInt32(strMultiplierOneValue) * Convert.ToInt32(strContractsTradedOneValue) +
+                                dDifferenceTwo * Convert.ToInt32(strMultiplierTwoValue) * Convert.ToInt32(strContractsTradedTwoValue);
                             if (dDifferenceOne < 0)
                             {
                                 t.WinLoss = 4;
@@ -1215,13 +1199,14 @@ namespace PairTradeAnalyser.Views.Backtest
 
         private void PerformBackTest(bool bIsVirtualTrade = false)
         {
+            m_colBackTestResults.Clear();
             if (m_lstBTD == null || m_lstBTD.Count < 1)
             {
                 return;
             }
             int nCount = m_lstBTD.Count;
-            // With fewer than three rows, no trades are produced and m_colBackTestResults keeps
-            // the previous pair's rows.
+            // With fewer than three rows, no trades are produced; the previous pair's trades
+            // were cleared above.
             if (nCount < 3)
             {
                 return;
@@ -1234,7 +1219,7 @@ namespace PairTradeAnalyser.Views.Backtest
             }
             m_nRatioToCalculate = PairTradeAnalyser.Properties.Settings.Default.RatioToCalculateForBT;
             // Settings value 1 means price ratio, 2 means spread, and 3 means both must agree. Any
-            // other value leaves the previous results in place.
+            // other value produces no trades.
             switch (m_nRatioToCalculate)
             {
                 case 1:

@@ -45,7 +45,7 @@ namespace PairTradeAnalyser.Views.Backtest
 
         private void ZoomExtends()
         {
-            _viewportManager.AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
+            _viewportManager?.AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
         }
         public void SelectionChanged()
         {
@@ -419,7 +419,7 @@ namespace PairTradeAnalyser.Views.Backtest
             List<ChartData> newDataList = new List<ChartData>();
             if (bIsPriceRatio)
             {
-                nCount = Utility.m_lstPriceRatio_BT.Count;
+                nCount = Utility.m_lstPriceRatio_BT?.Count ?? 0;
                 for (int i = 0; i < nCount; i++)
                 {
                     ChartData objPriceRatio = Utility.m_lstPriceRatio_BT.ElementAt(i);
@@ -445,7 +445,7 @@ namespace PairTradeAnalyser.Views.Backtest
             }
             else // Spread ZScore
             {
-                nCount = Utility.m_lstSpreads_BT.Count;
+                nCount = Utility.m_lstSpreads_BT?.Count ?? 0;
                 for (int i = 0; i < nCount; i++)
                 {
                     ChartData objPriceRatio = Utility.m_lstSpreads_BT.ElementAt(i);
