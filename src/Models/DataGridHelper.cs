@@ -77,14 +77,16 @@ namespace PairTradeAnalyser.Models
                 DataGridCellsPresenter presenter = GetVisualChild<DataGridCellsPresenter>(row);
 
                 // The presenter exists only once the row template is applied; scrolling to the
-                // cell realizes it.
+                // row's item realizes it.
                 if (presenter == null)
                 {
-                    grid.ScrollIntoView(row, grid.Columns[column]);
+                    grid.ScrollIntoView(row.Item, grid.Columns[column]);
                     presenter = GetVisualChild<DataGridCellsPresenter>(row);
                 }
 
-                // Throws if the presenter is still null after scrolling.
+                // Null while the presenter is still not realized after scrolling.
+                if (presenter == null)
+                    return null;
                 DataGridCell cell = (DataGridCell)presenter.ItemContainerGenerator.ContainerFromIndex(column);
                 return cell;
             }

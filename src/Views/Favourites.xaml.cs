@@ -26,6 +26,8 @@ namespace PairTradeAnalyser.Views
 
         // User's favourites list
         private CFavourites m_objFavourites;
+        // The stored list the main grid's ticks already account for
+        private CFavourites m_objTickedFavourites;
 
         // Save menu changes
         public Boolean m_IsDirty = false;
@@ -285,8 +287,8 @@ namespace PairTradeAnalyser.Views
                 }
 
                 // Reloads from the service so the favourites grid shows what was stored, whether
-                // the save succeeded or not.
-                m_objFavourites = m_TransactionController.GetFavourites(Properties.Settings.Default.user, Utility.m_strSession);
+                // the save succeeded or not; the main grid's ticks stay as the user left them.
+                m_objFavourites = m_objTickedFavourites = m_TransactionController.GetFavourites(Properties.Settings.Default.user, Utility.m_strSession);
                 PopulateFavouritesGrid();
             }
             catch (System.Net.WebException)
@@ -392,13 +394,16 @@ namespace PairTradeAnalyser.Views
                 {
                     Int32 nFutureId = objFutures.FutureId;
 
-                    if (arrFavourites.Contains(nFutureId.ToString()))
+                    // Ticks are taken from the stored list only once; after that they hold the
+                    // user's unsaved changes, which a search or sector change keeps.
+                    if (m_objTickedFavourites != m_objFavourites && arrFavourites.Contains(nFutureId.ToString()))
                     {
                         // Change the font and background colour
                         objFutures.Favourites = true;
                     }
 
                 }
+                m_objTickedFavourites = m_objFavourites;
                 // A "*" lists every future; other text filters by symbol, case-insensitively, e.g.
                 // "es" matches "ES" and "MES".
                 if (txtFuture.Text == "*")
@@ -428,19 +433,21 @@ namespace PairTradeAnalyser.Views
                 ObservableCollection<CFutures> m_colFutures = new ObservableCollection<CFutures>(sortedFutures);
 
                 Int32 sno = 1;
+                chkSelectAll.IsChecked = true;
                 foreach (CFutures objFutures in m_colFutures)
                 {
                     // Serial numbers restart at 1 for each rebuild and are written onto the shared
                     // objects.
                     objFutures.SNo = sno++;
 
-                    // To make chkSelectAll
-                    chkSelectAll.IsChecked = objFutures.Favourites;
+                    // To make chkSelectAll: it stays ticked only when every shown row is ticked
+                    if (!objFutures.Favourites)
+                        chkSelectAll.IsChecked = false;
                 }
                 dgvFutureList.DataContext = m_colFutures;
 
                 // For Select All / UnSelect All
-                if (dgvFutureList.DataContext != null || (m_colFutures.Count != 0))
+                if (dgvFutureList.DataContext != null && (m_colFutures.Count != 0))
                     chkSelectAll.Visibility = Visibility.Visible;
                 else
                     chkSelectAll.Visibility = Visibility.Hidden;
@@ -467,63 +474,82 @@ namespace PairTradeAnalyser.Views
         #region Hyper Link
         private void DG_Hyperlink_Click(object sender, RoutedEventArgs e)
         {
-            // Removes one id from the stored list and saves straight away, without using the main
-            // grid's checkboxes.
-            string[] arrFavourites = m_objFavourites.Favourites.Split(',');
-
-            CFutures objFutures = (CFutures)dgvAllFavourite.SelectedItem;
-
-            List<string> m_Ids = arrFavourites.ToList();
-
-            // List.Remove drops only the first matching id, so a duplicated id stays once.
-            m_Ids.Remove(objFutures.FutureId.ToString());
-
-            String strFavourites = String.Empty;
-
-            foreach (String a in m_Ids)
+            try
             {
-                // form favourites string
-                strFavourites = strFavourites + a;
-                strFavourites = strFavourites + ",";
-            }
+                // Removes one id from the stored list and saves straight away, without using the
+                // main grid's checkboxes.
+                string[] arrFavourites = m_objFavourites.Favourites.Split(',');
 
-            // To remove last , and build favourites string
-            if (strFavourites.Length > 1)
-                strFavourites = strFavourites.Remove(strFavourites.Length - 1);
+                // The row whose link was clicked; a link click does not select its row.
+                CFutures objFutures = (CFutures)((FrameworkElement)sender).DataContext;
 
-            CFavourites objFavourites = new CFavourites();
+                List<string> m_Ids = arrFavourites.ToList();
 
-            objFavourites.User = Properties.Settings.Default.user;
-            objFavourites.Favourites = strFavourites;
-            objFavourites.FirstInserted = DateTime.Now;
-            objFavourites.LastUpdated = DateTime.Now;
+                // List.Remove drops only the first matching id, so a duplicated id stays once.
+                m_Ids.Remove(objFutures.FutureId.ToString());
 
-            Boolean bIsNewUser = m_TransactionController.IsUserExisted(Properties.Settings.Default.user, Utility.m_strSession);
+                String strFavourites = String.Empty;
 
-            // Removing the last favourite leaves an empty string, which asks for confirmation
-            // before clearing the list.
-            if (objFavourites == null || objFavourites.Favourites == "")
-            {
-                MessageBoxResult m = MessageBox.Show("You are about to clear your Favourites List?", "Favourites", MessageBoxButton.OKCancel);
+                foreach (String a in m_Ids)
+                {
+                    // form favourites string
+                    strFavourites = strFavourites + a;
+                    strFavourites = strFavourites + ",";
+                }
 
-                if (m == MessageBoxResult.Cancel)
-                    return;
-            }
+                // To remove last , and build favourites string
+                if (strFavourites.Length > 1)
+                    strFavourites = strFavourites.Remove(strFavourites.Length - 1);
 
-            if (m_TransactionController.SaveFavourites(objFavourites, Utility.m_strSession, !bIsNewUser))
-            {
-                m_IsDirty = false;
-                // Unticked on the shared row too, so the next Save does not write it back.
-                objFutures.Favourites = false;
-                MessageBox.Show("Removed Successfully", "Favourites", MessageBoxButton.OK);
+                CFavourites objFavourites = new CFavourites();
+
+                objFavourites.User = Properties.Settings.Default.user;
+                objFavourites.Favourites = strFavourites;
+                objFavourites.FirstInserted = DateTime.Now;
+                objFavourites.LastUpdated = DateTime.Now;
+
+                Boolean bIsNewUser = m_TransactionController.IsUserExisted(Properties.Settings.Default.user, Utility.m_strSession);
+
+                // Removing the last favourite leaves an empty string, which asks for confirmation
+                // before clearing the list.
+                if (objFavourites == null || objFavourites.Favourites == "")
+                {
+                    MessageBoxResult m = MessageBox.Show("You are about to clear your Favourites List?", "Favourites", MessageBoxButton.OKCancel);
+
+                    if (m == MessageBoxResult.Cancel)
+                        return;
+                }
+
+                if (m_TransactionController.SaveFavourites(objFavourites, Utility.m_strSession, !bIsNewUser))
+                {
+                    m_IsDirty = false;
+                    // Unticked on the shared row too, so the next Save does not write it back.
+                    objFutures.Favourites = false;
+                    MessageBox.Show("Removed Successfully", "Favourites", MessageBoxButton.OK);
                                 
-                Properties.Settings.Default.FavouritesChanged = true;
-                Properties.Settings.Default.Save();
+                    Properties.Settings.Default.FavouritesChanged = true;
+                    Properties.Settings.Default.Save();
 
 
+                }
+                m_objFavourites = m_objTickedFavourites = m_TransactionController.GetFavourites(Properties.Settings.Default.user, Utility.m_strSession);
+                PopulateFavouritesGrid();
             }
-            m_objFavourites = m_TransactionController.GetFavourites(Properties.Settings.Default.user, Utility.m_strSession);
-            PopulateFavouritesGrid();
+            catch (System.Net.WebException)
+            {
+                MessageBox.Show(Utility.NetworkErrorMessage(), "Favourites", MessageBoxButton.OK);
+                m_IsDirty = false;
+            }
+            catch (System.ServiceModel.FaultException)
+            {
+                MessageBox.Show(Utility.TimedOutErrorMessage(), "Favourites", MessageBoxButton.OK);
+                m_IsDirty = false;
+            }
+            catch (System.TimeoutException)
+            {
+                MessageBox.Show(Utility.TimedOutErrorMessage(), "Favourites", MessageBoxButton.OK);
+                m_IsDirty = false;
+            }
         }
         #endregion
 

@@ -104,10 +104,9 @@ namespace PairTradeAnalyser.Views
             ObservableCollection<FilterSectorModel> tempColModelNew = new ObservableCollection<FilterSectorModel>();
             tempColModelNew = new ObservableCollection<FilterSectorModel>(m_ColFilterSectorModel.Where(t => t.SectorName.Trim().ToUpper().Contains(strSearchValue)).ToList());
             
-            // Renumbering runs only for two or more matches, so a single match keeps its old S.No.
-            // Sno is set on the shared model objects, so the full list's numbering changes until
-            // the search is cleared.
-            if (tempColModelNew.Count > 1)
+            // The matches are renumbered 1..n, a single match too. Sno is set on the shared model
+            // objects, so the full list's numbering changes until the search is cleared.
+            if (tempColModelNew.Count > 0)
             {
                 UpdateSNO(ref tempColModelNew);
             }

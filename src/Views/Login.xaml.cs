@@ -23,7 +23,7 @@ namespace PairTradeAnalyser.Views
         {
 
             // The service client lives as long as this control and is reused for every login
-            // attempt.
+            // attempt, unless a failed call left it faulted.
             m_TransactionController = new PTAService.Service1Client();
             InitializeComponent();
         }
@@ -58,6 +58,11 @@ namespace PairTradeAnalyser.Views
                     MessageBox.Show("Provide both User Name and Password", " ", MessageBoxButton.OK);
                     return;
                 }
+
+                // A client faulted by an earlier timeout or communication error cannot be used
+                // again, so a new one is made for this attempt.
+                if (m_TransactionController.State == CommunicationState.Faulted)
+                    m_TransactionController = new PTAService.Service1Client();
 
                 // The returned id serves both as the pass/fail flag (0 is failure) and as the user
                 // id for the location check.
@@ -134,6 +139,11 @@ namespace PairTradeAnalyser.Views
             catch (FaultException )
             {
                 MessageBox.Show(Utility.TimedOutErrorMessage(), "Login", MessageBoxButton.OK);
+            }
+            catch (CommunicationException )
+            {
+                // e.g. EndpointNotFoundException when the service host cannot be reached.
+                MessageBox.Show(Utility.NetworkErrorMessage(), "Login", MessageBoxButton.OK);
             }
             catch (TimeoutException )
             {

@@ -125,6 +125,11 @@ namespace PairTradeAnalyser.Views
 
         private void btnBTSave_Click(object sender, RoutedEventArgs e)
         {
+            if (!Utility.IsNumeric(txtBTCorrelation.Text) || !Utility.IsNumeric(txtBTStdDevPeriod.Text))
+            {
+                MessageBox.Show("BackTest Correlation and StdDevPeriod should be numeric", "Options", MessageBoxButton.OK);
+                return;
+            }
             Settings.Default.CorrelationForBT = Convert.ToInt32(txtBTCorrelation.Text);
             Settings.Default.StdDevPeriodForBT = Convert.ToInt32(txtBTStdDevPeriod.Text);
             Settings.Default.RatioToCalculateForBT = Convert.ToInt32(cboBTCalcOptions.SelectedValue);
@@ -648,6 +653,8 @@ namespace PairTradeAnalyser.Views
                 settings.ProfitAlert = Settings.Default.ProfitAlert = (chkProfit.IsChecked == true ? true : false);
                 settings.StopLossAlert = Settings.Default.StopLossAlert = (chkLoss.IsChecked == true ? true : false);
                 settings.StdDevFromMean = Settings.Default.StdDevLevelFromMean = Convert.ToInt32(cboStdDevMean.SelectedValue);
+                // The screen has no z-score controls, so the cached service values are sent back.
+                settings.ZScore = Settings.Default.ZScore;
                 settings.DataToAnalise = Settings.Default.DataToAnalise = 0;
 
                 #endregion
@@ -658,6 +665,7 @@ namespace PairTradeAnalyser.Views
                 settings.BTStdDevPeriod = Settings.Default.StdDevPeriodForBT = Convert.ToInt32(txtBTStdDevPeriod.Text);
                 settings.BTRatioToCalculate = Settings.Default.RatioToCalculateForBT = Convert.ToInt32(cboBTCalcOptions.SelectedValue);
                 settings.BTStdDevFromMean = Settings.Default.StdDevLevelFromMeanForBT = Convert.ToInt32(cboBTStdDevMean.SelectedValue);
+                settings.BTZScore = Settings.Default.ZScoreForBT;
                 // Commission is kept as text on both sides and passed through unparsed.
                 settings.BTCommission = Settings.Default.Commission = txtCommission.Text;
                 settings.StopLossInBT = Settings.Default.StopLossInBT = Convert.ToDouble(txtStopLossInBT.Text);
@@ -696,10 +704,14 @@ namespace PairTradeAnalyser.Views
                 {
                     IsUpdated = m_TransactionController.SaveSettings(settings, Utility.m_strSession, false);
                 }
-                // Only a successful save clears the dirty flag.
+                // Only a successful save clears the dirty flag; a refused save is reported.
                 if (IsUpdated)
                 {
                     m_IsDirty = false;
+                }
+                else
+                {
+                    MessageBox.Show("Options could not be saved to the server", "Options", MessageBoxButton.OK);
                 }
                 // Runs whether or not the service reported success, so the applied flags reach the
                 // cache either way.

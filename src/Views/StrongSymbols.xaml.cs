@@ -21,10 +21,26 @@ namespace PairTradeAnalyser.Views
         private void StrongSymbolsScreen_Loaded(object sender, RoutedEventArgs e)
         {
             // A synchronous service call on the UI thread; the grid stays empty and the screen
-            // blocks until it returns, and any exception is not caught here.
-            var pairData = m_TransactionController.GetStrongSymbols();
+            // blocks until it returns. A network error or timeout is reported and leaves the grid
+            // empty.
+            try
+            {
+                var pairData = m_TransactionController.GetStrongSymbols();
 
-            dgvPairData.DataContext = pairData;
+                dgvPairData.DataContext = pairData;
+            }
+            catch (System.Net.WebException)
+            {
+                MessageBox.Show(Utility.NetworkErrorMessage(), "Strong Symbols", MessageBoxButton.OK);
+            }
+            catch (System.ServiceModel.FaultException)
+            {
+                MessageBox.Show(Utility.TimedOutErrorMessage(), "Strong Symbols", MessageBoxButton.OK);
+            }
+            catch (System.TimeoutException)
+            {
+                MessageBox.Show(Utility.TimedOutErrorMessage(), "Strong Symbols", MessageBoxButton.OK);
+            }
         }
         private void btnOK_Click(object sender, RoutedEventArgs e)
         {
