@@ -538,17 +538,14 @@ namespace PairTradeAnalyser.Views
             catch (System.Net.WebException)
             {
                 MessageBox.Show(Utility.NetworkErrorMessage(), "Favourites", MessageBoxButton.OK);
-                m_IsDirty = false;
             }
             catch (System.ServiceModel.FaultException)
             {
                 MessageBox.Show(Utility.TimedOutErrorMessage(), "Favourites", MessageBoxButton.OK);
-                m_IsDirty = false;
             }
             catch (System.TimeoutException)
             {
                 MessageBox.Show(Utility.TimedOutErrorMessage(), "Favourites", MessageBoxButton.OK);
-                m_IsDirty = false;
             }
         }
         #endregion
