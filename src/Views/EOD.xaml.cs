@@ -222,35 +222,35 @@ namespace PairTradeAnalyser.Views
         {
             if (!Directory.Exists(m_StrFileDirectory))
                 Directory.CreateDirectory(m_StrFileDirectory);
-            int m_iCounter = 0;
+            int nFileCount = 0;
             if (System.IO.File.Exists(m_StrFileDirectory + "\\" + 20 + ".mdb"))
-                m_iCounter++;
+                nFileCount++;
             if (System.IO.File.Exists(m_StrFileDirectory + "\\" + 25 + ".mdb"))
-                m_iCounter++;
+                nFileCount++;
             if (System.IO.File.Exists(m_StrFileDirectory + "\\" + 30 + ".mdb"))
-                m_iCounter++;
+                nFileCount++;
             if (System.IO.File.Exists(m_StrFileDirectory + "\\" + 35 + ".mdb"))
-                m_iCounter++;
+                nFileCount++;
             if (System.IO.File.Exists(m_StrFileDirectory + "\\" + 40 + ".mdb"))
-                m_iCounter++;
+                nFileCount++;
             if (System.IO.File.Exists(m_StrFileDirectory + "\\" + 45 + ".mdb"))
-                m_iCounter++;
+                nFileCount++;
             if (System.IO.File.Exists(m_StrFileDirectory + "\\" + 50 + ".mdb"))
-                m_iCounter++;
+                nFileCount++;
             if (System.IO.File.Exists(m_StrFileDirectory + "\\" + 55 + ".mdb"))
-                m_iCounter++;
+                nFileCount++;
             if (System.IO.File.Exists(m_StrFileDirectory + "\\" + 60 + ".mdb"))
-                m_iCounter++;
+                nFileCount++;
             if (System.IO.File.Exists(m_StrFileDirectory + "\\" + 65 + ".mdb"))
-                m_iCounter++;
+                nFileCount++;
             if (System.IO.File.Exists(m_StrFileDirectory + "\\" + 70 + ".mdb"))
-                m_iCounter++;
+                nFileCount++;
             if (System.IO.File.Exists(m_StrFileDirectory + "\\" + 75 + ".mdb"))
-                m_iCounter++;
+                nFileCount++;
             if (System.IO.File.Exists(m_StrFileDirectory + "\\" + "CI" + ".mdb"))
-                m_iCounter++;
+                nFileCount++;
 
-            if (m_iCounter == 13)
+            if (nFileCount == 13)
                 return true;
 
             return false;
@@ -391,7 +391,7 @@ namespace PairTradeAnalyser.Views
             // A zero price from the dialog ends the calculation without a message.
             if (LTPOne == 0 || LTPTwo == 0)
                 return;
-            if (!dtTradeDate.HasValue || !dtTradeDate.HasValue)
+            if (!dtTradeDate.HasValue)
                 return;
             objQVInputs.EntryDate =dtTradeDate.Value;
             objQVInputs.EntryLTPOne =LTPOne;
@@ -552,10 +552,8 @@ namespace PairTradeAnalyser.Views
         
         private void recToggle_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            // The cast gives 0 for Visibility.Visible, so this branch switches from results to
-            // summary.
-            int i = (int)grdResults.Visibility;
-            if (i == 0)
+            // Visible results switch to the summary.
+            if (grdResults.Visibility == Visibility.Visible)
             {
                 grdResults.Visibility = Visibility.Hidden; grdSummary.Visibility = Visibility.Visible;
                 SetNavigationRect(true);
@@ -571,9 +569,9 @@ namespace PairTradeAnalyser.Views
         /// Passing true shows the summary and clears _IsResultsView. The flag always tracks the
         /// grid left visible.
         /// </summary>
-        private void SetNavigationRect(bool ShowResults)
+        private void SetNavigationRect(bool ShowSummary)
         {
-            if (ShowResults)
+            if (ShowSummary)
             {
                 lblNav.Content = "\uF037";
                 recToggle.ToolTip = "Switch to Results";

@@ -784,11 +784,11 @@ namespace PairTradeAnalyser.Views
         /// </summary>
         public List<String> GetSecondComboElements()
         {
-            List<String> lstFirstElements = new List<String>
+            List<String> lstSecondElements = new List<String>
             {
                 "Correlations", "Price Ratios", "Ratio Z-Scores", "Spreads", "Spread Z-Scores"
             };
-            return lstFirstElements;
+            return lstSecondElements;
         }
 
         #endregion
