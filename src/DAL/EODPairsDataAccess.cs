@@ -27,7 +27,7 @@ namespace PairTradeAnalyser.DAL
                 EODPairsData eodData;
 
                 var sb = new StringBuilder();
-                sb.Append(string.Format("SELECT * from Data"));
+                sb.Append("SELECT * from Data");
                 if (dCorrelation > 0)
                 {
                     // A pair passes if either the spread or the price-ratio correlation reaches
@@ -37,7 +37,7 @@ namespace PairTradeAnalyser.DAL
                 if (nLevel > 0)
                 {
                     // Uses WHERE only when the correlation clause has not already opened it.
-                    sb.Append((dCorrelation > 0 ? " and" : " where") + " STDLevel =" + nLevel + "");
+                    sb.Append((dCorrelation > 0 ? " and" : " where") + " STDLevel =" + nLevel);
                 }
 
                 var SourcePath = nDays + ".mdb";

@@ -39,8 +39,7 @@ namespace PairTradeAnalyser.Support
         public static string GetStringWithSingleQuotes(string st)
         {
             // Put a '' in front for single quotes:
-            string Result1 = "'" + (!string.IsNullOrEmpty(st) ? st.Replace("'", "''").Trim() : st) + "'";
-            return Result1;
+            return "'" + (!string.IsNullOrEmpty(st) ? st.Replace("'", "''").Trim() : st) + "'";
         }
 
         /// <summary>
@@ -61,7 +60,7 @@ namespace PairTradeAnalyser.Support
         {
             string queryString = "Select * from CoIntegration ";
             // The file name CI.mdb is appended directly to the shared connection string.
-            DataSet dsCoIntegraionData = MDBHelper.ExecuteDataset(DataAccessBase.MDBConnectionString + "CI" + ".mdb", System.Data.CommandType.Text, queryString);
+            DataSet dsCoIntegraionData = MDBHelper.ExecuteDataset(DataAccessBase.MDBConnectionString + "CI.mdb", System.Data.CommandType.Text, queryString);
            
             // Callers get null when no table comes back, but an empty collection when the table
             // has no rows.
@@ -78,11 +77,11 @@ namespace PairTradeAnalyser.Support
                 coIntegration.SymbolOne = row["SymbolOne"].ToString();
                 coIntegration.SymbolTwo = row["SymbolTwo"].ToString();
                 coIntegration.DFTStatic = GetDoubleFromString(row["DFTStatic"].ToString());
-                coIntegration.pValue = GetDoubleFromString(row["pValue"].ToString()); ;
+                coIntegration.pValue = GetDoubleFromString(row["pValue"].ToString());
                 coIntegration.LagOrder = GetIntegerFromString(row["LagOrder"].ToString());
                 collectionCoIntegration.Add(coIntegration);
             }
-            return new ObservableCollection<CoIntegration>(collectionCoIntegration);
+            return collectionCoIntegration;
         }
     }
 }

@@ -101,8 +101,7 @@ namespace PairTradeAnalyser.Views
             // Both sides are trimmed and upper-cased, so the match is a case-insensitive substring
             // test: "bank" matches " Banking ".
             strSearchValue = strSearchValue.Trim().ToUpper();
-            ObservableCollection<FilterSectorModel> tempColModelNew = new ObservableCollection<FilterSectorModel>();
-            tempColModelNew = new ObservableCollection<FilterSectorModel>(m_ColFilterSectorModel.Where(t => t.SectorName.Trim().ToUpper().Contains(strSearchValue)).ToList());
+            ObservableCollection<FilterSectorModel> tempColModelNew = new ObservableCollection<FilterSectorModel>(m_ColFilterSectorModel.Where(t => t.SectorName.Trim().ToUpper().Contains(strSearchValue)).ToList());
             
             // The matches are renumbered 1..n, a single match too. Sno is set on the shared model
             // objects, so the full list's numbering changes until the search is cleared.
