@@ -247,7 +247,7 @@ namespace PairTradeAnalyser.Views
                 nFileCount++;
             if (System.IO.File.Exists(m_StrFileDirectory + "\\" + 75 + ".mdb"))
                 nFileCount++;
-            if (System.IO.File.Exists(m_StrFileDirectory + "\\" + "CI" + ".mdb"))
+            if (System.IO.File.Exists(m_StrFileDirectory + "\\CI.mdb"))
                 nFileCount++;
 
             if (nFileCount == 13)
