@@ -60,16 +60,16 @@ namespace PairTradeAnalyser.Support
         {
             string queryString = "Select * from CoIntegration ";
             // The file name CI.mdb is appended directly to the shared connection string.
-            DataSet dsCoIntegraionData = MDBHelper.ExecuteDataset(DataAccessBase.MDBConnectionString + "CI.mdb", System.Data.CommandType.Text, queryString);
+            DataSet dsCoIntegrationData = MDBHelper.ExecuteDataset(DataAccessBase.MDBConnectionString + "CI.mdb", System.Data.CommandType.Text, queryString);
            
             // Callers get null when no table comes back, but an empty collection when the table
             // has no rows.
-            if (dsCoIntegraionData == null || dsCoIntegraionData.Tables.Count < 1) 
+            if (dsCoIntegrationData == null || dsCoIntegrationData.Tables.Count < 1) 
             {
                 return null;
             }
             ObservableCollection<CoIntegration> collectionCoIntegration = new ObservableCollection<CoIntegration>();
-            foreach (DataRow row in dsCoIntegraionData.Tables[0].Rows)
+            foreach (DataRow row in dsCoIntegrationData.Tables[0].Rows)
             {
                 CoIntegration coIntegration = new CoIntegration();
 

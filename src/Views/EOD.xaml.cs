@@ -124,7 +124,7 @@ namespace PairTradeAnalyser.Views
             {
                 // Service fallback: only these fields are copied into the local CoIntegration
                 // model.
-                List<PairTradeAnalyser.Support.CoIntegration> lstCoIntergration = m_TransactionController.GetCoIntegrationData().AsEnumerable().
+                List<PairTradeAnalyser.Support.CoIntegration> lstCoIntegration = m_TransactionController.GetCoIntegrationData().AsEnumerable().
                     Select(T => new PairTradeAnalyser.Support.CoIntegration()
                         {
                             LagOrder = T.LagOrder,
@@ -135,7 +135,7 @@ namespace PairTradeAnalyser.Views
                             pValue = T.pValue,
                             Id = T.Id
                         }).ToList();
-                m_colCoIntegration = new ObservableCollection<PairTradeAnalyser.Support.CoIntegration>(lstCoIntergration);
+                m_colCoIntegration = new ObservableCollection<PairTradeAnalyser.Support.CoIntegration>(lstCoIntegration);
              } 
            
 

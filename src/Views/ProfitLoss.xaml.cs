@@ -57,7 +57,7 @@ namespace PairTradeAnalyser.Views
                 return;
             }
 
-            ObservableCollection<QVProfitLoss> dp_output = new ObservableCollection<QVProfitLoss>();
+            ObservableCollection<QVProfitLoss> colProfitLoss = new ObservableCollection<QVProfitLoss>();
             int iSerialNo = 1;
             // Rows run newest first, and SNo counts from 1 in that order.
             foreach (QVPLData data in _qvplInputs.Data.OrderByDescending(o => o.TDate))
@@ -87,7 +87,7 @@ namespace PairTradeAnalyser.Views
                 // places.
                 profitLoss.NetAmount = Math.Round(profitLoss.ByActionOne + profitLoss.ByActionTwo, 2);
 
-                dp_output.Add(profitLoss);
+                colProfitLoss.Add(profitLoss);
             }
 
             lblSymOne.Content = _qvplInputs.SymbolOne;
@@ -106,7 +106,7 @@ namespace PairTradeAnalyser.Views
                 lblActionTwo.Content = "By Sell";
             }
 
-            dgvResults.DataContext = dp_output;
+            dgvResults.DataContext = colProfitLoss;
         }
     }
 }
