@@ -66,7 +66,7 @@ namespace PairTradeAnalyser.Views
         private void ZoomExtends()
         {
             // Nothing to zoom until the first draw has made the viewport manager.
-            ((ISciChartController)_viewportManager)?.AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
+            _viewportManager?.AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
         }
 
         /// <summary>
