@@ -118,7 +118,7 @@ namespace PairTradeAnalyser.Views
         /// Candidates from CalculateCashNeutrality as (percentage, lots of leg one, lots of leg
         /// two). The list is cleared at the start of each call.
         /// </summary>
-        List<Tuple<double, int, int>> list = new List<Tuple<double, int, int>>();
+        List<Tuple<double, int, int>> m_lstLotMixes = new List<Tuple<double, int, int>>();
 
         int m_nLotQty1;
         int m_nLotQty2;
@@ -265,7 +265,7 @@ namespace PairTradeAnalyser.Views
                 // Recommendation is true only when the last recommendation is 1, meaning buy
                 // symbol one and sell symbol two. Any other value, including 0, is stored as
                 // false.
-                vd.Recommendation = (viewModel.m_nLastRecommendation == 1) ? true : false;
+                vd.Recommendation = viewModel.m_nLastRecommendation == 1;
                 vd.PairItem = m_strActiveSymbolOne + " - " + m_strActiveSymbolTwo;
                 vd.UserId = Convert.ToString(Properties.Settings.Default.userId);
                 vd.TradeDate = DateTime.Now;
@@ -309,8 +309,7 @@ namespace PairTradeAnalyser.Views
                 vd.TradePriceOne = m_dLTPOne;
                 vd.TradePriceTwo = m_dLTPTwo;
 
-                ObservableCollection<CFutures> lstFutures = new ObservableCollection<CFutures>();
-                lstFutures = m_TransactionController.GetFuturesList(PairTradeAnalyser.Library.Utility.m_strSession);
+                ObservableCollection<CFutures> lstFutures = m_TransactionController.GetFuturesList(PairTradeAnalyser.Library.Utility.m_strSession);
                 // With no futures list, or one without either symbol, the trade is abandoned
                 // without any message to the user.
                 if (lstFutures == null || lstFutures.Count < 1)
@@ -455,7 +454,7 @@ namespace PairTradeAnalyser.Views
 
         private void CalculateCashNeutrality()
         {
-            list.Clear();
+            m_lstLotMixes.Clear();
             // On any early return below, the contract quantities keep their values from the
             // previous call, or zero before the first call.
             if (m_dictSymbolsForVT.Count() < 1)
@@ -476,8 +475,8 @@ namespace PairTradeAnalyser.Views
                 return;
 
             //get the closing values from the above result
-            double iClosingValueOne = ieSymbolOne.First();
-            double iClosingValueTwo = ieSymbolTwo.First();
+            double dClosingValueOne = ieSymbolOne.First();
+            double dClosingValueTwo = ieSymbolTwo.First();
 
             double dSymbolOneQty = 0, dSymbolTwoQty = 0;
 
@@ -485,8 +484,8 @@ namespace PairTradeAnalyser.Views
             dSymbolOneQty = m_objCFutureOne.LotSize;
             dSymbolTwoQty = m_objCFutureTwo.LotSize;
 
-            double dClosingOne = iClosingValueOne * dSymbolOneQty;
-            double dClosingTwo = iClosingValueTwo * dSymbolTwoQty;
+            double dClosingOne = dClosingValueOne * dSymbolOneQty;
+            double dClosingTwo = dClosingValueTwo * dSymbolTwoQty;
 
             double dProductOne = 0, dProductTwo = 0;
 
@@ -550,16 +549,16 @@ namespace PairTradeAnalyser.Views
                 // Rounds the percentage to two decimals through a string format before ranking, so
                 // mixes that differ only beyond the second decimal count as equal.
                 double dValue = Convert.ToDouble(((dProductOne / dProductTwo) * 100).ToString("#.00"));
-                list.Add(new Tuple<double, int, int>(dValue, m_nLotQty1, m_nLotQty2));
+                m_lstLotMixes.Add(new Tuple<double, int, int>(dValue, m_nLotQty1, m_nLotQty2));
             }
             // Picks the mix whose percentage is closest to 100, meaning the two legs are nearest
             // in cash value. OrderBy is stable, so on a tie the earlier mix in loop order wins.
             // For example, a close of 100 with lot size 50 gives 5000, and a close of 250 with lot
             // size 40 gives 10000. That scores (1,1)=50, (1,2)=25, (1,3)=16.67 and (2,1)=100, so
             // (2,1) is chosen.
-            var items = list.OrderBy(x => Math.Abs(x.Item1 - 100)).First();
-            m_nContractsTradedOneValue = items.Item2;
-            m_nContractsTradedTwoValue = items.Item3;
+            var objBestMix = m_lstLotMixes.OrderBy(x => Math.Abs(x.Item1 - 100)).First();
+            m_nContractsTradedOneValue = objBestMix.Item2;
+            m_nContractsTradedTwoValue = objBestMix.Item3;
         }
 
         #endregion

@@ -34,13 +34,13 @@ namespace PairTradeAnalyser.Views
 
         public IntradayViewModel()
         {
-            this.ZoomModeCommand = new ActionCommand(() => { this.SetZoomMode();});
-            this.PanModeCommand = new ActionCommand(() => { this.SetPanMode();});
-            this.ZoomExtentsCommand = new ActionCommand(() => { this.ZoomExtends();});
-            this.DrawChartsCommand = new ActionCommand(() => {  this.DrawCharts();});
-            this.NormalisedChartClickedCommand = new ActionCommand(() => { this.DrawNormalisedChart();});
-            this.SpreadLevelsClickedCommand = new ActionCommand(() => { this.SpreadLevelsClicked(); });
-            this.PriceRatioLevelsClickedCommand = new ActionCommand(() => { this.PriceRatioLevelsClicked(); });
+            this.ZoomModeCommand = new ActionCommand(SetZoomMode);
+            this.PanModeCommand = new ActionCommand(SetPanMode);
+            this.ZoomExtentsCommand = new ActionCommand(ZoomExtends);
+            this.DrawChartsCommand = new ActionCommand(DrawCharts);
+            this.NormalisedChartClickedCommand = new ActionCommand(DrawNormalisedChart);
+            this.SpreadLevelsClickedCommand = new ActionCommand(SpreadLevelsClicked);
+            this.PriceRatioLevelsClickedCommand = new ActionCommand(PriceRatioLevelsClicked);
         }
 
         #region Properties Definition
@@ -575,9 +575,9 @@ namespace PairTradeAnalyser.Views
             int nStdDevPeriodForID = Properties.Settings.Default.StdDevPeriodForID;          
             DateTime dtStartDate = DateTime.Now.AddDays(-7);
             DateTime dtToday = DateTime.Now;
-            List<string> m_lstSelectedSymbols = new List<string>();
-            m_lstSelectedSymbols.Add(Utility._SymbolOneID);
-            m_lstSelectedSymbols.Add(Utility._SymbolTwoID);
+            List<string> lstSelectedSymbols = new List<string>();
+            lstSelectedSymbols.Add(Utility._SymbolOneID);
+            lstSelectedSymbols.Add(Utility._SymbolTwoID);
             bool bIsCancelled = false;
             // Cancellation is checked only once, before fetching starts. Once the passes begin
             // they run to completion.
@@ -594,19 +594,19 @@ namespace PairTradeAnalyser.Views
                 for (int i = 0; i <= 7; i++)
                 {
                     m_dictSymbols.Clear();
-                    ObservableCollection<Symbol> lstSymbolOne = m_TransactionController.GetSymbolTodayData(m_lstSelectedSymbols[0], dtStartDate, dtToday, Utility.m_strSession);
-                    ObservableCollection<Symbol> lstSymbolTwo = m_TransactionController.GetSymbolTodayData(m_lstSelectedSymbols[1], dtStartDate, dtToday, Utility.m_strSession);
+                    ObservableCollection<Symbol> lstSymbolOne = m_TransactionController.GetSymbolTodayData(lstSelectedSymbols[0], dtStartDate, dtToday, Utility.m_strSession);
+                    ObservableCollection<Symbol> lstSymbolTwo = m_TransactionController.GetSymbolTodayData(lstSelectedSymbols[1], dtStartDate, dtToday, Utility.m_strSession);
                    
                     if (lstSymbolOne != null && lstSymbolOne.Count >= 1 && lstSymbolTwo != null && lstSymbolTwo.Count >= 1)
                     {                        
-                        m_dictSymbols.Add(m_lstSelectedSymbols[0], lstSymbolOne);
-                        m_dictSymbols.Add(m_lstSelectedSymbols[1], lstSymbolTwo);
+                        m_dictSymbols.Add(lstSelectedSymbols[0], lstSymbolOne);
+                        m_dictSymbols.Add(lstSelectedSymbols[1], lstSymbolTwo);
 
                         //For Volatility tab
                         if (dtStartDate.Date == (DateTime.Now.AddDays(-1)).Date)
                         {
-                            m_dictSymbolsForVT.Add(m_lstSelectedSymbols[0], lstSymbolOne);
-                            m_dictSymbolsForVT.Add(m_lstSelectedSymbols[1], lstSymbolTwo);
+                            m_dictSymbolsForVT.Add(lstSelectedSymbols[0], lstSymbolOne);
+                            m_dictSymbolsForVT.Add(lstSelectedSymbols[1], lstSymbolTwo);
                         }
 
                         // SingleOrDefault on a dictionary yields a default pair with a null Value
@@ -698,7 +698,6 @@ namespace PairTradeAnalyser.Views
                 // The chart levels come only from this call. The per-pass lists above do not feed
                 // the charts.
                 CalculatePairDataForSD();// It will do the actual calculation.
-                return;
 
             }, ProgressDialogSettings.WithSubLabelAndCancel);
         }
@@ -730,10 +729,10 @@ namespace PairTradeAnalyser.Views
             try
             {
                 ClearChartLevelData();
-                List<string> m_lstSelectedSymbols = new List<string>();
+                List<string> lstSelectedSymbols = new List<string>();
                
-                m_lstSelectedSymbols.Add(Utility._SymbolOneID);
-                m_lstSelectedSymbols.Add(Utility._SymbolTwoID);
+                lstSelectedSymbols.Add(Utility._SymbolOneID);
+                lstSelectedSymbols.Add(Utility._SymbolTwoID);
 
                 var nStdDevPeriodForID = Properties.Settings.Default.StdDevPeriodForID;
                 var nDataRequiredForStudy = Properties.Settings.Default.DataToAnalise;
@@ -744,7 +743,7 @@ namespace PairTradeAnalyser.Views
                 DateTime dtStartDate = DateTime.Now.AddDays(-7);
                 // Unlike the other fetches, the end here is midnight today, not the current time.
                 DateTime dtToday = DateTime.Now.Date;
-                foreach (string strSymbol in m_lstSelectedSymbols)
+                foreach (string strSymbol in lstSelectedSymbols)
                 {
                     ObservableCollection<Symbol> lstClose = new ObservableCollection<Symbol>();//Variable has both Close and SymbolDate
                     ObservableCollection<Symbol> tempClose = m_TransactionController.GetSymbolTodayData(strSymbol.Trim(), dtStartDate, dtToday, Utility.m_strSession);
@@ -838,7 +837,7 @@ namespace PairTradeAnalyser.Views
                 }
                 int nCount = lstOne.Count;                   
 
-                double T = 0d;
+                double dLogValue = 0d;
                 double hav = 0d;
                 // Walks from the oldest pair of bars toward the newest, so the volatility
                 // accumulates forward in time. Each step uses the newer close over the older one.
@@ -850,11 +849,11 @@ namespace PairTradeAnalyser.Views
                     SymbolDataForBackTest SD = new SymbolDataForBackTest();
                     SD.TransactionDate = SD1.SymbolDate;
                     SD.Close = SD1.Close;
-                    T = Math.Log(SD1.Close / SD2.Close); //Logarithmic
+                    dLogValue = Math.Log(SD1.Close / SD2.Close); //Logarithmic
                     // An exponentially weighted volatility with weight 0.94 on the previous value
                     // and 0.06 on the squared return. Example: from 0 with a return of 0.01,
                     // sqrt(0.06 × 0.0001) ≈ 0.00245.
-                    hav = Math.Sqrt(0.94 * Math.Pow(hav, 2) + 0.06 * Math.Pow(T, 2)); // half-life average volatility
+                    hav = Math.Sqrt(0.94 * Math.Pow(hav, 2) + 0.06 * Math.Pow(dLogValue, 2)); // half-life average volatility
                     // Scaled by sqrt(365) ≈ 19.1, so 0.00245 becomes about 0.0468.
                     SD.HAV = hav * Math.Sqrt(365);
                     lstSDBT1.Add(SD);
@@ -862,7 +861,7 @@ namespace PairTradeAnalyser.Views
 
                 nCount = lstTwo.Count;
 
-                T = 0d;
+                dLogValue = 0d;
                 hav = 0d;
                 for (int s = nCount - 2; s >= 0; s--)
                 {
@@ -871,8 +870,8 @@ namespace PairTradeAnalyser.Views
                     SymbolDataForBackTest SD = new SymbolDataForBackTest();
                     SD.TransactionDate = SD1.SymbolDate;
                     SD.Close = SD1.Close;
-                    T = Math.Log(SD1.Close / SD2.Close); //Logarithmic
-                    hav = Math.Sqrt(0.94 * Math.Pow(hav, 2) + 0.06 * Math.Pow(T, 2)); // half-life average volatility
+                    dLogValue = Math.Log(SD1.Close / SD2.Close); //Logarithmic
+                    hav = Math.Sqrt(0.94 * Math.Pow(hav, 2) + 0.06 * Math.Pow(dLogValue, 2)); // half-life average volatility
                     SD.HAV = hav * Math.Sqrt(365);
                     lstSDBT2.Add(SD);
                 }
@@ -894,11 +893,11 @@ namespace PairTradeAnalyser.Views
                         // The window is the smaller of the configured period and the bars left
                         // from i. Example: 100 rows, i = 97, period 20 gives a window of 3.
                         int nTakeMax = nMax - i < nStdDevPeriodForID ? nMax - i : nStdDevPeriodForID;
-                        double[] dblClose = lstSDBT1.Skip(i).Take(nTakeMax).Select(o => o.Close).ToArray();
+                        double[] dblCloseOne = lstSDBT1.Skip(i).Take(nTakeMax).Select(o => o.Close).ToArray();
                         // The second array starts at the matched row of lstSDBT2, so both windows
                         // start at the same time.
-                        double[] dblOpen = lstSDBT2.Skip(lstSDBT2.IndexOf(c2)).Take(nTakeMax).Select(o => o.Close).ToArray();
-                        double dblCorr = CalculatorEx.ComputeCoeff(dblClose, dblOpen);
+                        double[] dblCloseTwo = lstSDBT2.Skip(lstSDBT2.IndexOf(c2)).Take(nTakeMax).Select(o => o.Close).ToArray();
+                        double dblCorr = CalculatorEx.ComputeCoeff(dblCloseOne, dblCloseTwo);
                         BackTestData btd = new BackTestData();
 
                         //Calculation of Percentage difference between the two volatilities. (High or low)
@@ -1001,7 +1000,7 @@ namespace PairTradeAnalyser.Views
         /// </summary>
         private void ZoomExtends()
         {
-            ((ISciChartController)this._viewportManager)?.AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
+            this._viewportManager?.AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
         }
         List<ChartData> m_lstSpreads = new List<ChartData>();
         List<ChartData> m_lstPriceRatio = new List<ChartData>();

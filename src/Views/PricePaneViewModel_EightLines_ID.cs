@@ -28,10 +28,10 @@ namespace PairTradeAnalyser.Views
             // Titles are not trimmed, so a space after a comma stays in the series name. At least
             // eight entries are required, or indexing them below throws; any extra entries are
             // ignored.
-            string[] strTits = strTitles.Split(',');
+            string[] strTitleArray = strTitles.Split(',');
 
             // Create a series to hold some price data
-            var prices = new XyDataSeries<DateTime, double>() { SeriesName = strTits[0] };
+            var prices = new XyDataSeries<DateTime, double>() { SeriesName = strTitleArray[0] };
             // Only the close values are plotted, one point per time stamp. Each band keeps its own
             // time data, so the lines need not share the same time stamps.
             prices.Append(pricesSeries.TimeData, pricesSeries.CloseData);
@@ -45,7 +45,7 @@ namespace PairTradeAnalyser.Views
 
 
             // Create a series to hold some price data
-            var pricesMeanseries = new XyDataSeries<DateTime, double>() { SeriesName = strTits[1] };
+            var pricesMeanseries = new XyDataSeries<DateTime, double>() { SeriesName = strTitleArray[1] };
             // The mean is the only red line; the price series is the only blue one.
             pricesMeanseries.Append(pricesMean.TimeData, pricesMean.CloseData);
 
@@ -58,7 +58,7 @@ namespace PairTradeAnalyser.Views
 
 
             // Create a series to hold some price data
-            var prices3 = new XyDataSeries<DateTime, double>() { SeriesName = strTits[2] };
+            var prices3 = new XyDataSeries<DateTime, double>() { SeriesName = strTitleArray[2] };
             // U3 and L3 both use the green 29,176,16 so the outermost bands read as a pair.
             // Changing one colour means changing its partner at the lower end.
             prices3.Append(pricesU3.TimeData, pricesU3.CloseData);
@@ -73,7 +73,7 @@ namespace PairTradeAnalyser.Views
 
             
             // Create a series to hold some price data
-            var prices2 = new XyDataSeries<DateTime, double>() { SeriesName = strTits[3] };
+            var prices2 = new XyDataSeries<DateTime, double>() { SeriesName = strTitleArray[3] };
             // U2 is drawn in the same 61,246,218 as L2.
             prices2.Append(pricesU2.TimeData, pricesU2.CloseData);
 
@@ -86,7 +86,7 @@ namespace PairTradeAnalyser.Views
 
 
             // Create a series to hold some price data
-            var prices1 = new XyDataSeries<DateTime, double>() { SeriesName = strTits[4] };
+            var prices1 = new XyDataSeries<DateTime, double>() { SeriesName = strTitleArray[4] };
             // U1 shares 255,191,0 with L1, marking the innermost band pair.
             prices1.Append(pricesU1.TimeData, pricesU1.CloseData);
 
@@ -100,7 +100,7 @@ namespace PairTradeAnalyser.Views
             
 
             // Create a series to hold some price data
-            var prices1n = new XyDataSeries<DateTime, double>() { SeriesName = strTits[5] };
+            var prices1n = new XyDataSeries<DateTime, double>() { SeriesName = strTitleArray[5] };
             // The lower bands are added innermost first (L1, L2, L3), the reverse of the upper
             // bands. Series are added in this order, so the pane holds them as price, mean, U3,
             // U2, U1, L1, L2, L3.
@@ -115,7 +115,7 @@ namespace PairTradeAnalyser.Views
 
 
             // Create a series to hold some price data
-            var prices2n = new XyDataSeries<DateTime, double>() { SeriesName = strTits[6] };
+            var prices2n = new XyDataSeries<DateTime, double>() { SeriesName = strTitleArray[6] };
             // L2 pairs with U2 by colour.
             prices2n.Append(pricesL2.TimeData, pricesL2.CloseData);
 
@@ -129,7 +129,7 @@ namespace PairTradeAnalyser.Views
 
 
             // Create a series to hold some price data
-            var prices3n = new XyDataSeries<DateTime, double>() { SeriesName = strTits[7] };
+            var prices3n = new XyDataSeries<DateTime, double>() { SeriesName = strTitleArray[7] };
             // L3 pairs with U3 by colour. It is added last.
             prices3n.Append(pricesL3.TimeData, pricesL3.CloseData);
 
