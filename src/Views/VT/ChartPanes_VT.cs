@@ -23,64 +23,64 @@ namespace PairTradeAnalyser.Views.VT
             // strTitles must hold at least eight comma-separated names, in the same order as the
             // series arguments; fewer throws IndexOutOfRangeException when a name is read. Names
             // are not trimmed, so "A, B" gives a second name with a leading space.
-            string[] arr1String = strTitles.Split(',');
+            string[] strTitleArray = strTitles.Split(',');
 
             // Every line is the 50-period moving average of closes, not the raw closes, so all
             // eight lines are smoothed in the same way and stay comparable.
-            var fastData = new XyDataSeries<DateTime, double>() { SeriesName = arr1String[0] };
-            fastData.Append(pricesSeries.TimeData, pricesSeries.CloseData.MovingAverage(50));
-            ChartSeriesViewModels.Add(new ChartSeriesViewModel(fastData, new FastLineRenderableSeries()
+            var seriesData = new XyDataSeries<DateTime, double>() { SeriesName = strTitleArray[0] };
+            seriesData.Append(pricesSeries.TimeData, pricesSeries.CloseData.MovingAverage(50));
+            ChartSeriesViewModels.Add(new ChartSeriesViewModel(seriesData, new FastLineRenderableSeries()
             {
                 SeriesColor = Color.FromArgb(255, 0, 0, 255)
             }));
 
-            var slowData = new XyDataSeries<DateTime, double>() { SeriesName = arr1String[1] };
-            slowData.Append(pricesMean.TimeData, pricesMean.CloseData.MovingAverage(50));
-            ChartSeriesViewModels.Add(new ChartSeriesViewModel(slowData, new FastLineRenderableSeries()
+            var meanData = new XyDataSeries<DateTime, double>() { SeriesName = strTitleArray[1] };
+            meanData.Append(pricesMean.TimeData, pricesMean.CloseData.MovingAverage(50));
+            ChartSeriesViewModels.Add(new ChartSeriesViewModel(meanData, new FastLineRenderableSeries()
             {
                 SeriesColor = Color.FromArgb(255, 255, 0, 0)
             }));
 
-            var fastData1 = new XyDataSeries<DateTime, double>() { SeriesName = arr1String[2] };
-            fastData1.Append(pricesU3.TimeData, pricesU3.CloseData.MovingAverage(50));
-            ChartSeriesViewModels.Add(new ChartSeriesViewModel(fastData1, new FastLineRenderableSeries()
+            var u3Data = new XyDataSeries<DateTime, double>() { SeriesName = strTitleArray[2] };
+            u3Data.Append(pricesU3.TimeData, pricesU3.CloseData.MovingAverage(50));
+            ChartSeriesViewModels.Add(new ChartSeriesViewModel(u3Data, new FastLineRenderableSeries()
             {
                 SeriesColor = Color.FromArgb(255, 29, 176, 16)
             }));
 
-            var slowData1 = new XyDataSeries<DateTime, double>() { SeriesName = arr1String[3] };
-            slowData1.Append(pricesU2.TimeData, pricesU2.CloseData.MovingAverage(50));
-            ChartSeriesViewModels.Add(new ChartSeriesViewModel(slowData1, new FastLineRenderableSeries()
+            var u2Data = new XyDataSeries<DateTime, double>() { SeriesName = strTitleArray[3] };
+            u2Data.Append(pricesU2.TimeData, pricesU2.CloseData.MovingAverage(50));
+            ChartSeriesViewModels.Add(new ChartSeriesViewModel(u2Data, new FastLineRenderableSeries()
             {
                 SeriesColor = Color.FromArgb(255, 61, 246, 218)
             }));
 
             // The band colours mirror around the mean: U1 and L1 share amber, U2 and L2 share
             // cyan, U3 and L3 share green, so a matching pair reads as one band.
-            var fastData2 = new XyDataSeries<DateTime, double>() { SeriesName = arr1String[4] };
-            fastData2.Append(pricesU1.TimeData, pricesU1.CloseData.MovingAverage(50));
-            ChartSeriesViewModels.Add(new ChartSeriesViewModel(fastData2, new FastLineRenderableSeries()
+            var u1Data = new XyDataSeries<DateTime, double>() { SeriesName = strTitleArray[4] };
+            u1Data.Append(pricesU1.TimeData, pricesU1.CloseData.MovingAverage(50));
+            ChartSeriesViewModels.Add(new ChartSeriesViewModel(u1Data, new FastLineRenderableSeries()
             {
                 SeriesColor = Color.FromArgb(255, 255, 191, 0)
             }));
 
-            var slowData2 = new XyDataSeries<DateTime, double>() { SeriesName = arr1String[5] };
-            slowData2.Append(pricesL1.TimeData, pricesL1.CloseData.MovingAverage(50));
-            ChartSeriesViewModels.Add(new ChartSeriesViewModel(slowData2, new FastLineRenderableSeries()
+            var l1Data = new XyDataSeries<DateTime, double>() { SeriesName = strTitleArray[5] };
+            l1Data.Append(pricesL1.TimeData, pricesL1.CloseData.MovingAverage(50));
+            ChartSeriesViewModels.Add(new ChartSeriesViewModel(l1Data, new FastLineRenderableSeries()
             {
                 SeriesColor = Color.FromArgb(255, 255, 191, 0)
             }));
 
-            var fastData3 = new XyDataSeries<DateTime, double>() { SeriesName = arr1String[6] };
-            fastData3.Append(pricesL2.TimeData, pricesL2.CloseData.MovingAverage(50));
-            ChartSeriesViewModels.Add(new ChartSeriesViewModel(fastData3, new FastLineRenderableSeries()
+            var l2Data = new XyDataSeries<DateTime, double>() { SeriesName = strTitleArray[6] };
+            l2Data.Append(pricesL2.TimeData, pricesL2.CloseData.MovingAverage(50));
+            ChartSeriesViewModels.Add(new ChartSeriesViewModel(l2Data, new FastLineRenderableSeries()
             {
                 SeriesColor = Color.FromArgb(255, 61, 246, 218)
             }));
 
-            var slowData3 = new XyDataSeries<DateTime, double>() { SeriesName = arr1String[7] };
-            slowData3.Append(pricesL3.TimeData, pricesL3.CloseData.MovingAverage(50));
-            ChartSeriesViewModels.Add(new ChartSeriesViewModel(slowData3, new FastLineRenderableSeries()
+            var l3Data = new XyDataSeries<DateTime, double>() { SeriesName = strTitleArray[7] };
+            l3Data.Append(pricesL3.TimeData, pricesL3.CloseData.MovingAverage(50));
+            ChartSeriesViewModels.Add(new ChartSeriesViewModel(l3Data, new FastLineRenderableSeries()
             {
                 SeriesColor = Color.FromArgb(255, 29, 176, 16)
             }));
@@ -97,18 +97,18 @@ namespace PairTradeAnalyser.Views.VT
         public PricePaneViewModel_TwoLines_VT(VTChart_ViewModel parentViewModel,
             PriceSeries prices_SymOne, PriceSeries prices_SymTwo,string strSymOne,string strSymTwo) : base(parentViewModel)
         {
-            var fastData = new XyDataSeries<DateTime, double>() { SeriesName = strSymOne };
-            fastData.Append(prices_SymOne.TimeData, prices_SymOne.CloseData.MovingAverage(50));
-            ChartSeriesViewModels.Add(new ChartSeriesViewModel(fastData, new FastLineRenderableSeries()
+            var symOneData = new XyDataSeries<DateTime, double>() { SeriesName = strSymOne };
+            symOneData.Append(prices_SymOne.TimeData, prices_SymOne.CloseData.MovingAverage(50));
+            ChartSeriesViewModels.Add(new ChartSeriesViewModel(symOneData, new FastLineRenderableSeries()
             {
                 SeriesColor = Color.FromArgb(255, 0, 0, 255)
             }));
 
-            var slowData = new XyDataSeries<DateTime, double>() { SeriesName = strSymTwo };
-            slowData.Append(prices_SymTwo.TimeData, prices_SymTwo.CloseData.MovingAverage(50));
+            var symTwoData = new XyDataSeries<DateTime, double>() { SeriesName = strSymTwo };
+            symTwoData.Append(prices_SymTwo.TimeData, prices_SymTwo.CloseData.MovingAverage(50));
             // This series is bound to the axis with id "Secondary", which the chart template in
             // VTChart.xaml declares.
-            ChartSeriesViewModels.Add(new ChartSeriesViewModel(slowData, new FastLineRenderableSeries()
+            ChartSeriesViewModels.Add(new ChartSeriesViewModel(symTwoData, new FastLineRenderableSeries()
             {
                 SeriesColor = Color.FromArgb(255, 255, 0, 0), YAxisId = "Secondary"
             }));
@@ -146,11 +146,11 @@ namespace PairTradeAnalyser.Views.VT
         public SecondChartsPane_VT(VTChart_ViewModel parentViewModel, PriceSeries prices)
             : base(parentViewModel)
         {
-            var queue1 = new XyDataSeries<DateTime, double>();
+            var rsiData = new XyDataSeries<DateTime, double>();
             // Rsi(14) is appended against the full TimeData, so it must return one value per
             // timestamp.
-            queue1.Append(prices.TimeData, prices.Rsi(14));
-            ChartSeriesViewModels.Add(new ChartSeriesViewModel(queue1, new FastLineRenderableSeries()
+            rsiData.Append(prices.TimeData, prices.Rsi(14));
+            ChartSeriesViewModels.Add(new ChartSeriesViewModel(rsiData, new FastLineRenderableSeries()
             {
                 SeriesColor = Color.FromArgb(255, 247, 254, 46)
             }));

@@ -153,7 +153,7 @@ namespace PairTradeAnalyser.Views.VT
         /// Each entry holds (notional ratio in percent, multiplier one, multiplier two).
         /// CalculateCashNeutrality fills it with one entry per multiplier pair it tries.
         /// </summary>
-        private List<Tuple<double, int, int>> m_Tlist = new List<Tuple<double, int, int>>();
+        private List<Tuple<double, int, int>> m_lstLotMixes = new List<Tuple<double, int, int>>();
 
         /// <summary>
         /// Zero selects futures history. Any other value selects spot history in CalculatePairData.
@@ -339,7 +339,7 @@ namespace PairTradeAnalyser.Views.VT
 
                         var priceSeriesAdjustedOne = new PriceSeries();
                         var priceSeriesAdjustedTwo = new PriceSeries();
-                        var priceSeriesAdjustenTemp = new PriceSeries();
+                        var priceSeriesAdjustedTemp = new PriceSeries();
 
                         // The shorter series drives the alignment. Only bars of the longer series
                         // whose date matches a bar in the shorter one are kept, so both lines have
@@ -353,13 +353,13 @@ namespace PairTradeAnalyser.Views.VT
 
                                 if (dt != null)
                                 {
-                                    priceSeriesAdjustenTemp.Add(dt);
+                                    priceSeriesAdjustedTemp.Add(dt);
                                 }
                             }
 
 
                             priceSeriesAdjustedOne = priceSeries;
-                            priceSeriesAdjustedTwo = priceSeriesAdjustenTemp;
+                            priceSeriesAdjustedTwo = priceSeriesAdjustedTemp;
 
                         }
                         else if (priceSeriesTemp.Count() < priceSeries.Count())
@@ -370,11 +370,11 @@ namespace PairTradeAnalyser.Views.VT
 
                                 if (dt != null)
                                 {
-                                    priceSeriesAdjustenTemp.Add(dt);
+                                    priceSeriesAdjustedTemp.Add(dt);
                                 }
                             }
 
-                            priceSeriesAdjustedOne = priceSeriesAdjustenTemp;
+                            priceSeriesAdjustedOne = priceSeriesAdjustedTemp;
                             priceSeriesAdjustedTwo = priceSeriesTemp;
 
                         }
@@ -573,16 +573,16 @@ namespace PairTradeAnalyser.Views.VT
                 return null;
             }
 
-            int nCountSymbolTwo = lstSymbolOne.Count();
+            int nCountSymbolOne = lstSymbolOne.Count();
 
             // This forces newest-first order. After it, Skip(i).Take(n) gives day i and the n-1
             // older days before it.
-            if (lstSymbolOne[0].SymbolDate < lstSymbolOne[nCountSymbolTwo - 1].SymbolDate)
+            if (lstSymbolOne[0].SymbolDate < lstSymbolOne[nCountSymbolOne - 1].SymbolDate)
             {
                 lstSymbolOne.Reverse();
             }
 
-            if (lstSymbolTwo[0].SymbolDate < lstSymbolTwo[nCountSymbolTwo - 1].SymbolDate)
+            if (lstSymbolTwo[0].SymbolDate < lstSymbolTwo[nCountSymbolOne - 1].SymbolDate)
             {
                 lstSymbolTwo.Reverse();
             }
@@ -591,7 +591,7 @@ namespace PairTradeAnalyser.Views.VT
 
             // The loop starts at Count-2, so the oldest bar never gets a point. It runs from older
             // to newer days.
-            for (int i = nCountSymbolTwo - 2; i >= 0; i--)
+            for (int i = nCountSymbolOne - 2; i >= 0; i--)
             {
                 var objSymbol = lstSymbolOne.ElementAt(i);
 
@@ -605,16 +605,16 @@ namespace PairTradeAnalyser.Views.VT
                     var priceSeries1 = lstSymbolOne.Skip(i).Take(nStdDevPeriod).Select(o => o.Close).ToArray();
                     var priceSeries2 = lstSymbolTwo.Skip(i).Take(nStdDevPeriod).Select(t => t.Close).ToArray();
 
-                    double PriceRatio = 0;
+                    double dCorrelation = 0;
 
                     // Windows near the oldest end are short. They plot as 0 so that every matched
                     // date still has a point.
                     if (priceSeries1.Count() == nStdDevPeriod)
                     {
-                        PriceRatio = CalculatorEx.ComputeCoeff(priceSeries1, priceSeries2);
+                        dCorrelation = CalculatorEx.ComputeCoeff(priceSeries1, priceSeries2);
                     }
 
-                    lstSymbolData.Add(new ChartData() { SpreadDate = objSymbol.SymbolDate, SpreadValue = PriceRatio });
+                    lstSymbolData.Add(new ChartData() { SpreadDate = objSymbol.SymbolDate, SpreadValue = dCorrelation });
                 }
             }
 
@@ -658,21 +658,21 @@ namespace PairTradeAnalyser.Views.VT
                 return null;
             }
 
-            int nCountSymbolTwo = lstSymbolOne.Count();
+            int nCountSymbolOne = lstSymbolOne.Count();
 
-            if (lstSymbolOne[0].SymbolDate < lstSymbolOne[nCountSymbolTwo - 1].SymbolDate)
+            if (lstSymbolOne[0].SymbolDate < lstSymbolOne[nCountSymbolOne - 1].SymbolDate)
             {
                 lstSymbolOne.Reverse();
             }
 
-            if (lstSymbolTwo[0].SymbolDate < lstSymbolTwo[nCountSymbolTwo - 1].SymbolDate)
+            if (lstSymbolTwo[0].SymbolDate < lstSymbolTwo[nCountSymbolOne - 1].SymbolDate)
             {
                 lstSymbolTwo.Reverse();
             }
 
             int nStdDevPeriod = Properties.Settings.Default.StdDevPeriod;
 
-            for (int i = nCountSymbolTwo - 1; i >= 0; i--)
+            for (int i = nCountSymbolOne - 1; i >= 0; i--)
             {
                 var objSymbol = lstSymbolOne.ElementAt(i);
 
@@ -688,9 +688,9 @@ namespace PairTradeAnalyser.Views.VT
 
                     if (priceSeries1.Count() >= nStdDevPeriod)
                     {
-                        double PriceRatio = CalculatorEx.ComputeCoeff(priceSeries1, priceSeries2);
+                        double dCorrelation = CalculatorEx.ComputeCoeff(priceSeries1, priceSeries2);
 
-                        lstSymbolData.Add(new ChartData() { SpreadDate = objSymbol.SymbolDate, SpreadValue = PriceRatio });
+                        lstSymbolData.Add(new ChartData() { SpreadDate = objSymbol.SymbolDate, SpreadValue = dCorrelation });
                     }
                 }
             }
@@ -945,8 +945,8 @@ namespace PairTradeAnalyser.Views.VT
 
             int nCountSymbolOne = lstSymbolsOne.Count();
 
-            double HAV_OneFirst = 0;
-            double HAV_OneSecond = 0;
+            double dLogValue = 0;
+            double dHAV = 0;
 
             // Each step compares a bar with the one at the next index, which is taken as the
             // previous day, so the last bar has no return and starts nothing.
@@ -965,19 +965,19 @@ namespace PairTradeAnalyser.Views.VT
                 objSFBT.TransactionDate = objSymbol.SymbolDate;
                 objSFBT.Close = objSymbol.Close;
 
-                HAV_OneFirst = Math.Log(objSymbol.Close / objSymbolPrev.Close);
+                dLogValue = Math.Log(objSymbol.Close / objSymbolPrev.Close);
                 // This is an exponentially weighted volatility with weights 0.94 and 0.06,
                 // annualised by sqrt(365). Starting from 0 with a 1% log return gives
                 // sqrt(0.06*0.0001)=0.00245, and 0.00245*19.1 gives about 0.047.
-                HAV_OneSecond = Math.Sqrt(0.94 * Math.Pow(HAV_OneSecond, 2) + 0.06 * Math.Pow(HAV_OneFirst, 2));
-                objSFBT.HAV = HAV_OneSecond * Math.Sqrt(365);
+                dHAV = Math.Sqrt(0.94 * Math.Pow(dHAV, 2) + 0.06 * Math.Pow(dLogValue, 2));
+                objSFBT.HAV = dHAV * Math.Sqrt(365);
 
                 lstSFBTOne.Add(objSFBT);
             }
 
             int nCountSymbolTwo = lstSymbolsTwo.Count();
-            HAV_OneFirst = 0;
-            HAV_OneSecond = 0;
+            dLogValue = 0;
+            dHAV = 0;
             for (int i = nCountSymbolTwo - 2; i >= 0; i--)
             {
                 var objSymbol = lstSymbolsTwo.ElementAt(i);
@@ -988,9 +988,9 @@ namespace PairTradeAnalyser.Views.VT
                 objSFBT.TransactionDate = objSymbol.SymbolDate;
                 objSFBT.Close = objSymbol.Close;
 
-                HAV_OneFirst = Math.Log(objSymbol.Close / objSymbolPrev.Close);
-                HAV_OneSecond = Math.Sqrt(0.94 * Math.Pow(HAV_OneSecond, 2) + 0.06 * Math.Pow(HAV_OneFirst, 2));
-                objSFBT.HAV = HAV_OneSecond * Math.Sqrt(365);
+                dLogValue = Math.Log(objSymbol.Close / objSymbolPrev.Close);
+                dHAV = Math.Sqrt(0.94 * Math.Pow(dHAV, 2) + 0.06 * Math.Pow(dLogValue, 2));
+                objSFBT.HAV = dHAV * Math.Sqrt(365);
 
                 lstSFBTTwo.Add(objSFBT);
             }
@@ -1210,13 +1210,13 @@ namespace PairTradeAnalyser.Views.VT
                 return 0;
             }
 
-            int nCountSymbolTwo = lstSymbolOne.Count();
+            int nCountSymbolOne = lstSymbolOne.Count();
 
             // The cache is newest first, so Skip(i).Take(n) looks back in time from day i.
             int nStdDevPeriod = Properties.Settings.Default.StdDevPeriodForBT;
             double Correlation = 0;
 
-            for (int i = nCountSymbolTwo - 1; i >= 0; i--)
+            for (int i = nCountSymbolOne - 1; i >= 0; i--)
             {
                 var objSymbol = lstSymbolOne.ElementAt(i);
 
@@ -1249,19 +1249,19 @@ namespace PairTradeAnalyser.Views.VT
         /// </summary>
         private double CalculateHAV(ObservableCollection<Symbol> colSymbols)
         {
-            double HAV_OneFirst = 0;
-            double HAV_OneSecond = 0;
+            double dLogValue = 0;
+            double dHAV = 0;
 
             for (int i = colSymbols.Count - 2; i >= 0; i--)
             {
                 var objSymbol = colSymbols.ElementAt(i);
                 var objPrev = colSymbols.ElementAt(i + 1);
 
-                HAV_OneFirst = Math.Log(objSymbol.Close / objPrev.Close);
-                HAV_OneSecond = Math.Sqrt(0.94 * Math.Pow(HAV_OneSecond, 2) + 0.06 * Math.Pow(HAV_OneFirst, 2));
+                dLogValue = Math.Log(objSymbol.Close / objPrev.Close);
+                dHAV = Math.Sqrt(0.94 * Math.Pow(dHAV, 2) + 0.06 * Math.Pow(dLogValue, 2));
             }
 
-            return HAV_OneSecond * Math.Sqrt(365);
+            return dHAV * Math.Sqrt(365);
         }
 
         /// <summary>
@@ -1340,7 +1340,7 @@ namespace PairTradeAnalyser.Views.VT
         /// </summary>
         private void CalculateCashNeutrality()
 		{
-			m_Tlist.Clear();
+			m_lstLotMixes.Clear();
 
             // First() takes the newest cached close of each symbol as the price.
             double dAskOne = m_dictSymbols.SingleOrDefault(st => st.Key == Utility._SymbolOneVTChart).Value.Select(o => o.Close).First();
@@ -1354,8 +1354,8 @@ namespace PairTradeAnalyser.Views.VT
 				dLotOne = m_nLotSizeOne;
 				dLotTwo = m_nLotSizeTwo;
 
-			double dTmpDiffOne = dAskOne * dLotOne;
-            double dTempDiffTwo = dAskTwo * dLotTwo;
+			double dNotionalOne = dAskOne * dLotOne;
+            double dNotionalTwo = dAskTwo * dLotTwo;
             double dFutureOwnedOne = 0.00;
             double dFutureOwnedTwo = 0.00;
 
@@ -1367,56 +1367,56 @@ namespace PairTradeAnalyser.Views.VT
                 {
                     m_nMultiplierOne = 1;
                     m_nMultiplierTwo = 1;
-                    dFutureOwnedOne = dTmpDiffOne * m_nMultiplierOne;
-                    dFutureOwnedTwo = dTempDiffTwo * m_nMultiplierTwo;
+                    dFutureOwnedOne = dNotionalOne * m_nMultiplierOne;
+                    dFutureOwnedTwo = dNotionalTwo * m_nMultiplierTwo;
                 }
                 if (i == 2)
                 {
                     m_nMultiplierOne = 1;
                     m_nMultiplierTwo = 2;
-                    dFutureOwnedOne = dTmpDiffOne * m_nMultiplierOne;
-                    dFutureOwnedTwo = dTempDiffTwo * m_nMultiplierTwo;
+                    dFutureOwnedOne = dNotionalOne * m_nMultiplierOne;
+                    dFutureOwnedTwo = dNotionalTwo * m_nMultiplierTwo;
                 }
                 if (i == 3)
                 {
                     m_nMultiplierOne = 1;
                     m_nMultiplierTwo = 3;
-                    dFutureOwnedOne = dTmpDiffOne * m_nMultiplierOne;
-                    dFutureOwnedTwo = dTempDiffTwo * m_nMultiplierTwo;
+                    dFutureOwnedOne = dNotionalOne * m_nMultiplierOne;
+                    dFutureOwnedTwo = dNotionalTwo * m_nMultiplierTwo;
                 }
                 if (i == 4)
                 {
                     m_nMultiplierOne = 2;
                     m_nMultiplierTwo = 1;
-                    dFutureOwnedOne = dTmpDiffOne * m_nMultiplierOne;
-                    dFutureOwnedTwo = dTempDiffTwo * m_nMultiplierTwo;
+                    dFutureOwnedOne = dNotionalOne * m_nMultiplierOne;
+                    dFutureOwnedTwo = dNotionalTwo * m_nMultiplierTwo;
                 }
                 if (i == 5)
                 {
                     m_nMultiplierOne = 2;
                     m_nMultiplierTwo = 3;
-                    dFutureOwnedOne = dTmpDiffOne * m_nMultiplierOne;
-                    dFutureOwnedTwo = dTempDiffTwo * m_nMultiplierTwo;
+                    dFutureOwnedOne = dNotionalOne * m_nMultiplierOne;
+                    dFutureOwnedTwo = dNotionalTwo * m_nMultiplierTwo;
                 }
                 if (i == 6)
                 {
                     m_nMultiplierOne = 3;
                     m_nMultiplierTwo = 1;
-                    dFutureOwnedOne = dTmpDiffOne * m_nMultiplierOne;
-                    dFutureOwnedTwo = dTempDiffTwo * m_nMultiplierTwo;
+                    dFutureOwnedOne = dNotionalOne * m_nMultiplierOne;
+                    dFutureOwnedTwo = dNotionalTwo * m_nMultiplierTwo;
                 }
                 if (i == 7)
                 {
                     m_nMultiplierOne = 3;
                     m_nMultiplierTwo = 2;
-                    dFutureOwnedOne = dTmpDiffOne * m_nMultiplierOne;
-                    dFutureOwnedTwo = dTempDiffTwo * m_nMultiplierTwo;
+                    dFutureOwnedOne = dNotionalOne * m_nMultiplierOne;
+                    dFutureOwnedTwo = dNotionalTwo * m_nMultiplierTwo;
                 }
 
                 // The value is rounded to two decimals through text formatting, so 125.456 becomes
                 // 125.46.
                 double dCashDiff = Convert.ToDouble((dFutureOwnedOne / dFutureOwnedTwo * 100).ToString("#.00"));
-                m_Tlist.Add(new Tuple<double, int, int>(dCashDiff, m_nMultiplierOne, m_nMultiplierTwo));
+                m_lstLotMixes.Add(new Tuple<double, int, int>(dCashDiff, m_nMultiplierOne, m_nMultiplierTwo));
             }
 		}
         private void ClearChartLevelData()
@@ -1459,7 +1459,7 @@ namespace PairTradeAnalyser.Views.VT
         /// </summary>
         private void ZoomExtends()
         {
-            ((ISciChartController)_viewportManager)?.AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
+            _viewportManager?.AnimateZoomExtents(TimeSpan.FromMilliseconds(500));
         }
 
         public ICommand ZoomModeCommand { get; private set; }
