@@ -70,7 +70,7 @@ namespace PairTradeAnalyser
         /// Method to assign the passed object to the module's repository object
         /// </summary>
         /// <param name="objVT">VirtualData object to assign</param>
-        public void GetVTData(VirtualData objVT)
+        public void SetVTData(VirtualData objVT)
         {
             // Must be called before the control loads, because the Loaded handler reads PairItem
             // and TradeDate from this object.
@@ -145,7 +145,6 @@ namespace PairTradeAnalyser
             int nRows = m_lstVTD.Count;
             bool bIsCancelled = false;
 
-            ObservableCollection<VirtualData> vtdData = m_lstVTD;
             ObservableCollection<Models.VirtualData> vtdDataSource = new ObservableCollection<Models.VirtualData>();
             ObservableCollection<string> vtdActiveSym = new ObservableCollection<string>() ; 
             
@@ -191,10 +190,10 @@ namespace PairTradeAnalyser
 
                     Models.VirtualData objVTD = new Models.VirtualData();
 
-                    double nSymBlc = 0;
+                    double nSymABlc = 0;
                     double nSymbA = 0;
                     double nSymbB = 0;
-                    double nMergedBlc = 0;
+                    double nSymBBlc = 0;
                     double nLTPOne = 0;
                     double nLTPTwo = 0;
 
@@ -213,9 +212,8 @@ namespace PairTradeAnalyser
                     objVTD.QuantityTwo = m_objVT.QuantityTwo;
                     // The investment is 15% of the combined notional value. At prices 100 and 200,
                     // lot sizes 10 and 5, and quantity 1, that is 15% of 2000, or 300.00.
-                    string strInvestment = string.Format("{0:0.00}", (((objVTD.TradePriceOne * objVTD.LotSizeOne * objVTD.QuantityOne) +
+                    objVTD.InvestmentDisplay = string.Format("{0:0.00}", (((objVTD.TradePriceOne * objVTD.LotSizeOne * objVTD.QuantityOne) +
                         (objVTD.TradePriceTwo * objVTD.LotSizeTwo * objVTD.QuantityTwo)) * 15.0) / 100.0);
-                    objVTD.InvestmentDisplay = strInvestment;
 
                     objVTD.EntryRatio = m_objVT.EntryRatio ;
                     objVTD.EntrySpread = m_objVT.EntrySpread ;
@@ -286,10 +284,10 @@ namespace PairTradeAnalyser
 
                         // Each leg's gain per unit is scaled by lot size times quantity. Profit or
                         // loss is the sum of the two legs.
-                        nSymBlc = nSymbA * objVTD.LotSizeOne * objVTD.QuantityOne;
+                        nSymABlc = nSymbA * objVTD.LotSizeOne * objVTD.QuantityOne;
 
-                        nMergedBlc = nSymbB * objVTD.LotSizeTwo * objVTD.QuantityTwo;
-                        objVTD.ProfitLossDisplay = string.Format("{0:0.00}", (nSymBlc + nMergedBlc));
+                        nSymBBlc = nSymbB * objVTD.LotSizeTwo * objVTD.QuantityTwo;
+                        objVTD.ProfitLossDisplay = string.Format("{0:0.00}", (nSymABlc + nSymBBlc));
                         vtdDataSource.Add(objVTD);
                         return;
                     }
@@ -318,10 +316,10 @@ namespace PairTradeAnalyser
                             nSymbB = m_objVT.TradePriceTwo - arrVirtual[1].TradePriceOne;
                         }
 
-                        nSymBlc = nSymbA * objVTD.LotSizeOne * objVTD.QuantityOne;
+                        nSymABlc = nSymbA * objVTD.LotSizeOne * objVTD.QuantityOne;
 
-                        nMergedBlc = nSymbB * objVTD.LotSizeTwo * objVTD.QuantityTwo;
-                        objVTD.ProfitLossDisplay = string.Format("{0:0.00}", (nSymBlc + nMergedBlc));
+                        nSymBBlc = nSymbB * objVTD.LotSizeTwo * objVTD.QuantityTwo;
+                        objVTD.ProfitLossDisplay = string.Format("{0:0.00}", (nSymABlc + nSymBBlc));
                         vtdDataSource.Add(objVTD);
                         continue;
                     }
@@ -345,10 +343,10 @@ namespace PairTradeAnalyser
             if (m_objVT.TradeDate.Date == System.DateTime.Now.Date)
             {
                 Models.VirtualData objVTResult = new Models.VirtualData() ;
-                double nSymBlc = 0;
+                double nSymABlc = 0;
                 double nSymbA = 0;
                 double nSymbB = 0;
-                double nMergedBlc = 0;
+                double nSymBBlc = 0;
                 double nLTPOne = 0;
                 double nLTPTwo = 0;
                 ObservableCollection<string> vtdActiveSym = new ObservableCollection<string>() ;
@@ -365,9 +363,8 @@ namespace PairTradeAnalyser
                 objVTResult.LotSizeTwo = m_objVT.LotSizeTwo;
                 objVTResult.QuantityOne = m_objVT.QuantityOne;
                 objVTResult.QuantityTwo = m_objVT.QuantityTwo;
-                string strInvestment = string.Format("{0:0.00}", (((objVTResult.TradePriceOne * objVTResult.LotSizeOne * objVTResult.QuantityOne) +
+                objVTResult.InvestmentDisplay = string.Format("{0:0.00}", (((objVTResult.TradePriceOne * objVTResult.LotSizeOne * objVTResult.QuantityOne) +
                     (objVTResult.TradePriceTwo * objVTResult.LotSizeTwo * objVTResult.QuantityTwo)) * 15.0) / 100.0);
-                objVTResult.InvestmentDisplay = strInvestment;
 
                 objVTResult.EntryRatio = m_objVT.EntryRatio;
                 objVTResult.EntrySpread = m_objVT.EntrySpread;
@@ -414,10 +411,10 @@ namespace PairTradeAnalyser
                     nSymbB = m_objVT.TradePriceTwo - objVTResult.LTPTwo;
                 }
 
-                nSymBlc = nSymbA * objVTResult.LotSizeOne * objVTResult.QuantityOne;
+                nSymABlc = nSymbA * objVTResult.LotSizeOne * objVTResult.QuantityOne;
 
-                nMergedBlc = nSymbB * objVTResult.LotSizeTwo * objVTResult.QuantityTwo;
-                objVTResult.ProfitLossDisplay = string.Format("{0:0.00}", (nSymBlc + nMergedBlc));
+                nSymBBlc = nSymbB * objVTResult.LotSizeTwo * objVTResult.QuantityTwo;
+                objVTResult.ProfitLossDisplay = string.Format("{0:0.00}", (nSymABlc + nSymBBlc));
                 objVTList.Add(objVTResult);
 
                 dataGrid1.DataContext = null;

@@ -71,7 +71,7 @@ namespace PairTradeAnalyser.Views
             VTLogData objLog = new VTLogData();
             // The log's Loaded handler reads the trade, so it is handed over before the window
             // shows.
-            objLog.GetVTData(objTrade);
+            objLog.SetVTData(objTrade);
 
             // VTLogData restores the main window's opacity when it closes.
             Application.Current.MainWindow.Opacity = 0.5;
