@@ -47,7 +47,7 @@ namespace PairTradeAnalyser.Library
 
                 objRow.Correlation = CalculatorEx.ComputeCoeff(lstWindow.Select(w => w.LTPOne).ToArray(), lstWindow.Select(w => w.LTPTwo).ToArray());
                 objRow.PriceRatioMean = lstWindow.Average(w => w.CurrentRatio);
-                objRow.PriceRationSTD = lstWindow.Select(w => w.CurrentRatio).StandardDeviation();
+                objRow.PriceRatioSTD = lstWindow.Select(w => w.CurrentRatio).StandardDeviation();
                 objRow.SpreadMean = lstWindow.Average(w => w.CurrentSpread);
                 objRow.SpreadSTD = lstWindow.Select(w => w.CurrentSpread).StandardDeviation();
             }
@@ -63,13 +63,13 @@ namespace PairTradeAnalyser.Library
         {
             Utility.m_lstPriceRatio_EOD = ToChartData(lstHistory, r => r.CurrentRatio);
             Utility.m_lstPriceRatioChartLevelsMean_EOD = ToChartData(lstHistory, r => r.PriceRatioMean);
-            Utility.m_lstPriceRatioChartLevelsU3_EOD = ToChartData(lstHistory, r => r.PriceRatioMean + 3 * r.PriceRationSTD);
-            Utility.m_lstPriceRatioChartLevelsU2_EOD = ToChartData(lstHistory, r => r.PriceRatioMean + 2 * r.PriceRationSTD);
-            Utility.m_lstPriceRatioChartLevelsU1_EOD = ToChartData(lstHistory, r => r.PriceRatioMean + r.PriceRationSTD);
-            Utility.m_lstPriceRatioChartLevelsL1_EOD = ToChartData(lstHistory, r => r.PriceRatioMean - r.PriceRationSTD);
-            Utility.m_lstPriceRatioChartLevelsL2_EOD = ToChartData(lstHistory, r => r.PriceRatioMean - 2 * r.PriceRationSTD);
-            Utility.m_lstPriceRatioChartLevelsL3_EOD = ToChartData(lstHistory, r => r.PriceRatioMean - 3 * r.PriceRationSTD);
-            Utility.m_lstPriceRationZScore_EOD = ToChartData(lstHistory, r => ZScore(r.CurrentRatio, r.PriceRatioMean, r.PriceRationSTD));
+            Utility.m_lstPriceRatioChartLevelsU3_EOD = ToChartData(lstHistory, r => r.PriceRatioMean + 3 * r.PriceRatioSTD);
+            Utility.m_lstPriceRatioChartLevelsU2_EOD = ToChartData(lstHistory, r => r.PriceRatioMean + 2 * r.PriceRatioSTD);
+            Utility.m_lstPriceRatioChartLevelsU1_EOD = ToChartData(lstHistory, r => r.PriceRatioMean + r.PriceRatioSTD);
+            Utility.m_lstPriceRatioChartLevelsL1_EOD = ToChartData(lstHistory, r => r.PriceRatioMean - r.PriceRatioSTD);
+            Utility.m_lstPriceRatioChartLevelsL2_EOD = ToChartData(lstHistory, r => r.PriceRatioMean - 2 * r.PriceRatioSTD);
+            Utility.m_lstPriceRatioChartLevelsL3_EOD = ToChartData(lstHistory, r => r.PriceRatioMean - 3 * r.PriceRatioSTD);
+            Utility.m_lstPriceRatioZScore_EOD = ToChartData(lstHistory, r => ZScore(r.CurrentRatio, r.PriceRatioMean, r.PriceRatioSTD));
 
             Utility.m_lstSpreads_EOD = ToChartData(lstHistory, r => r.CurrentSpread);
             Utility.m_lstSpreadChartLevelsMean_EOD = ToChartData(lstHistory, r => r.SpreadMean);

@@ -309,7 +309,7 @@ namespace PairTradeAnalyser.Library
         public static List<ChartData> m_lstSpreadChartLevelsL3_BT;
         public static List<ChartData> m_lstPriceRatio_EOD;
         public static List<ChartData> m_lstSpreads_EOD;
-        public static List<ChartData> m_lstPriceRationZScore_EOD;
+        public static List<ChartData> m_lstPriceRatioZScore_EOD;
         public static List<ChartData> m_lstSpreadZScore_EOD;
         public static List<ChartData> m_lstPriceRatioChartLevelsMean_EOD;
         public static List<ChartData> m_lstPriceRatioChartLevelsU3_EOD;

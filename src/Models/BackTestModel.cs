@@ -39,7 +39,7 @@ namespace PairTradeAnalyser.Models
         public double SpreadSTD { get; set; }
         public double CurrentRatio { get; set; }
         public double PriceRatioMean { get; set; }
-        public double PriceRationSTD { get; set; }
+        public double PriceRatioSTD { get; set; }
         /// <summary>
         /// A bool here, whereas BackTestResultsForStrong holds a string and BackTestDataToPrint a
         /// double under similar names; converting between them needs explicit mapping.
@@ -119,7 +119,7 @@ namespace PairTradeAnalyser.Models
         public double Spread { get; set; }
         public double Ratio { get; set; }
         public string ZScore { get; set; }
-        public double StdDevPeroid { get; set; }
+        public double StdDevPeriod { get; set; }
         public double StdDevMean { get; set; }
         public double InitialCapital { get; set; }
         public double EndingCapital { get; set; }

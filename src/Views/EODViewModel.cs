@@ -629,14 +629,14 @@ namespace PairTradeAnalyser.Views
                     case "Ratio Z-Scores":
                         // A precomputed list is used when one is present. Otherwise z-scores are
                         // built on the spot through PrepareRatioZScoreData.
-                        if(Utility.m_lstPriceRationZScore_EOD == null || Utility.m_lstPriceRationZScore_EOD.Count < 1)
+                        if(Utility.m_lstPriceRatioZScore_EOD == null || Utility.m_lstPriceRatioZScore_EOD.Count < 1)
                         {
                             List<ChartData> lstRatioZScore = PrepareRatioZScoreData(true);
                             priceSeriesEODOne = GeneratePriceSeries(lstRatioZScore);
                         }
                         else
                         {
-                            priceSeriesEODOne = GeneratePriceSeries(Utility.m_lstPriceRationZScore_EOD);
+                            priceSeriesEODOne = GeneratePriceSeries(Utility.m_lstPriceRatioZScore_EOD);
                         }
                         if(priceSeriesEODOne == null || priceSeriesEODOne.Count < 1)
                         {

@@ -929,7 +929,7 @@ namespace PairTradeAnalyser.Views
                 for (int j = m_lstBTD.Count - 2; j >= 0; j--)
                 {
                     double[] dblRatios = m_lstBTD.Skip(j).Take(nStdDevPeriodForID).Select(b => b.CurrentRatio).ToArray();
-                    m_lstBTD.ElementAt(j).PriceRationSTD = CalculatorEx.StandardDeviation(dblRatios);
+                    m_lstBTD.ElementAt(j).PriceRatioSTD = CalculatorEx.StandardDeviation(dblRatios);
                     m_lstBTD.ElementAt(j).PriceRatioMean = dblRatios.Average();
                     double[] dblSpreads = m_lstBTD.Skip(j).Take(nStdDevPeriodForID).Select(b => b.CurrentSpread).ToArray();
                     m_lstBTD.ElementAt(j).SpreadSTD = CalculatorEx.StandardDeviation(dblSpreads);
@@ -949,14 +949,14 @@ namespace PairTradeAnalyser.Views
                             S1Close = btd.LTPOne,
                             S2Close = btd.LTPTwo,
                             SpreadDate = btd.TransactionDate,
-                            U3 = btd.PriceRatioMean + 3 * btd.PriceRationSTD,
-                            U2 = btd.PriceRatioMean + 2 * btd.PriceRationSTD,
-                            U1 = btd.PriceRatioMean + 1 * btd.PriceRationSTD,
+                            U3 = btd.PriceRatioMean + 3 * btd.PriceRatioSTD,
+                            U2 = btd.PriceRatioMean + 2 * btd.PriceRatioSTD,
+                            U1 = btd.PriceRatioMean + 1 * btd.PriceRatioSTD,
                             PriceRatio = btd.CurrentRatio,// Price Ratio chart drawing      
                             Mean = btd.PriceRatioMean,
-                            L1 = btd.PriceRatioMean - 1 * btd.PriceRationSTD,
-                            L2 = btd.PriceRatioMean - 2 * btd.PriceRationSTD,
-                            L3 = btd.PriceRatioMean - 3 * btd.PriceRationSTD
+                            L1 = btd.PriceRatioMean - 1 * btd.PriceRatioSTD,
+                            L2 = btd.PriceRatioMean - 2 * btd.PriceRatioSTD,
+                            L3 = btd.PriceRatioMean - 3 * btd.PriceRatioSTD
                         });
                     }
                     else

@@ -32,7 +32,7 @@ namespace PairTradeAnalyser.Tests
             // The window of 2 holds the spreads 7 and 8 and the ratios 2 and 2.
             Assert.Equal(7.5, objLast.SpreadMean);
             Assert.Equal(0.5, objLast.SpreadSTD);
-            Assert.Equal(0.0, objLast.PriceRationSTD);
+            Assert.Equal(0.0, objLast.PriceRatioSTD);
             Assert.Equal(1.0, objLast.Correlation, 10);
         }
 
@@ -51,7 +51,7 @@ namespace PairTradeAnalyser.Tests
             Assert.Equal(dMean - 3 * dStd, Utility.m_lstSpreadChartLevelsL3_EOD.Last().SpreadValue, 10);
             Assert.Equal((10 - dMean) / dStd, Utility.m_lstSpreadZScore_EOD.Last().SpreadValue, 10);
             // A single-row window has no deviation, so its z-score is 0.
-            Assert.Equal(0.0, Utility.m_lstPriceRationZScore_EOD.First().SpreadValue);
+            Assert.Equal(0.0, Utility.m_lstPriceRatioZScore_EOD.First().SpreadValue);
             Assert.Equal(3.0, Utility.m_lstPriceRatio_EOD.Last().SpreadValue);
         }
 

@@ -1060,7 +1060,7 @@ namespace PairTradeAnalyser.Views.VT
 
                 var priceSeriesRatio = m_lstBTD.Skip(i).Take(nStdDevPeriod).Select(b => b.CurrentRatio).ToArray();
 
-                objBT.PriceRationSTD = CalculatorEx.StandardDeviation(priceSeriesRatio);
+                objBT.PriceRatioSTD = CalculatorEx.StandardDeviation(priceSeriesRatio);
                 objBT.PriceRatioMean = priceSeriesRatio.Average();
 
                 priceSeriesRatio = m_lstBTD.Skip(i).Take(nStdDevPeriod).Select(b => b.CurrentSpread).ToArray();
@@ -1086,13 +1086,13 @@ namespace PairTradeAnalyser.Views.VT
 
                 //Stat Arb Series
 
-                m_lstPriceRatioChartLevelsU3.Add(new ChartData() { S1Close = objCBD.LTPOne, S2Close = objCBD.LTPTwo, SpreadDate = objCBD.TransactionDate, SpreadValue = objCBD.PriceRatioMean + 3 * objCBD.PriceRationSTD });
-                m_lstPriceRatioChartLevelsU2.Add(new ChartData() { S1Close = objCBD.LTPOne, S2Close = objCBD.LTPTwo, SpreadDate = objCBD.TransactionDate, SpreadValue = objCBD.PriceRatioMean + 2 * objCBD.PriceRationSTD });
-                m_lstPriceRatioChartLevelsU1.Add(new ChartData() { S1Close = objCBD.LTPOne, S2Close = objCBD.LTPTwo, SpreadDate = objCBD.TransactionDate, SpreadValue = objCBD.PriceRatioMean + 1 * objCBD.PriceRationSTD });
+                m_lstPriceRatioChartLevelsU3.Add(new ChartData() { S1Close = objCBD.LTPOne, S2Close = objCBD.LTPTwo, SpreadDate = objCBD.TransactionDate, SpreadValue = objCBD.PriceRatioMean + 3 * objCBD.PriceRatioSTD });
+                m_lstPriceRatioChartLevelsU2.Add(new ChartData() { S1Close = objCBD.LTPOne, S2Close = objCBD.LTPTwo, SpreadDate = objCBD.TransactionDate, SpreadValue = objCBD.PriceRatioMean + 2 * objCBD.PriceRatioSTD });
+                m_lstPriceRatioChartLevelsU1.Add(new ChartData() { S1Close = objCBD.LTPOne, S2Close = objCBD.LTPTwo, SpreadDate = objCBD.TransactionDate, SpreadValue = objCBD.PriceRatioMean + 1 * objCBD.PriceRatioSTD });
 
-                m_lstPriceRatioChartLevelsL1.Add(new ChartData() { S1Close = objCBD.LTPOne, S2Close = objCBD.LTPTwo, SpreadDate = objCBD.TransactionDate, SpreadValue = objCBD.PriceRatioMean - 1 * objCBD.PriceRationSTD });
-                m_lstPriceRatioChartLevelsL2.Add(new ChartData() { S1Close = objCBD.LTPOne, S2Close = objCBD.LTPTwo, SpreadDate = objCBD.TransactionDate, SpreadValue = objCBD.PriceRatioMean - 2 * objCBD.PriceRationSTD });
-                m_lstPriceRatioChartLevelsL3.Add(new ChartData() { S1Close = objCBD.LTPOne, S2Close = objCBD.LTPTwo, SpreadDate = objCBD.TransactionDate, SpreadValue = objCBD.PriceRatioMean - 3 * objCBD.PriceRationSTD });
+                m_lstPriceRatioChartLevelsL1.Add(new ChartData() { S1Close = objCBD.LTPOne, S2Close = objCBD.LTPTwo, SpreadDate = objCBD.TransactionDate, SpreadValue = objCBD.PriceRatioMean - 1 * objCBD.PriceRatioSTD });
+                m_lstPriceRatioChartLevelsL2.Add(new ChartData() { S1Close = objCBD.LTPOne, S2Close = objCBD.LTPTwo, SpreadDate = objCBD.TransactionDate, SpreadValue = objCBD.PriceRatioMean - 2 * objCBD.PriceRatioSTD });
+                m_lstPriceRatioChartLevelsL3.Add(new ChartData() { S1Close = objCBD.LTPOne, S2Close = objCBD.LTPTwo, SpreadDate = objCBD.TransactionDate, SpreadValue = objCBD.PriceRatioMean - 3 * objCBD.PriceRatioSTD });
 
                 m_lstPriceRatioChartLevelsMean.Add(new ChartData() { S1Close = objCBD.LTPOne, S2Close = objCBD.LTPTwo, SpreadDate = objCBD.TransactionDate, SpreadValue = objCBD.PriceRatioMean });
             }
