@@ -34,7 +34,7 @@ namespace PairTradeAnalyser.Views.Backtest
         CFutures m_objCFutureOne = new CFutures();
         CFutures m_objCFutureTwo = new CFutures();
         ObservableCollection<pairItems> colPairs = new ObservableCollection<pairItems>();
-        List<Tuple<double, int, int>> list = new List<Tuple<double, int, int>>();
+        List<Tuple<double, int, int>> m_lstLotMixes = new List<Tuple<double, int, int>>();
 
         List<CFutures> m_lstSymbols=new List<CFutures>();
         List<string> m_lstValues = new List<string>();
@@ -116,44 +116,42 @@ namespace PairTradeAnalyser.Views.Backtest
             m_colPairsCorrelation.Clear();
             m_lstSymbols.Clear();
             m_lstPairSymbols = new List<string>();
-            ObservableCollection<CFutures> colFavourites = new ObservableCollection<CFutures>();
-            colFavourites = m_TransactionController.GetSymbolList(Utility.m_strSession);
-            if (colFavourites == null || colFavourites.Count() < 1)
+            ObservableCollection<CFutures> colSymbols = m_TransactionController.GetSymbolList(Utility.m_strSession);
+            if (colSymbols == null || colSymbols.Count() < 1)
             {
                 return;
             }
             try
             {
-                for (int i = 0; i < colFavourites.Count; i++)
+                for (int i = 0; i < colSymbols.Count; i++)
                 {
-                    for (int j = 0; j < colFavourites.Count; j++)            
+                    for (int j = 0; j < colSymbols.Count; j++)            
                     {
                         // A symbol is never paired with itself. Both orders of a pair are tested,
                         // because j runs over the full list.
-                        if (colFavourites[i].Symbol == colFavourites[j].Symbol)
+                        if (colSymbols[i].Symbol == colSymbols[j].Symbol)
                             continue;
 
                         m_objBTResultsForAllSymbols = new BackTestResultsForStrong();
-                        m_objBTResultsForAllSymbols.SymbolOne = colFavourites[i].Symbol;
-                        m_objBTResultsForAllSymbols.SymbolTwo = colFavourites[j].Symbol;
-                        m_objBTResultsForAllSymbols.LotSizeOne = colFavourites[i].LotSize;
-                        m_objBTResultsForAllSymbols.LotSizeTwo = colFavourites[j].LotSize;
+                        m_objBTResultsForAllSymbols.SymbolOne = colSymbols[i].Symbol;
+                        m_objBTResultsForAllSymbols.SymbolTwo = colSymbols[j].Symbol;
+                        m_objBTResultsForAllSymbols.LotSizeOne = colSymbols[i].LotSize;
+                        m_objBTResultsForAllSymbols.LotSizeTwo = colSymbols[j].LotSize;
                         // The price dictionary and the correlation list hold only the current
                         // pair, so each order of a pair is measured and tested with its own legs.
                         m_dictSymbols.Clear();
                         m_colPairsCorrelation.Clear();
-                        ObservableCollection<CFutures> colSurtures = new ObservableCollection<CFutures>();
                         // The futures list is fetched again for every pair to find lot sizes and
                         // sectors. If it comes back empty, the whole run stops.
-                        colSurtures = m_TransactionController.GetFuturesList(Utility.m_strSession);
-                        if (colSurtures == null || colSurtures.Count < 1) return;
+                        ObservableCollection<CFutures> colFutures = m_TransactionController.GetFuturesList(Utility.m_strSession);
+                        if (colFutures == null || colFutures.Count < 1) return;
                         // A symbol with no futures entry keeps the sector and lot size of the
                         // symbol list, as in the BackTest screen.
-                        m_objCFutureOne = colSurtures.FirstOrDefault(f => f.Symbol == colFavourites[i].Symbol.Trim()) ?? colFavourites[i];
-                        m_objCFutureTwo = colSurtures.FirstOrDefault(f => f.Symbol == colFavourites[j].Symbol.Trim()) ?? colFavourites[j];
+                        m_objCFutureOne = colFutures.FirstOrDefault(f => f.Symbol == colSymbols[i].Symbol.Trim()) ?? colSymbols[i];
+                        m_objCFutureTwo = colFutures.FirstOrDefault(f => f.Symbol == colSymbols[j].Symbol.Trim()) ?? colSymbols[j];
                         m_lstPairSymbols.Clear();
-                        m_lstPairSymbols.Add(colFavourites[i].Symbol.Trim());
-                        m_lstPairSymbols.Add(colFavourites[j].Symbol.Trim());
+                        m_lstPairSymbols.Add(colSymbols[i].Symbol.Trim());
+                        m_lstPairSymbols.Add(colSymbols[j].Symbol.Trim());
                         foreach (var symbolName in m_lstPairSymbols)
                         {
                             ObservableCollection<Symbol> collOfSymbols;
@@ -221,8 +219,7 @@ namespace PairTradeAnalyser.Views.Backtest
                         {
                             return;
                         }
-                        int nCorrelation = 0;
-                        nCorrelation = Properties.Settings.Default.CorrelationForBT;
+                        int nCorrelation = Properties.Settings.Default.CorrelationForBT;
                         if (m_colPairsCorrelation.Last().Value * 100 < nCorrelation)
                         {
                             m_bMeetCorrelation = false;
@@ -307,13 +304,13 @@ namespace PairTradeAnalyser.Views.Backtest
             {
                 return 0.0;
             }
-            var dictSymboltwo = m_dictSymbols.SingleOrDefault(st => st.Key == strSymbolTwo).Value;
-            if (dictSymboltwo == null || dictSymboltwo.Count < 1)
+            var dictSymbolTwo = m_dictSymbols.SingleOrDefault(st => st.Key == strSymbolTwo).Value;
+            if (dictSymbolTwo == null || dictSymbolTwo.Count < 1)
             {
                 return 0.0;
             }
             Double[] xs1 = dictSymbolOne.Select(o => o.Close).ToArray();
-            Double[] xs2 = dictSymboltwo.Select(t => t.Close).ToArray();
+            Double[] xs2 = dictSymbolTwo.Select(t => t.Close).ToArray();
             return CalculatorEx.ComputeCoeff(xs1, xs2);
         }
 
@@ -493,7 +490,6 @@ namespace PairTradeAnalyser.Views.Backtest
             // first until this reverse. The reverse puts it newest first again, so the windows
             // below trail backwards in time.
             m_lstBTD.Reverse();
-            int nCounter = m_lstBTD.Count;
             for (int i = nLoopTotal - 1; i >= 0; i--)
             {
                 if (m_lstBTD.Count <= i)
@@ -504,8 +500,7 @@ namespace PairTradeAnalyser.Views.Backtest
                 // The mean and standard deviation cover the current row and the up to
                 // nStdDeviation-1 older rows that follow it.
                 var queryData1 = m_lstBTD.Skip(i).Take(nStdDeviation).Select(b => b.CurrentRatio).ToArray();
-                var stddv = CalculatorEx.StandardDeviation(queryData1);
-                btd.PriceRationSTD = CalculatorEx.StandardDeviation(queryData1);
+                btd.PriceRatioSTD = CalculatorEx.StandardDeviation(queryData1);
                 btd.PriceRatioMean = queryData1.Average();
                 queryData1 = m_lstBTD.Skip(i).Take(nStdDeviation).Select(b => b.CurrentSpread).ToArray();
                 btd.SpreadSTD = CalculatorEx.StandardDeviation(queryData1);
@@ -520,12 +515,12 @@ namespace PairTradeAnalyser.Views.Backtest
                 btd.SLB2 = (btd.SpreadMean - (2 * btd.SpreadSTD));
                 btd.SLB3 = (btd.SpreadMean - (3 * btd.SpreadSTD));
 
-                btd.PUP3 = (btd.PriceRatioMean + (3 * btd.PriceRationSTD));
-                btd.PUP2 = (btd.PriceRatioMean + (2 * btd.PriceRationSTD));
-                btd.PUP1 = (btd.PriceRatioMean + (1 * btd.PriceRationSTD));
-                btd.PLB1 = (btd.PriceRatioMean - (1 * btd.PriceRationSTD));
-                btd.PLB2 = (btd.PriceRatioMean - (2 * btd.PriceRationSTD));
-                btd.PLB3 = (btd.PriceRatioMean - (3 * btd.PriceRationSTD));
+                btd.PUP3 = (btd.PriceRatioMean + (3 * btd.PriceRatioSTD));
+                btd.PUP2 = (btd.PriceRatioMean + (2 * btd.PriceRatioSTD));
+                btd.PUP1 = (btd.PriceRatioMean + (1 * btd.PriceRatioSTD));
+                btd.PLB1 = (btd.PriceRatioMean - (1 * btd.PriceRatioSTD));
+                btd.PLB2 = (btd.PriceRatioMean - (2 * btd.PriceRatioSTD));
+                btd.PLB3 = (btd.PriceRatioMean - (3 * btd.PriceRatioSTD));
                 // CorrelationForBT is a whole percent, such as 80, so it is divided by 100 to
                 // compare with coefficients in the -1..1 range.
                 Double dCorrel = Convert.ToDouble(Properties.Settings.Default.CorrelationForBT) / 100;
@@ -576,7 +571,7 @@ namespace PairTradeAnalyser.Views.Backtest
         /// <summary>
         /// Back test of one pair over the dates for the BackTest screen, with the computation of
         /// the bulk run. The lot sizes come from the two futures entries or, when lstValues holds
-        /// the external data of UserDataUpload.SetExternalData, from its entries 4 and 12. False,
+        /// the external data of UserDataUpload.GetExternalData, from its entries 4 and 12. False,
         /// with every result left empty, when the pair's correlation over the dates is under
         /// CorrelationForBT.
         /// </summary>
@@ -670,7 +665,7 @@ namespace PairTradeAnalyser.Views.Backtest
                 objWorkSheet.Cells[nRow, 9] = obj.LotSizeTwo;
                 objWorkSheet.Cells[nRow, 10] = obj.CorrelationBT;
                 objWorkSheet.Cells[nRow, 11] = obj.SignalBasedOn;
-                objWorkSheet.Cells[nRow, 12] = obj.StdDevPeroid;
+                objWorkSheet.Cells[nRow, 12] = obj.StdDevPeriod;
                 objWorkSheet.Cells[nRow, 13] = obj.Correlation;
                 objWorkSheet.Cells[nRow, 14] = obj.ZScore;
                 objWorkSheet.Cells[nRow, 15] = obj.StdDevMean;
@@ -710,7 +705,6 @@ namespace PairTradeAnalyser.Views.Backtest
             foreach (var btr in m_colBackTestResults.Skip(nRowsSkip))
             {
                 nPreSignal++;
-                int nRow = nCounter;
                 BackTestDataToPrint t = new BackTestDataToPrint();
                 // Each pass opens a trade and then closes it, with serials starting at 1. Odd
                 // serials are therefore entries and even serials are the matching exits. A trade
@@ -786,7 +780,7 @@ namespace PairTradeAnalyser.Views.Backtest
                 double dValue = m_dAccumulatedProfitLoss + dAmt;
                 // The "{0:00.00}" format keeps at least two integer digits and two decimals. For
                 // example, 5.5 becomes "05.50".
-                strEndingEquityValue = string.Format("{0:00.00}", dValue); ;
+                strEndingEquityValue = string.Format("{0:00.00}", dValue);
             }
             m_objBTResultsForAllSymbols.InitialCapital = Convert.ToDouble(strStartingEquityValue);
             m_objBTResultsForAllSymbols.EndingCapital = m_dAccumulatedProfitLoss + Convert.ToDouble(strStartingEquityValue);
@@ -810,7 +804,7 @@ namespace PairTradeAnalyser.Views.Backtest
             m_colBackTestResults.Clear();
             int nCounter = m_lstBTD.Count();
             int nSerial = 1;
-            bool nOpenTransaction = false;
+            bool bOpenTransaction = false;
             int nPreSignal = 0;
             double dFirstLTPOne = 0;
             double dFirstLTPTwo = 0;
@@ -843,10 +837,10 @@ namespace PairTradeAnalyser.Views.Backtest
                 }
                 // A trade opens on the first day outside the ±2σ band while no trade is open.
                 // Virtual trades only ever open and are never closed.
-                if ((!nOpenTransaction) && (nActualSignal != -1))
+                if ((!bOpenTransaction) && (nActualSignal != -1))
                 {
                     BackTestResults t = new BackTestResults();
-                    nOpenTransaction = true;
+                    bOpenTransaction = true;
                     nPreSignal = nActualSignal;
                     dFirstLTPOne = objBD.LTPOne;
                     dFirstLTPTwo = objBD.LTPTwo;
@@ -861,10 +855,10 @@ namespace PairTradeAnalyser.Views.Backtest
                     t.Spread = objBD.CurrentSpread;
                     t.Ratio = objBD.CurrentRatio;
                     t.ZScore = objBD.ZScore;
-                    t.StdDev = objBD.PriceRationSTD;
+                    t.StdDev = objBD.PriceRatioSTD;
                     m_colBackTestResults.Add(t);
                 }
-                else if (!bIsVirtualTrade & nOpenTransaction)
+                else if (!bIsVirtualTrade & bOpenTransaction)
                 {
                     // A close needs a signal different from the opening one, including -1 inside
                     // the band. It also needs the ratio to have reverted to its rolling mean: up
@@ -897,7 +891,7 @@ namespace PairTradeAnalyser.Views.Backtest
                             t.Spread = objBD.CurrentSpread;
                             t.Ratio = objBD.CurrentRatio;
                             t.ZScore = objBD.ZScore;
-                            t.StdDev = objBD.PriceRationSTD;
+                            t.StdDev = objBD.PriceRatioSTD;
 
                             if (nPreSignal == 12)
                             {
@@ -937,7 +931,7 @@ namespace PairTradeAnalyser.Views.Backtest
                                 }
                             }
                             t.ProfitLoss = dDifferenceOne;
-                            nOpenTransaction = false;
+                            bOpenTransaction = false;
                             m_colBackTestResults.Add(t);
                         }
                     }
@@ -954,7 +948,7 @@ namespace PairTradeAnalyser.Views.Backtest
             m_colBackTestResults.Clear();
             int nCounter = m_lstBTD.Count();
             int nSerial = 1;
-            bool nOpenTransaction = false;
+            bool bOpenTransaction = false;
             int nPreSignal = 0;
             double dFirstLTPOne = 0;
             double dFirstLTPTwo = 0;
@@ -981,10 +975,10 @@ namespace PairTradeAnalyser.Views.Backtest
                         nActualSignal = -1;
                         break;
                 }
-                if ((!nOpenTransaction) && (nActualSignal != -1))
+                if ((!bOpenTransaction) && (nActualSignal != -1))
                 {
                     BackTestResults t = new BackTestResults();
-                    nOpenTransaction = true;
+                    bOpenTransaction = true;
                     nPreSignal = nActualSignal;
                     dFirstLTPOne = objBD.LTPOne;
                     dFirstLTPTwo = objBD.LTPTwo;
@@ -1002,7 +996,7 @@ namespace PairTradeAnalyser.Views.Backtest
                     t.StdDev = objBD.SpreadSTD;
                     m_colBackTestResults.Add(t);
                 }
-                else if (nOpenTransaction & !bIsVirtualTrade)
+                else if (bOpenTransaction & !bIsVirtualTrade)
                 {
                     if (nPreSignal != nActualSignal)
                     {
@@ -1067,7 +1061,7 @@ namespace PairTradeAnalyser.Views.Backtest
                                 }
                             }
                             t.ProfitLoss = dDifferenceOne;
-                            nOpenTransaction = false;
+                            bOpenTransaction = false;
                             m_colBackTestResults.Add(t);
                         }
                     }
@@ -1084,7 +1078,7 @@ namespace PairTradeAnalyser.Views.Backtest
             m_colBackTestResults.Clear();
             int nCounter = m_lstBTD.Count();
             int nSerial = 1;
-            bool nOpenTransaction = false;
+            bool bOpenTransaction = false;
             int nPreSignal = 0;
             double dFirstLTPOne = 0;
             double dFirstLTPTwo = 0;
@@ -1115,10 +1109,10 @@ namespace PairTradeAnalyser.Views.Backtest
                         nActualSignal = -1;
                         break;
                 }
-                if ((!nOpenTransaction) && (nActualSignal != -1))
+                if ((!bOpenTransaction) && (nActualSignal != -1))
                 {
                     BackTestResults t = new BackTestResults();
-                    nOpenTransaction = true;
+                    bOpenTransaction = true;
                     nPreSignal = nActualSignal;
                     dFirstLTPOne = objBD.LTPOne;
                     dFirstLTPTwo = objBD.LTPTwo;
@@ -1134,10 +1128,10 @@ namespace PairTradeAnalyser.Views.Backtest
                     t.Spread = objBD.CurrentSpread;
                     t.Ratio = objBD.CurrentRatio;
                     t.ZScore = objBD.ZScore;
-                    t.StdDev = objBD.PriceRationSTD;
+                    t.StdDev = objBD.PriceRatioSTD;
                     m_colBackTestResults.Add(t);
                 }
-                else if (nOpenTransaction & !bIsVirtualTrade)
+                else if (bOpenTransaction & !bIsVirtualTrade)
                 {
                     // Both conditions are the same test: the signal differs from the one that
                     // opened the trade.
@@ -1190,7 +1184,7 @@ namespace PairTradeAnalyser.Views.Backtest
                             }
                         }
                         t.ProfitLoss = dDifferenceOne;
-                        nOpenTransaction = false;
+                        bOpenTransaction = false;
                         m_colBackTestResults.Add(t);
                     }
                 }
@@ -1244,12 +1238,12 @@ namespace PairTradeAnalyser.Views.Backtest
                 return 0.0;
             }
             List<Symbol> collContractOne = new List<Symbol>(dictSymbolOne);
-            var dictSymboltwo = m_dictSymbols.SingleOrDefault(st => st.Key == strSymbolTwo).Value;
-            if (dictSymboltwo == null || dictSymboltwo.Count() < 1)
+            var dictSymbolTwo = m_dictSymbols.SingleOrDefault(st => st.Key == strSymbolTwo).Value;
+            if (dictSymbolTwo == null || dictSymbolTwo.Count() < 1)
             {
                 return 0.0;
             }
-            List<Symbol> collContractTwo = new List<Symbol>(dictSymboltwo);
+            List<Symbol> collContractTwo = new List<Symbol>(dictSymbolTwo);
 
             // A correlation is returned only when both symbols have the same number of days and at
             // least two each. Otherwise the result is 0.
@@ -1269,7 +1263,7 @@ namespace PairTradeAnalyser.Views.Backtest
                 collContractTwo.Reverse();
             }
             int nStdDeviation = PairTradeAnalyser.Properties.Settings.Default.StdDevPeriodForBT;
-            Double dCorrelationn = 0;
+            Double dCorrelation = 0;
             for (int i = nMaxElements - 1; i >= 0; i--)
             {
                 var item = collContractOne.ElementAt(i);
@@ -1282,10 +1276,10 @@ namespace PairTradeAnalyser.Views.Backtest
                     // Only full windows are correlated. The loop runs from oldest to newest, so
                     // the value returned comes from the newest full window.
                     if (xs1.Count() >= nStdDeviation)
-                        dCorrelationn = CalculatorEx.ComputeCoeff(xs1, xs2);
+                        dCorrelation = CalculatorEx.ComputeCoeff(xs1, xs2);
                 }
             }
-            return dCorrelationn;
+            return dCorrelation;
         }
 
         private void CalculateZScores()
@@ -1349,7 +1343,7 @@ namespace PairTradeAnalyser.Views.Backtest
             {
                 m_objBTResultsForAllSymbols.SignalBasedOn = "Both";
             }
-            m_objBTResultsForAllSymbols.StdDevPeroid = PairTradeAnalyser.Properties.Settings.Default.StdDevPeriodForBT;
+            m_objBTResultsForAllSymbols.StdDevPeriod = PairTradeAnalyser.Properties.Settings.Default.StdDevPeriodForBT;
             m_objBTResultsForAllSymbols.Correlation = PairTradeAnalyser.Properties.Settings.Default.CorrelationForBT;
             m_objBTResultsForAllSymbols.StdDevMean = PairTradeAnalyser.Properties.Settings.Default.StdDevLevelFromMeanForBT;
             m_objBTResultsForAllSymbols.Commission = PairTradeAnalyser.Properties.Settings.Default.Commission;
@@ -1369,7 +1363,7 @@ namespace PairTradeAnalyser.Views.Backtest
             {
                 return;
             }
-            list.Clear();
+            m_lstLotMixes.Clear();
             if (m_dictSymbols.Count() < 1)
             {
                 return;
@@ -1381,15 +1375,15 @@ namespace PairTradeAnalyser.Views.Backtest
                 return;
             }
             var reversedCollSymbolOne = collSymbolOne.OrderByDescending(o => o.SymbolDate).Select(o => o.Close);
-            var reversedCollSmbolTwo = collSymbolTwo.OrderByDescending(o => o.SymbolDate).Select(o => o.Close);
-            if (reversedCollSymbolOne == null || reversedCollSymbolOne.Count() < 1 || reversedCollSmbolTwo == null || reversedCollSmbolTwo.Count() < 1)
+            var reversedCollSymbolTwo = collSymbolTwo.OrderByDescending(o => o.SymbolDate).Select(o => o.Close);
+            if (reversedCollSymbolOne == null || reversedCollSymbolOne.Count() < 1 || reversedCollSymbolTwo == null || reversedCollSymbolTwo.Count() < 1)
             {
                 return;
             }
             // The closes are sorted newest first, so sizing uses the latest close in the chosen
             // date range, not the first one.
             Double dSymbolOneClose = reversedCollSymbolOne.First();
-            Double dSymbolTwoClose = reversedCollSmbolTwo.First();
+            Double dSymbolTwoClose = reversedCollSymbolTwo.First();
             Double multiplier1 = 0;
             Double multiplier2 = 0;
             // With no stored values, the futures lot sizes are the multipliers. Otherwise, entries
@@ -1466,27 +1460,27 @@ namespace PairTradeAnalyser.Views.Backtest
                 // leg values are 50000 and 20000. The seven splits then give 250, 125, 83.33, 500,
                 // 166.67, 750 and 375.
                 double dValue = Convert.ToDouble(string.Format("{0:00.00}", (dSumValue1 / dSumValue2) * 100));
-                list.Add(new Tuple<double, int, int>(dValue, m_nLotQty1, m_nLotQty2));
+                m_lstLotMixes.Add(new Tuple<double, int, int>(dValue, m_nLotQty1, m_nLotQty2));
             }
             // The split whose value ratio is nearest 100 percent wins. In the example above, 1:3
             // (83.33, off by 16.67) beats 1:2 (125, off by 25). OrderBy is stable, so on a tie the
             // earlier split in the table wins.
-            var s = list.OrderBy(x => Math.Abs(x.Item1 - 100)).First();
+            var objBestMix = m_lstLotMixes.OrderBy(x => Math.Abs(x.Item1 - 100)).First();
             // With correlation, the chosen lots and equity go into the string fields that
             // CalculateEndingCapital and the per-trade profit code read later. This method must
             // therefore run before those two.
             if (!IsWithCorrelation)
             {
-                m_nQuantity1 = s.Item2;
-                m_nQuantity2 = s.Item3;
+                m_nQuantity1 = objBestMix.Item2;
+                m_nQuantity2 = objBestMix.Item3;
             }
             else
             {
-                strContractsTradedOneValue = s.Item2.ToString();
-                strContractsTradedTwoValue = s.Item3.ToString();
+                strContractsTradedOneValue = objBestMix.Item2.ToString();
+                strContractsTradedTwoValue = objBestMix.Item3.ToString();
                 // Starting equity is 15 percent of the combined value of the chosen position. In
                 // the example: (1*500*100 + 3*200*100) * 15 / 100 = 16500.
-                double dValue = (((s.Item2 * dSymbolOneClose * multiplier1) + (s.Item3 * dSymbolTwoClose * multiplier2)) * 15 / 100);
+                double dValue = (((objBestMix.Item2 * dSymbolOneClose * multiplier1) + (objBestMix.Item3 * dSymbolTwoClose * multiplier2)) * 15 / 100);
                 strStartingEquityValue = string.Format("{0:00.00}", dValue);
             }
             // These lines run on both paths. When IsWithCorrelation is false, the string fields
