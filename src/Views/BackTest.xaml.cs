@@ -60,7 +60,7 @@ namespace PairTradeAnalyser.Views
         DateTime m_ExternalData_StartDate;
         DateTime m_ExternalData_EndDate;
         /// <summary>
-        /// UserDataUpload.SetExternalData of the last upload: symbol, path, close, date, lot size,
+        /// UserDataUpload.GetExternalData of the last upload: symbol, path, close, date, lot size,
         /// open, high and low of symbol one, then the same of symbol two from index 8.
         /// </summary>
         List<string> m_lstValues = new List<string>();
@@ -113,7 +113,7 @@ namespace PairTradeAnalyser.Views
         {
             // The button tests the chosen pair; uploaded prices are tested from their own button.
             m_IsExternalData = false;
-            ExcuteBackTestOnClik();
+            ExecuteBackTestOnClick();
         }
 
         /// <summary>
@@ -121,7 +121,7 @@ namespace PairTradeAnalyser.Views
         /// m_IsExternalData is set, with the computation of BTStrongSymbols; then shows the
         /// statistics, the trades and the charts.
         /// </summary>
-        private void ExcuteBackTestOnClik()
+        private void ExecuteBackTestOnClick()
         {
             ObservableCollection<Symbol> colSymbolOne;
             ObservableCollection<Symbol> colSymbolTwo;
@@ -337,7 +337,7 @@ namespace PairTradeAnalyser.Views
             if (objWindow.ShowDialog() != true)
                 return;
 
-            List<string> lstValues = dlgUpload.SetExternalData();
+            List<string> lstValues = dlgUpload.GetExternalData();
             string strSymbolOne = lstValues[0].Trim();
             string strSymbolTwo = lstValues[8].Trim();
             if (strSymbolOne == strSymbolTwo)
@@ -370,7 +370,7 @@ namespace PairTradeAnalyser.Views
             m_ExternalData_StartDate = colSymbolOne.Concat(colSymbolTwo).Min(s => s.SymbolDate);
             m_ExternalData_EndDate = colSymbolOne.Concat(colSymbolTwo).Max(s => s.SymbolDate);
             m_IsExternalData = true;
-            ExcuteBackTestOnClik();
+            ExecuteBackTestOnClick();
         }
         #endregion
 
@@ -427,7 +427,7 @@ namespace PairTradeAnalyser.Views
 
         private void AddHeaderToPrint(int YPos, ref FixedPage page)
         {
-            Brush brushStroke = (Brush)Brushes.Blue;
+            Brush brushStroke = Brushes.Blue;
 
             // Base
             AddRectangleToPrintPage(ref page, brushStroke, 0.25, 960, 48, YPos, 0, 0, 3);
@@ -557,7 +557,7 @@ namespace PairTradeAnalyser.Views
             yPos += 20;
 
             Rectangle rectLine = new Rectangle();
-            rectLine.Fill = (Brush)Brushes.Black;
+            rectLine.Fill = Brushes.Black;
             rectLine.Height = 0.25;
             // 1056 minus 96 gives a 960-wide rule, which keeps the same 48 margins as the header.
             rectLine.Width = dPageWidth - 96;
@@ -613,12 +613,12 @@ namespace PairTradeAnalyser.Views
             page.Children.Add(txtLongPercentageWins);
             yPos += 20;
 
-            TextBlock txtTotalEntriesAndExitsCaption = new TextBlock();
-            txtTotalEntriesAndExitsCaption.Text = "Initial Capital : ";
-            txtTotalEntriesAndExitsCaption.Margin = new Thickness(xPos, yPos, 0, 0);
-            txtTotalEntriesAndExitsCaption.TextAlignment = TextAlignment.Center;
-            txtTotalEntriesAndExitsCaption.FontSize = 15;
-            page.Children.Add(txtTotalEntriesAndExitsCaption);
+            TextBlock txtStartingEquity = new TextBlock();
+            txtStartingEquity.Text = "Initial Capital : ";
+            txtStartingEquity.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtStartingEquity.TextAlignment = TextAlignment.Center;
+            txtStartingEquity.FontSize = 15;
+            page.Children.Add(txtStartingEquity);
 
 
             xPos += 150;
@@ -651,12 +651,12 @@ namespace PairTradeAnalyser.Views
             page.Children.Add(txtLongPercentageWinsValue);
             yPos += 20;
 
-            TextBlock txtTotalEntriesAndExitsCaptionValue = new TextBlock();
-            txtTotalEntriesAndExitsCaptionValue.Text = txtStartingEquityValue.Text;
-            txtTotalEntriesAndExitsCaptionValue.Margin = new Thickness(xPos, yPos, 0, 0);
-            txtTotalEntriesAndExitsCaptionValue.TextAlignment = TextAlignment.Center;
-            txtTotalEntriesAndExitsCaptionValue.FontSize = 15;
-            page.Children.Add(txtTotalEntriesAndExitsCaptionValue);
+            TextBlock txtStartingEquityValue = new TextBlock();
+            txtStartingEquityValue.Text = this.txtStartingEquityValue.Text;
+            txtStartingEquityValue.Margin = new Thickness(xPos, yPos, 0, 0);
+            txtStartingEquityValue.TextAlignment = TextAlignment.Center;
+            txtStartingEquityValue.FontSize = 15;
+            page.Children.Add(txtStartingEquityValue);
 
 
             xPos = 700;
@@ -737,7 +737,7 @@ namespace PairTradeAnalyser.Views
         /// </summary>
         private void AddTradeToPrint(int YPos, ref FixedPage page, BackTestDataToPrint objTrade)
         {
-            Brush brushStroke = (Brush)Brushes.Blue;
+            Brush brushStroke = Brushes.Blue;
             int xPos = 48;
             int yLegTwo = YPos + 15;
 
@@ -826,7 +826,7 @@ namespace PairTradeAnalyser.Views
             // Every option handler ends here. When the backtest button is disabled, the change is
             // still saved but no test runs.
             if (btnBacktest.IsEnabled)
-                ExcuteBackTestOnClik();
+                ExecuteBackTestOnClick();
         }
 
         private void PopulateSettingsOptions()
@@ -980,15 +980,15 @@ namespace PairTradeAnalyser.Views
         {
             if (Utility.IsDouble(txtCommission.Text))
             {
-                double Commission = Convert.ToDouble(txtCommission.Text);
+                double dCommission = Convert.ToDouble(txtCommission.Text);
                 // Only commissions above 100 are stored and rerun, so typing 150 skips 1 and 15.
                 // The value is kept as text formatted by the current culture.
-                if (Commission > 100)
+                if (dCommission > 100)
                 {
 
-                    PairTradeAnalyser.Properties.Settings.Default.Commission = Commission.ToString();
+                    PairTradeAnalyser.Properties.Settings.Default.Commission = dCommission.ToString();
                     PairTradeAnalyser.Properties.Settings.Default.Save();
-                    _objSettings.BTCommission = Commission.ToString();
+                    _objSettings.BTCommission = dCommission.ToString();
                     PerformOptionsAction();
                 }
 
@@ -1013,42 +1013,41 @@ namespace PairTradeAnalyser.Views
             try
             {
                 PairTradeAnalyser.Properties.Settings.Default.user.ToUpper();
-                // This local Settings shadows the field that the option handlers update, so every
-                // value sent here is read back from the stored application settings, not from that
-                // field.
-                Settings _objSettings = new Settings();
-                _objSettings.UserId = PairTradeAnalyser.Properties.Settings.Default.userId;
-                _objSettings.Correlation = PairTradeAnalyser.Properties.Settings.Default.Correlation;
-                _objSettings.StdDevPeriod = PairTradeAnalyser.Properties.Settings.Default.StdDevPeriod;
-                _objSettings.RatiosToCalculate = PairTradeAnalyser.Properties.Settings.Default.RatioToCalculate;
-                _objSettings.StopLoss = PairTradeAnalyser.Properties.Settings.Default.StopLoss;
-                _objSettings.Profit = PairTradeAnalyser.Properties.Settings.Default.Profit;
-                _objSettings.ProfitAlert = PairTradeAnalyser.Properties.Settings.Default.ProfitAlert;
-                _objSettings.StopLossAlert = PairTradeAnalyser.Properties.Settings.Default.StopLossAlert;
-                _objSettings.StdDevFromMean = PairTradeAnalyser.Properties.Settings.Default.StdDevLevelFromMean;
-                _objSettings.BTCorrelation = PairTradeAnalyser.Properties.Settings.Default.CorrelationForBT;
-                _objSettings.BTStdDevPeriod = PairTradeAnalyser.Properties.Settings.Default.StdDevPeriodForBT;
-                _objSettings.BTRatioToCalculate = PairTradeAnalyser.Properties.Settings.Default.RatioToCalculateForBT;
-                _objSettings.BTStdDevFromMean = PairTradeAnalyser.Properties.Settings.Default.StdDevLevelFromMeanForBT;
-                _objSettings.BTCommission = PairTradeAnalyser.Properties.Settings.Default.Commission;
-                _objSettings.StopLossInBT = PairTradeAnalyser.Properties.Settings.Default.StopLossInBT;
-                _objSettings.CashAllotment = PairTradeAnalyser.Properties.Settings.Default.CashAllotmentInBT;
-                _objSettings.IsCashAllotment = PairTradeAnalyser.Properties.Settings.Default.IsCashAllotment;
-                _objSettings.IsLotSize = PairTradeAnalyser.Properties.Settings.Default.IsLotSize;
+                // A new Settings, not the field that the option handlers update: every value sent
+                // here is read back from the stored application settings.
+                Settings objSettings = new Settings();
+                objSettings.UserId = PairTradeAnalyser.Properties.Settings.Default.userId;
+                objSettings.Correlation = PairTradeAnalyser.Properties.Settings.Default.Correlation;
+                objSettings.StdDevPeriod = PairTradeAnalyser.Properties.Settings.Default.StdDevPeriod;
+                objSettings.RatiosToCalculate = PairTradeAnalyser.Properties.Settings.Default.RatioToCalculate;
+                objSettings.StopLoss = PairTradeAnalyser.Properties.Settings.Default.StopLoss;
+                objSettings.Profit = PairTradeAnalyser.Properties.Settings.Default.Profit;
+                objSettings.ProfitAlert = PairTradeAnalyser.Properties.Settings.Default.ProfitAlert;
+                objSettings.StopLossAlert = PairTradeAnalyser.Properties.Settings.Default.StopLossAlert;
+                objSettings.StdDevFromMean = PairTradeAnalyser.Properties.Settings.Default.StdDevLevelFromMean;
+                objSettings.BTCorrelation = PairTradeAnalyser.Properties.Settings.Default.CorrelationForBT;
+                objSettings.BTStdDevPeriod = PairTradeAnalyser.Properties.Settings.Default.StdDevPeriodForBT;
+                objSettings.BTRatioToCalculate = PairTradeAnalyser.Properties.Settings.Default.RatioToCalculateForBT;
+                objSettings.BTStdDevFromMean = PairTradeAnalyser.Properties.Settings.Default.StdDevLevelFromMeanForBT;
+                objSettings.BTCommission = PairTradeAnalyser.Properties.Settings.Default.Commission;
+                objSettings.StopLossInBT = PairTradeAnalyser.Properties.Settings.Default.StopLossInBT;
+                objSettings.CashAllotment = PairTradeAnalyser.Properties.Settings.Default.CashAllotmentInBT;
+                objSettings.IsCashAllotment = PairTradeAnalyser.Properties.Settings.Default.IsCashAllotment;
+                objSettings.IsLotSize = PairTradeAnalyser.Properties.Settings.Default.IsLotSize;
                 // The chained assignment also writes 0 into the local DataToAnalise setting before
                 // the same value goes into the object.
-                _objSettings.DataToAnalise = PairTradeAnalyser.Properties.Settings.Default.DataToAnalise = 0;
-                _objSettings.IDStdDevPeriod = PairTradeAnalyser.Properties.Settings.Default.StdDevPeriodForID;
-                _objSettings.IsRecommended = PairTradeAnalyser.Properties.Settings.Default.IsRemocommended;
-                _objSettings.IsCustom = PairTradeAnalyser.Properties.Settings.Default.IsCustom;
-                _objSettings.IDStdDevFromMean = PairTradeAnalyser.Properties.Settings.Default.StdDevLevelFromMeanForID;
-                _objSettings.UserName = PairTradeAnalyser.Properties.Settings.Default.user;
+                objSettings.DataToAnalise = PairTradeAnalyser.Properties.Settings.Default.DataToAnalise = 0;
+                objSettings.IDStdDevPeriod = PairTradeAnalyser.Properties.Settings.Default.StdDevPeriodForID;
+                objSettings.IsRecommended = PairTradeAnalyser.Properties.Settings.Default.IsRemocommended;
+                objSettings.IsCustom = PairTradeAnalyser.Properties.Settings.Default.IsCustom;
+                objSettings.IDStdDevFromMean = PairTradeAnalyser.Properties.Settings.Default.StdDevLevelFromMeanForID;
+                objSettings.UserName = PairTradeAnalyser.Properties.Settings.Default.user;
                 // Local time is recorded, not UTC.
-                _objSettings.LastUpdated = DateTime.Now;
+                objSettings.LastUpdated = DateTime.Now;
 
                 // Only the three exception types below are caught and shown. Any other failure
                 // propagates to the caller.
-                m_TransactionController.SaveSettings(_objSettings, Utility.m_strSession, false);
+                m_TransactionController.SaveSettings(objSettings, Utility.m_strSession, false);
             }
 
             catch (System.Net.WebException)
@@ -1101,11 +1100,11 @@ namespace PairTradeAnalyser.Views
             PerformOptionsAction();
         }
 
-        private void SetRadioButtons(int RB)
+        private void SetRadioButtons(int nPeriod)
         {
             // A period outside 20 to 75 in steps of 5 checks no button and leaves the current
             // selection unchanged.
-            switch (RB)
+            switch (nPeriod)
             {
                 case 20:
                     rb20.IsChecked = true;
@@ -1146,13 +1145,13 @@ namespace PairTradeAnalyser.Views
             }
         }
 
-        private void SetLevelButtonSelected(int Level)
+        private void SetLevelButtonSelected(int nLevel)
         {
             // Clearing all three first keeps at most one level highlighted. A level outside 1 to 3
             // leaves none highlighted.
             ResetLevelButtons();
 
-            switch (Level)
+            switch (nLevel)
             {
                 case 1:
                     btnL1.Background = m_ButtonTop;
