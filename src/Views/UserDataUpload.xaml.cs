@@ -34,8 +34,7 @@ namespace PairTradeAnalyser.Views
             openfiledialog.Filter = "Excel|*.xlsx;*.xls;*.csv";
             if (openfiledialog.ShowDialog() == true)
             {
-                string filename = openfiledialog.FileName;
-                this.txtPath.Text = filename;;
+                this.txtPath.Text = openfiledialog.FileName;
             }
         }
 
@@ -50,15 +49,15 @@ namespace PairTradeAnalyser.Views
         private void btnBacktest_Click(object sender, RoutedEventArgs e)
         {
             m_IsClosed = false;
-            string sbMsg = string.Empty;
+            string strMsg = string.Empty;
 
-            if (!ValidateExtDataControls(ref sbMsg))
+            if (!ValidateExtDataControls(ref strMsg))
             {
-                MessageBox.Show(sbMsg, "Upload External Data", MessageBoxButton.OK);
+                MessageBox.Show(strMsg, "Upload External Data", MessageBoxButton.OK);
                 return;
             }
 
-            // The opener reads SetExternalData() of this same dialog once it has closed with OK.
+            // The opener reads GetExternalData() of this same dialog once it has closed with OK.
             Window parent = Window.GetWindow(this);
             // Setting DialogResult throws unless the window was opened with ShowDialog, and
             // GetWindow is not checked for null here as it is in Close.
@@ -74,8 +73,7 @@ namespace PairTradeAnalyser.Views
             openfiledialog.Filter = "Excel|*.xlsx;*.xls;*.csv";
             if (openfiledialog.ShowDialog() == true)
             {
-                string filename = openfiledialog.FileName;
-                this.txtPathTwo.Text = filename; ;
+                this.txtPathTwo.Text = openfiledialog.FileName;
             }
         }
 
@@ -117,7 +115,7 @@ namespace PairTradeAnalyser.Views
         /// size, open, high, low, symbol one first, sixteen in all. Callers read by index, so
         /// reordering or inserting shifts every later value.
         /// </summary>
-        public List<string> SetExternalData()
+        public List<string> GetExternalData()
         {
             List<string> lstPassedValues = new List<string>();
 

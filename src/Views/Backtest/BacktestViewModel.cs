@@ -69,14 +69,12 @@ namespace PairTradeAnalyser.Views.Backtest
         }
         PriceSeries GetChartDataForSymbol(string strSymbol)
         {
-            // data from last (2) year
             DateTime dtEnd = DateTime.Today;
             // The data covers two years back from today's date.
             DateTime dtStart = dtEnd.AddYears(-2);
 
             PriceSeries newPS = new PriceSeries();
-            string strXML = Utility.m_strSession;
-            ObservableCollection<Symbol> listSymbolData = m_TransactionController.GetSymbolData(strSymbol, dtStart, dtEnd,strXML);
+            ObservableCollection<Symbol> listSymbolData = m_TransactionController.GetSymbolData(strSymbol, dtStart, dtEnd, Utility.m_strSession);
             foreach (var symbol in listSymbolData)
             {
                 PriceBar pb = new PriceBar()
@@ -448,7 +446,7 @@ namespace PairTradeAnalyser.Views.Backtest
                 nCount = Utility.m_lstSpreads_BT?.Count ?? 0;
                 for (int i = 0; i < nCount; i++)
                 {
-                    ChartData objPriceRatio = Utility.m_lstSpreads_BT.ElementAt(i);
+                    ChartData objSpread = Utility.m_lstSpreads_BT.ElementAt(i);
                     List<double> lstSlicedData = Utility.m_lstSpreads_BT.Skip(i).Take(nPeriod).Select(c => c.SpreadValue).ToList();
                     double stdDev = CalculatorEx.StandardDeviation(lstSlicedData);
                     if (lstSlicedData.Count < 20)
@@ -456,8 +454,8 @@ namespace PairTradeAnalyser.Views.Backtest
                     double average = lstSlicedData.Average();
                     double zScore = 0.0;
                     if (stdDev != 0.0)
-                        zScore = (objPriceRatio.SpreadValue - average) / stdDev;
-                    newDataList.Add(new ChartData() { SpreadDate = objPriceRatio.SpreadDate, SpreadValue = zScore });
+                        zScore = (objSpread.SpreadValue - average) / stdDev;
+                    newDataList.Add(new ChartData() { SpreadDate = objSpread.SpreadDate, SpreadValue = zScore });
                 }
             }
 
@@ -566,8 +564,7 @@ namespace PairTradeAnalyser.Views.Backtest
             var lstSorted = lstData.OrderBy(o => o.SpreadDate);
             if (lstSorted == null || lstSorted.Count() < 1) return null;
 
-            List<ChartData> lstData1 = new List<ChartData>(lstSorted);
-            return lstData1;
+            return new List<ChartData>(lstSorted);
         }
 
         public IEnumerable<string> FirstCombo

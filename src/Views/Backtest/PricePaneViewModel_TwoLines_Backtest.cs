@@ -17,16 +17,16 @@ namespace PairTradeAnalyser.Views.Backtest
             base(parentViewModel)
         {
             // The first symbol's close prices are drawn on the default left axis.
-            var ohlcDataSeries_One = new XyDataSeries<DateTime, double> { SeriesName = strSymOne  };
-            ohlcDataSeries_One.Append(prices_SymOne.TimeData, prices_SymOne.CloseData);
-            ChartSeriesViewModels.Add(new ChartSeriesViewModel(ohlcDataSeries_One,
+            var xyDataSeries_One = new XyDataSeries<DateTime, double> { SeriesName = strSymOne  };
+            xyDataSeries_One.Append(prices_SymOne.TimeData, prices_SymOne.CloseData);
+            ChartSeriesViewModels.Add(new ChartSeriesViewModel(xyDataSeries_One,
                 new FastLineRenderableSeries { SeriesColor= Color.FromArgb(255,0,0,255) } ));
 
-            var ohlcDataSeries_Two = new XyDataSeries<DateTime, double> { SeriesName = strSymTwo  };
-            ohlcDataSeries_Two.Append(prices_SymTwo.TimeData, prices_SymTwo.CloseData);
+            var xyDataSeries_Two = new XyDataSeries<DateTime, double> { SeriesName = strSymTwo  };
+            xyDataSeries_Two.Append(prices_SymTwo.TimeData, prices_SymTwo.CloseData);
             // The second symbol gets its own right-hand axis so two instruments at very different
             // price levels can both be read; the YAxisId ties the series to that axis.
-            ChartSeriesViewModels.Add(new ChartSeriesViewModel(ohlcDataSeries_Two,
+            ChartSeriesViewModels.Add(new ChartSeriesViewModel(xyDataSeries_Two,
                 new FastLineRenderableSeries
                 {
                     SeriesColor = Color.FromArgb(255, 255, 0, 0),
