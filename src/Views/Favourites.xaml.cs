@@ -258,21 +258,21 @@ namespace PairTradeAnalyser.Views
                 objFavourites.FirstInserted = DateTime.Now;
                 objFavourites.LastUpdated = DateTime.Now;
 
-                // The flag is passed negated, so SaveFavourites receives true when IsUserExisted
-                // returned true; its name reads the opposite way.
-                Boolean bIsNewUser = m_TransactionController.IsUserExisted(Properties.Settings.Default.user, Utility.m_strSession);
+                // SaveFavourites takes whether the user is new, so whether the user exists is
+                // passed negated.
+                Boolean bIsUserExisted = m_TransactionController.IsUserExisted(Properties.Settings.Default.user, Utility.m_strSession);
 
                 // Only the empty-string case can occur, since objFavourites was just created; an
                 // empty list asks for confirmation before clearing.
                 if (objFavourites == null || objFavourites.Favourites == "")
                 {
-                    MessageBoxResult m = MessageBox.Show("You are about to clear your Favourites List?", "Favourites", MessageBoxButton.OKCancel);
+                    MessageBoxResult result = MessageBox.Show("You are about to clear your Favourites List?", "Favourites", MessageBoxButton.OKCancel);
 
-                    if (m == MessageBoxResult.Cancel)
+                    if (result == MessageBoxResult.Cancel)
                         return;
                 }                
 
-                if (m_TransactionController.SaveFavourites(objFavourites, Utility.m_strSession, !bIsNewUser))
+                if (m_TransactionController.SaveFavourites(objFavourites, Utility.m_strSession, !bIsUserExisted))
                 {
                     m_IsDirty = false;
                     MessageBox.Show("Saved Successfully", "Favourites", MessageBoxButton.OK);
@@ -355,20 +355,20 @@ namespace PairTradeAnalyser.Views
             if (m_Sectors == null)
                 return;
 
-            CSectors obj1 = new CSectors()
+            CSectors objSelectSector = new CSectors()
             {
                 SectorId = 0,
                 SectorName = "--Select--"
             };
-            CSectors obj2 = new CSectors()
+            CSectors objAllSymbols = new CSectors()
             {
                 SectorId = -1,
                 SectorName = "All Symbols"
             };
             // Two fixed entries go in front of the service sectors: 0 for no selection and -1 for
             // all symbols.
-            m_Sectors.Insert(0, obj1);
-            m_Sectors.Insert(1, obj2);
+            m_Sectors.Insert(0, objSelectSector);
+            m_Sectors.Insert(1, objAllSymbols);
             cboSectors.ItemsSource = m_Sectors;
             cboSectors.DisplayMemberPath = "SectorName";
             cboSectors.SelectedValuePath = "SectorId";
@@ -430,11 +430,11 @@ namespace PairTradeAnalyser.Views
                         sortedFutures = m_Futures.Where(f => f.SectorId == m_nSelectedSectorID).ToList();
                     }
                 }
-                ObservableCollection<CFutures> m_colFutures = new ObservableCollection<CFutures>(sortedFutures);
+                ObservableCollection<CFutures> colFutures = new ObservableCollection<CFutures>(sortedFutures);
 
                 Int32 sno = 1;
                 chkSelectAll.IsChecked = true;
-                foreach (CFutures objFutures in m_colFutures)
+                foreach (CFutures objFutures in colFutures)
                 {
                     // Serial numbers restart at 1 for each rebuild and are written onto the shared
                     // objects.
@@ -444,10 +444,10 @@ namespace PairTradeAnalyser.Views
                     if (!objFutures.Favourites)
                         chkSelectAll.IsChecked = false;
                 }
-                dgvFutureList.DataContext = m_colFutures;
+                dgvFutureList.DataContext = colFutures;
 
                 // For Select All / UnSelect All
-                if (dgvFutureList.DataContext != null && (m_colFutures.Count != 0))
+                if (dgvFutureList.DataContext != null && (colFutures.Count != 0))
                     chkSelectAll.Visibility = Visibility.Visible;
                 else
                     chkSelectAll.Visibility = Visibility.Hidden;
@@ -457,7 +457,7 @@ namespace PairTradeAnalyser.Views
                 {
                     // Selects the double-clicked favourite when it is among the shown rows; it can
                     // be absent if the sector filter excludes it.
-                    foreach (CFutures objFutures in m_colFutures)
+                    foreach (CFutures objFutures in colFutures)
                     {
                         if (objFutures.FutureId == nFavourite)
                         {                            
@@ -483,17 +483,17 @@ namespace PairTradeAnalyser.Views
                 // The row whose link was clicked; a link click does not select its row.
                 CFutures objFutures = (CFutures)((FrameworkElement)sender).DataContext;
 
-                List<string> m_Ids = arrFavourites.ToList();
+                List<string> lstIds = arrFavourites.ToList();
 
                 // List.Remove drops only the first matching id, so a duplicated id stays once.
-                m_Ids.Remove(objFutures.FutureId.ToString());
+                lstIds.Remove(objFutures.FutureId.ToString());
 
                 String strFavourites = String.Empty;
 
-                foreach (String a in m_Ids)
+                foreach (String strId in lstIds)
                 {
                     // form favourites string
-                    strFavourites = strFavourites + a;
+                    strFavourites = strFavourites + strId;
                     strFavourites = strFavourites + ",";
                 }
 
@@ -508,19 +508,19 @@ namespace PairTradeAnalyser.Views
                 objFavourites.FirstInserted = DateTime.Now;
                 objFavourites.LastUpdated = DateTime.Now;
 
-                Boolean bIsNewUser = m_TransactionController.IsUserExisted(Properties.Settings.Default.user, Utility.m_strSession);
+                Boolean bIsUserExisted = m_TransactionController.IsUserExisted(Properties.Settings.Default.user, Utility.m_strSession);
 
                 // Removing the last favourite leaves an empty string, which asks for confirmation
                 // before clearing the list.
                 if (objFavourites == null || objFavourites.Favourites == "")
                 {
-                    MessageBoxResult m = MessageBox.Show("You are about to clear your Favourites List?", "Favourites", MessageBoxButton.OKCancel);
+                    MessageBoxResult result = MessageBox.Show("You are about to clear your Favourites List?", "Favourites", MessageBoxButton.OKCancel);
 
-                    if (m == MessageBoxResult.Cancel)
+                    if (result == MessageBoxResult.Cancel)
                         return;
                 }
 
-                if (m_TransactionController.SaveFavourites(objFavourites, Utility.m_strSession, !bIsNewUser))
+                if (m_TransactionController.SaveFavourites(objFavourites, Utility.m_strSession, !bIsUserExisted))
                 {
                     m_IsDirty = false;
                     // Unticked on the shared row too, so the next Save does not write it back.
