@@ -50,7 +50,7 @@ namespace PairTradeAnalyser.Views
             // Serial numbers are assigned locally in the order the service returns items, starting
             // at 1, so each load renumbers them.
             int intAnnouncementSNo = 1;
-            ObservableCollection<Announcements> tempcol = new ObservableCollection<Announcements>();
+            ObservableCollection<Announcements> colAnnouncements = new ObservableCollection<Announcements>();
 
             foreach (Announcements item in Announcementsdata)
             {
@@ -61,11 +61,11 @@ namespace PairTradeAnalyser.Views
                     Announcement = item.Announcement,
                     Description = item.Description
                 };
-                tempcol.Add(objAnnouncements);
+                colAnnouncements.Add(objAnnouncements);
             }
             // The grid binds to its DataContext through ItemsSource="{Binding}", so replacing the
             // DataContext swaps the whole list.
-            dgvAnouncements.DataContext = tempcol;
+            dgvAnouncements.DataContext = colAnnouncements;
         }
 
         private void HomeScreen_Loaded(object sender, RoutedEventArgs e)
@@ -145,7 +145,7 @@ namespace PairTradeAnalyser.Views
             Process.Start("http://www.vendor-site.example");
         }
 
-        private void dgvAnouncements_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void dgvAnouncements_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             // The selection can be empty when the click lands outside a row.
             Object objItem = dgvAnouncements.SelectedItem;
