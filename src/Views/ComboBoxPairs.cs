@@ -1,7 +1,7 @@
 namespace PairTradeAnalyser.Views
 {
     /// <summary>
-    /// Name/value pair with no logic of its own; nothing in these views refers to it.
+    /// Name/value pair with no logic of its own: an item of the Options screen's combo boxes.
     /// </summary>
     public class ComboBoxPairs
     {

@@ -650,8 +650,8 @@ namespace PairTradeAnalyser.Views
                 settings.RatiosToCalculate = Settings.Default.RatioToCalculate = Convert.ToInt32(cboCalcOptions.SelectedValue);
                 settings.StopLoss = Settings.Default.StopLoss = Convert.ToDouble(txtStopLoss.Text);
                 settings.Profit = Settings.Default.Profit = Convert.ToDouble(txtProfit.Text);
-                settings.ProfitAlert = Settings.Default.ProfitAlert = (chkProfit.IsChecked == true ? true : false);
-                settings.StopLossAlert = Settings.Default.StopLossAlert = (chkLoss.IsChecked == true ? true : false);
+                settings.ProfitAlert = Settings.Default.ProfitAlert = chkProfit.IsChecked == true;
+                settings.StopLossAlert = Settings.Default.StopLossAlert = chkLoss.IsChecked == true;
                 settings.StdDevFromMean = Settings.Default.StdDevLevelFromMean = Convert.ToInt32(cboStdDevMean.SelectedValue);
                 // The screen has no z-score controls, so the cached service values are sent back.
                 settings.ZScore = Settings.Default.ZScore;
@@ -670,16 +670,16 @@ namespace PairTradeAnalyser.Views
                 settings.BTCommission = Settings.Default.Commission = txtCommission.Text;
                 settings.StopLossInBT = Settings.Default.StopLossInBT = Convert.ToDouble(txtStopLossInBT.Text);
                 settings.CashAllotment = Settings.Default.CashAllotmentInBT = Convert.ToDouble(txtCashAllotment.Text);
-                settings.IsCashAllotment = Settings.Default.IsCashAllotment = (rbCashAllotment.IsChecked == true ? true : false);
-                settings.IsLotSize = Settings.Default.IsLotSize = (rbLotSize.IsChecked == true ? true : false);
+                settings.IsCashAllotment = Settings.Default.IsCashAllotment = rbCashAllotment.IsChecked == true;
+                settings.IsLotSize = Settings.Default.IsLotSize = rbLotSize.IsChecked == true;
 
                 #endregion
 
                 #region ID
 
                 settings.IDStdDevPeriod = Settings.Default.StdDevPeriodForID = Convert.ToInt32(txtIDStdDevPeriod.Text);
-                settings.IsRecommended = Settings.Default.IsRemocommended = (rbRecommended.IsChecked == true ? true : false);
-                settings.IsCustom = Settings.Default.IsCustom = (rbCustom.IsChecked == true ? true : false);
+                settings.IsRecommended = Settings.Default.IsRemocommended = rbRecommended.IsChecked == true;
+                settings.IsCustom = Settings.Default.IsCustom = rbCustom.IsChecked == true;
                 settings.IDStdDevFromMean = Settings.Default.StdDevLevelFromMeanForID = Convert.ToInt32(cboIDStdDevMean.SelectedValue);
 
                 #endregion
