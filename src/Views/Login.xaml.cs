@@ -66,11 +66,11 @@ namespace PairTradeAnalyser.Views
 
                 // The returned id serves both as the pass/fail flag (0 is failure) and as the user
                 // id for the location check.
-                int isUserIdAllowed = m_TransactionController.AuthenticUser(userName, password);
+                int nUserId = m_TransactionController.AuthenticUser(userName, password);
 
 
 
-                if (isUserIdAllowed == 0)
+                if (nUserId == 0)
                 {
                     MessageBox.Show("User Name or Password is not valid", "Login", MessageBoxButton.OK);
                     return;
@@ -80,7 +80,7 @@ namespace PairTradeAnalyser.Views
                
                     // This check runs only after AuthenticUser returned a non-zero id, which is
                     // also the id passed here.
-                    if (m_TransactionController.GetLoginInfoByUserId(isUserIdAllowed))
+                    if (m_TransactionController.GetLoginInfoByUserId(nUserId))
                     {
 
                         MessageBoxResult result = MessageBox.Show("Dear " + userName.ToUpper() +
@@ -90,9 +90,9 @@ namespace PairTradeAnalyser.Views
                         // running copies subscribe to.
                         if (result == MessageBoxResult.Yes)
                         {
-                            m_TransactionController.UpdateLoginByMac(isUserIdAllowed, macString);
-                            MainWindow mqttLogin = Application.Current.MainWindow as MainWindow;
-                            mqttLogin.PublishMessage(("exit/" + userName), "0");
+                            m_TransactionController.UpdateLoginByMac(nUserId, macString);
+                            MainWindow objMainWindow = Application.Current.MainWindow as MainWindow;
+                            objMainWindow.PublishMessage("exit/" + userName, "0");
                         }
                         else if (result == MessageBoxResult.No)
                         {
@@ -120,11 +120,10 @@ namespace PairTradeAnalyser.Views
                     LoadSettings();
                     Properties.Settings.Default.tempusername = txtUserName.Text;
                     Properties.Settings.Default.Save();
-                    String tm = Properties.Settings.Default.tempusername;
-                    MainWindow mqttScreen = Application.Current.MainWindow as MainWindow;
+                    MainWindow objMainWindow = Application.Current.MainWindow as MainWindow;
                     // Subscribing to this user's exit topic lets a later login elsewhere close
                     // this session.
-                    mqttScreen.SubscribeTopic(("exit/" + tm));
+                    objMainWindow.SubscribeTopic("exit/" + Properties.Settings.Default.tempusername);
                     Switcher.Switch(2);
                     // The fields are read for the welcome text before being cleared below.
                     Switcher.SetUserName("Welcome " + txtUserName.Text.ToUpper());
@@ -320,9 +319,7 @@ namespace PairTradeAnalyser.Views
         /// </summary>
         private void LoadSettings()
         {
-            string strUserName;
-            string strUser = Properties.Settings.Default.user.ToUpper();
-            strUserName = strUser;
+            string strUserName = Properties.Settings.Default.user.ToUpper();
             PTAService.Settings objSettings = m_TransactionController.GetSettings(Properties.Settings.Default.userId, Utility.m_strSession);
             // A missing record or a StdDevPeriod below 1 is treated as having no settings; the
             // record for id 0 is then copied, given this user's id and saved, so the next login
